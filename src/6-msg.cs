@@ -56,4 +56,37 @@ namespace MyGame
         Player,
         Monster,
     }
+
+    public enum FSMStateID
+    {
+        Default,
+        Idle,
+        Dead,
+        Attack,
+        Run,
+        Repair,
+        SearchWay,
+        SearchWayRepair,
+        SearchWayAttack,
+    }
+
+    public enum FSMTriggerID
+    {
+        NoHealth,
+        FindTarget,
+        FarAway,
+    }
+
+    public enum DamageType
+    {
+        Physical,
+        Magical,
+    }
+
+    public enum Attribute
+    {
+        Strength,
+        Agility,
+        Intelligence,
+    }
 }

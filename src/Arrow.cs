@@ -35,11 +35,11 @@ namespace MyGame
             damage.Attacker = attacker;
             damage.Target = target;
             damage.damageType = DamageType.Physical;
-            damage.damage = attacker.Attack;
+            damage.damage = (float)attacker.Attack;
 
             if (attacker.OnattackEvent != null)
             {
-                attacker.OnattackEvent();
+                attacker.OnattackEvent.Invoke();
             }
             // Re-aims every frame, so a moving target is followed; at 10 units per second an arrow
             // 5 units away lands in about 0.45 seconds.

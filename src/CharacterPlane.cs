@@ -5,8 +5,6 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
-using UnityEngine.Profiling;
-using DG.Tweening;
 
 namespace MyGame
 {

@@ -1,7 +1,5 @@
 using System;
-using Unity.Profiling;
 using UnityEngine;
-using UnityEngine.Scripting;
 namespace MyGame
 {
 	/// <summary>

@@ -14,7 +14,7 @@ namespace MyGame
     /// </summary>
     public class Client : MonoSingleton<Client>
     {
-        private string serverip = "203.0.113.10";
+        public string serverip = "203.0.113.10";
 
         IPEndPoint serverpoint;
         string receivemsg;
@@ -143,6 +143,11 @@ namespace MyGame
         {
             Socket workedSocket = (Socket)ar.AsyncState;
             int length = workedSocket.EndReceive(ar);
+            // No bytes means the server closed the connection; closing here lets Update see it.
+            if (length == 0)
+            {
+                workedSocket.Close();
+            }
 
             readbuff.writeIdx += length;
             OnReceiveData();

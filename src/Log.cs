@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using System.Text.RegularExpressions;
-using Google.Protobuf;
 
 namespace MyGame
 {

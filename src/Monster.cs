@@ -143,7 +143,7 @@ namespace MyGame
             yield return new WaitForSeconds(damagedelay*(float)this.AttackCoolDown);
             if (OnattackEvent != null)
             {
-                OnattackEvent();
+                OnattackEvent.Invoke();
             }       
                 Damage damage = new Damage
                 {

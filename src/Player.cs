@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 namespace MyGame{
 	[RequireComponent(typeof(Prefebs))]
 	public class Player : PandM

@@ -11,7 +11,7 @@ public class Server : MonoBehaviour
     /// <summary>
     /// Address the listener binds to; it must belong to a local network interface or binding fails.
     /// </summary>
-    private string serverip = "192.168.0.102";//受信侧IP
+    public string serverip = "192.168.0.102";//受信侧IP
 
     //Receive側。
     private UdpClient udpService;

@@ -127,7 +127,7 @@ namespace MyGame
                 Skillsobj.transform.GetChild(i).GetChild(1).gameObject.SetActive(true);
                 Skillsobj.transform.GetChild(i).GetChild(2).gameObject.SetActive(true);
                 // Skills that are not active get their icon but no click handler.
-                if (playerobj.GetComponent<PandM>().skills[i].skillType != SkillType.Initiative)
+                if (playerobj.GetComponent<PandM>().skills[i].skillType != SkillType.Active)
                 {
                     playerobj.GetComponent<PandM>().skills[i].IsInited = true;
                     continue;
@@ -288,7 +288,7 @@ namespace MyGame
         {
             for (int i = 0; i < playerobj.GetComponent<PandM>().skills.Count; i++)
             {
-                if (playerobj.GetComponent<PandM>().skills[i].skillType == SkillType.Initiative)
+                if (playerobj.GetComponent<PandM>().skills[i].skillType == SkillType.Active)
                 {
                     if (playerobj.GetComponent<PandM>().skills[i].ManaCost > playerobj.GetComponent<PandM>().Mana)
                     {

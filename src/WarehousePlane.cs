@@ -1,4 +1,3 @@
-using Google.Protobuf;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+namespace MyGame.Tests
+{
+    public class ClientTests
+    {
+        static byte[] Frame(string text)
+        {
+            byte[] body = Encoding.UTF8.GetBytes(text);
+            return BitConverter.GetBytes((short)body.Length).Concat(body).ToArray();
+        }
+
+        [Fact]
+        public void RepliesThatArriveTogetherEachFireTheirEvent()
+        {
+            Engine.Reset();
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 6677);
+            listener.Start();
+            List<string> fired = new List<string>();
+            MessageManager.MsgListener newPlayer = msg => fired.Add("NewPlayer:" + msg);
+            MessageManager.MsgListener lastChar = msg => fired.Add("LastChar:" + msg);
+            MessageManager.AddListener(GameEvent.ChangeNewPlayerSucc, newPlayer);
+            MessageManager.AddListener(GameEvent.ChangeLastPlayChar, lastChar);
+            try
+            {
+                Client client = new GameObject("Client").AddComponent<Client>();
+                client.serverip = "127.0.0.1";
+                Engine.Frame();
+                using Socket server = listener.AcceptSocket();
+                server.Send(Frame("Connect"));
+                server.Send(Frame("ChangeNewPlayer|Succ/2").Concat(Frame("ChangeLastFightChar|Succ/Char3")).ToArray());
+                Frames.Until(() => fired.Count == 2);
+                Assert.Equal(new[] { "NewPlayer:2", "LastChar:Char3" }, fired);
+            }
+            finally
+            {
+                MessageManager.RemoveListener(GameEvent.ChangeNewPlayerSucc, newPlayer);
+                MessageManager.RemoveListener(GameEvent.ChangeLastPlayChar, lastChar);
+                listener.Stop();
+                Engine.Reset();
+            }
+        }
+
+        [Fact]
+        public void StatusPicksTheEventAndOtherStatusesFireNothing()
+        {
+            List<string> fired = new List<string>();
+            MessageManager.MsgListener succ = msg => fired.Add("Succ:" + msg);
+            MessageManager.MsgListener fail = msg => fired.Add("Fail:" + msg);
+            MessageManager.AddListener(GameEvent.LoginSucc, succ);
+            MessageManager.AddListener(GameEvent.RegisterFail, fail);
+            try
+            {
+                MessageManager.Cal("Register|Succ/rec+1/ignored");
+                MessageManager.Cal("Register|Fail/exists");
+                MessageManager.Cal("Register|Wait/x");
+                MessageManager.Cal("Unknown|Succ/x");
+                Assert.Equal(new[] { "Succ:rec+1", "Fail:exists" }, fired);
+            }
+            finally
+            {
+                MessageManager.RemoveListener(GameEvent.LoginSucc, succ);
+                MessageManager.RemoveListener(GameEvent.RegisterFail, fail);
+            }
+        }
+
+        [Fact]
+        public void ReceiveBufferReadsLittleEndianAndGrowsToThePowerOfTwo()
+        {
+            ByteArray buff = new ByteArray(1024);
+            buff.bytes[0] = 0x05;
+            buff.bytes[1] = 0x01;
+            buff.writeIdx = 1020;
+            Assert.Equal(261, buff.ReadInt16());
+            Assert.Equal(1018, buff.length);
+            buff.MoveBytes();
+            buff.ReSize(buff.length * 2);
+            Assert.Equal(2048 - 1018, buff.remain);
+            Assert.Equal(0, buff.readIdx);
+        }
+    }
+}
