@@ -40,7 +40,9 @@ namespace MyGame
         void OnLoginSucc(string msg)
         {
             PlayerData.msg = msg;
-            Common.LoadScene("NewPlayer");
+            PlayerData.Setdata(msg);
+            // "2" and "3" mark a finished first tutorial part, which goes on in Main.
+            Common.LoadScene(PlayerData.IsNewPlayer == "2" || PlayerData.IsNewPlayer == "3" ? "Main" : "NewPlayer");
             ConnectingPanel.Instance.Close();
         }
 

@@ -49,25 +49,25 @@ namespace MyGame.Tests
         }
 
         [Fact]
-        public void StatusPicksTheEventAndOtherStatusesFireNothing()
+        public void OnlySuccessFiresAndOtherStatusesAndTypesFireNothing()
         {
             List<string> fired = new List<string>();
             MessageManager.MsgListener succ = msg => fired.Add("Succ:" + msg);
             MessageManager.MsgListener fail = msg => fired.Add("Fail:" + msg);
-            MessageManager.AddListener(GameEvent.LoginSucc, succ);
-            MessageManager.AddListener(GameEvent.RegisterFail, fail);
+            MessageManager.AddListener(GameEvent.ChangeNewPlayerSucc, succ);
+            MessageManager.AddListener(GameEvent.ChangeLastPlayChar, fail);
             try
             {
-                MessageManager.Cal("Register|Succ/rec+1/ignored");
-                MessageManager.Cal("Register|Fail/exists");
-                MessageManager.Cal("Register|Wait/x");
+                MessageManager.Cal("ChangeNewPlayer|Succ/3/ignored");
+                MessageManager.Cal("ChangeNewPlayer|Fail/x");
+                MessageManager.Cal("ChangeLastFightChar|Wait/x");
                 MessageManager.Cal("Unknown|Succ/x");
-                Assert.Equal(new[] { "Succ:rec+1", "Fail:exists" }, fired);
+                Assert.Equal(new[] { "Succ:3" }, fired);
             }
             finally
             {
-                MessageManager.RemoveListener(GameEvent.LoginSucc, succ);
-                MessageManager.RemoveListener(GameEvent.RegisterFail, fail);
+                MessageManager.RemoveListener(GameEvent.ChangeNewPlayerSucc, succ);
+                MessageManager.RemoveListener(GameEvent.ChangeLastPlayChar, fail);
             }
         }
 

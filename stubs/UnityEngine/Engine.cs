@@ -65,6 +65,12 @@ namespace UnityEngine
             pendingScene = null;
         }
 
+        /// <summary>Sends OnApplicationQuit to every behaviour, as Unity does before the player exits.</summary>
+        public static void Quit()
+        {
+            foreach (Behaviour b in behaviours.ToList()) Send(b, "OnApplicationQuit");
+        }
+
         public static void Frame()
         {
             Time.deltaTime = Time.timeScale / 60f;

@@ -1,0 +1,162 @@
+// The host: plays Unity's part for the game. It loads "Login", runs 60 frames a second and takes
+// typed commands from standard input, one a line.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Runtime.ExceptionServices;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+namespace Host
+{
+    public static class Program
+    {
+        const string Help = "commands: show [path] | click path | type path text | drag path degrees | release | hover path | unhover | wait seconds | quit";
+
+        public static void Main(string[] args)
+        {
+            Console.OutputEncoding = Encoding.UTF8;
+            for (int i = 0; i < args.Length; i++)
+            {
+                if (args[i] == "--server" && i + 1 < args.Length) Scenes.ServerAddress = args[++i];
+                if (args[i] == "--with-server")
+                {
+                    new GameServer.Server(Path.Combine(AppContext.BaseDirectory, "newaccount.txt")).Start(IPAddress.Loopback, 6677);
+                    Console.WriteLine("Game server stand-in listening on 127.0.0.1:6677");
+                }
+            }
+            // As in Unity, what a socket callback throws is logged and the game goes on.
+            ExceptionHandling.SetUnhandledExceptionHandler(e =>
+            {
+                UnityEngine.Debug.LogException(e);
+                return true;
+            });
+            Scenes.Register();
+            Engine.LoadScene("Login");
+            Console.WriteLine(Help);
+
+            ConcurrentQueue<string> commands = new ConcurrentQueue<string>();
+            new Thread(() =>
+            {
+                StreamReader input = new StreamReader(Console.OpenStandardInput(), Encoding.UTF8);
+                string line;
+                while ((line = input.ReadLine()) != null) commands.Enqueue(line);
+                commands.Enqueue("quit");
+            }) { IsBackground = true }.Start();
+
+            Stopwatch clock = Stopwatch.StartNew();
+            double waitUntil = 0;
+            string scene = SceneManager.GetActiveScene().name;
+            for (long frame = 1; ; frame++)
+            {
+                // One command a frame, as one input event a frame.
+                if (clock.Elapsed.TotalSeconds >= waitUntil && commands.TryDequeue(out string line))
+                {
+                    Console.WriteLine("> " + line);
+                    if (line.Trim() == "quit")
+                    {
+                        Engine.Quit();
+                        Environment.Exit(0);
+                    }
+                    waitUntil = Execute(line.Trim(), clock.Elapsed.TotalSeconds);
+                }
+                Engine.Frame();
+                if (SceneManager.GetActiveScene().name != scene)
+                {
+                    scene = SceneManager.GetActiveScene().name;
+                    Console.WriteLine("[scene] " + scene);
+                }
+                double ahead = frame / 60.0 - clock.Elapsed.TotalSeconds;
+                if (ahead > 0) Thread.Sleep(TimeSpan.FromSeconds(ahead));
+            }
+        }
+
+        /// <summary>Runs one command; returns the time until which the next command waits.</summary>
+        static double Execute(string line, double now)
+        {
+            string[] words = line.Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) return now;
+            string verb = words[0];
+            string path = words.Length > 1 ? words[1] : null;
+            string rest = words.Length > 2 ? words[2] : "";
+            GameObject target = path == null ? null : GameObject.Find(path);
+            if (path != null && target == null && verb != "show" && verb != "wait")
+            {
+                Console.WriteLine("no active object at " + path);
+                return now;
+            }
+            switch (verb)
+            {
+                case "show":
+                    if (path == null)
+                    {
+                        foreach (GameObject root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).Select(t => t.gameObject)) Show(root, "");
+                    }
+                    else if (target == null) Console.WriteLine("no active object at " + path);
+                    else Show(target, path.Contains('/') ? path.Substring(0, path.LastIndexOf('/') + 1) : "");
+                    break;
+                case "click":
+                    Button button = target.GetComponent<Button>();
+                    if (button == null || !button.interactable) Console.WriteLine(path + " is not a button that can be clicked");
+                    else button.onClick.Invoke();
+                    break;
+                case "type":
+                    InputField field = target.GetComponent<InputField>();
+                    if (field == null) Console.WriteLine(path + " is not an input field");
+                    else field.text = rest;
+                    break;
+                case "drag":
+                    if (!float.TryParse(rest, out float degrees)) Console.WriteLine("drag path degrees");
+                    else Pointer.Drag(target, degrees);
+                    break;
+                case "release":
+                    Pointer.Release();
+                    break;
+                case "hover":
+                    Pointer.Enter(target);
+                    break;
+                case "unhover":
+                    Pointer.Exit();
+                    break;
+                case "wait":
+                    if (double.TryParse(path, out double seconds)) return now + seconds;
+                    Console.WriteLine("wait seconds");
+                    break;
+                default:
+                    Console.WriteLine("unknown command: " + line);
+                    Console.WriteLine(Help);
+                    break;
+            }
+            return now;
+        }
+
+        /// <summary>Prints an active object and its active children, each by its path, with texts and images.</summary>
+        static void Show(GameObject go, string prefix)
+        {
+            string path = prefix + go.name;
+            StringBuilder line = new StringBuilder(path);
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                switch (c)
+                {
+                    case Text text: line.Append(" \"" + text.text + "\""); break;
+                    case Image image: line.Append(" [image " + (image.sprite != null ? image.sprite.name : "none") + "]"); break;
+                    case Button _: line.Append(" [button]"); break;
+                    case InputField _: line.Append(" [input]"); break;
+                }
+            }
+            Console.WriteLine(line);
+            foreach (Transform child in go.transform)
+            {
+                if (child.gameObject.activeSelf) Show(child.gameObject, path + "/");
+            }
+        }
+    }
+}
