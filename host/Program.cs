@@ -87,7 +87,7 @@ namespace Host
             string path = words.Length > 1 ? words[1] : null;
             string rest = words.Length > 2 ? words[2] : "";
             GameObject target = path == null ? null : GameObject.Find(path);
-            if (path != null && target == null && verb != "show" && verb != "wait")
+            if (target == null && (verb == "click" || verb == "type" || verb == "drag" || verb == "hover"))
             {
                 Console.WriteLine("no active object at " + path);
                 return now;
