@@ -20,7 +20,7 @@ namespace MyGame.Tests
             pandM.Blood = 0;
             Engine.Frame();
             Assert.Equal(FSMStateID.Dead, fsm.currentState.StateID);
-            Assert.True(unit.GetComponent<Animator>().GetBool("death"));
+            Assert.Equal(true, unit.GetComponent<Animator>().parameters["death"]);
             Assert.False(fsm.enabled);
             Engine.Reset();
         }

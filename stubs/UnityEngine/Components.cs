@@ -44,8 +44,6 @@ namespace UnityEngine
         public Bounds bounds => new Bounds(transform.position, size);
     }
 
-    public class BoxCollider : Collider { }
-
     public static class Physics
     {
         static HashSet<(Collider, Collider)> inside = new HashSet<(Collider, Collider)>();
@@ -90,10 +88,6 @@ namespace UnityEngine
         public Dictionary<string, object> parameters = new Dictionary<string, object>();
         public float speed = 1;
         public void SetBool(string name, bool value) => parameters[name] = value;
-        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && (bool)v;
-        public void SetFloat(string name, float value) => parameters[name] = value;
-        public void SetInteger(string name, int value) => parameters[name] = value;
-        public void SetTrigger(string name) => parameters[name] = true;
     }
 
     public class AnimationClip : Object
@@ -114,7 +108,6 @@ namespace UnityEngine
         public Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public string lastPlayed;
 
-        public void AddClip(AnimationClip clip, string newName) => states[newName] = new AnimationState { clip = clip };
         public AnimationState this[string name] => states.TryGetValue(name, out AnimationState s) ? s : null;
 
         public bool Play() => states.Count > 0 && Play(states.Keys.First());
@@ -128,12 +121,6 @@ namespace UnityEngine
     }
 
     public class Sprite : Object { }
-
-    public static class Screen
-    {
-        public static int width = 1920;
-        public static int height = 1080;
-    }
 }
 
 namespace UnityEngine.Sprites

@@ -16,7 +16,6 @@ namespace UnityEngine
         internal static List<Behaviour> behaviours = new List<Behaviour>();
         internal static List<Coroutine> coroutines = new List<Coroutine>();
         internal static List<Object> destroyQueue = new List<Object>();
-        static List<(float at, Action action)> delayed = new List<(float, Action)>();
         static Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static string pendingScene;
@@ -43,24 +42,11 @@ namespace UnityEngine
             foreach (Behaviour b in behaviours.Where(b => !b.awoken && b.gameObject.activeInHierarchy).ToList()) Wake(b);
         }
 
-        /// <summary>Builds a prefab outside the scene: nothing finds it or runs its scripts until it is instantiated.</summary>
-        public static GameObject Prefab(Func<GameObject> build)
-        {
-            bool was = loading;
-            loading = true;
-            GameObject go = build();
-            loading = was;
-            ForSubtree(go, b => behaviours.Remove(b));
-            objects.RemoveAll(g => g.transform.root == go.transform);
-            return go;
-        }
-
         /// <summary>Destroys every object, kept ones too, and forgets what was pending: a fresh start.</summary>
         public static void Reset()
         {
             foreach (GameObject root in objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(root);
             destroyQueue.Clear();
-            delayed.Clear();
             coroutines.Clear();
             pendingScene = null;
         }
@@ -75,7 +61,6 @@ namespace UnityEngine
         {
             Time.deltaTime = Time.timeScale / 60f;
             Time.time += Time.deltaTime;
-            Time.frameCount++;
             foreach (Behaviour b in behaviours.ToList())
             {
                 if (b.awoken && !b.started && !b.destroyed && b.isActiveAndEnabled)
@@ -89,11 +74,6 @@ namespace UnityEngine
                 if (b.started && !b.destroyed && b.isActiveAndEnabled) Send(b, "Update");
             }
             StepCoroutines(false);
-            foreach (var d in delayed.Where(d => d.at <= Time.time).ToList())
-            {
-                delayed.Remove(d);
-                Run(d.action);
-            }
             Physics.SendTriggers();
             StepCoroutines(true);
             foreach (Object o in destroyQueue.ToList()) DestroyNow(o);
@@ -116,8 +96,6 @@ namespace UnityEngine
                 else if (co.Ready(endOfFrame)) co.Step();
             }
         }
-
-        internal static void Delay(float seconds, Action action) => delayed.Add((Time.time + seconds, action));
 
         /// <summary>Runs an action as the engine runs a script's code: an exception is logged and the frame goes on.</summary>
         public static void Run(Action action)

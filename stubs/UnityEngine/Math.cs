@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-        public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
         public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
         public static Vector2 operator *(Vector2 a, float d) => new Vector2(a.x * d, a.y * d);
@@ -24,7 +23,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) : this(x, y, 0) { }
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 forward => new Vector3(0, 0, 1);
@@ -133,8 +131,6 @@ namespace UnityEngine
         public static Color green => new Color(0, 1, 0);
         public static Color blue => new Color(0, 0, 1);
         public static Color white => new Color(1, 1, 1);
-        public static Color black => new Color(0, 0, 0);
-        public static Color clear => new Color(0, 0, 0, 0);
         public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 
@@ -162,14 +158,9 @@ namespace UnityEngine
         public const float PI = (float)Math.PI;
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
-        public static float Abs(float f) => Math.Abs(f);
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
-        public static float Clamp01(float v) => Clamp(v, 0, 1);
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
+        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0, 1);
         public static float Repeat(float t, float length) => Clamp(t - (float)Math.Floor(t / length) * length, 0, length);
-        public static int RoundToInt(float f) => (int)Math.Round(f, MidpointRounding.ToEven);
-        public static float Max(float a, float b) => Math.Max(a, b);
-        public static float Min(float a, float b) => Math.Min(a, b);
     }
 
     public static class Random
@@ -177,7 +168,6 @@ namespace UnityEngine
         static System.Random rng = new System.Random();
         public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-        public static float value => (float)rng.NextDouble();
     }
 
     public static class Time
@@ -186,7 +176,6 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; } = 1 / 60f;
         public static float timeScale = 1;
-        public static int frameCount { get; internal set; }
         public static float realtimeSinceStartup => (float)clock.Elapsed.TotalSeconds;
     }
 
@@ -196,7 +185,6 @@ namespace UnityEngine
         public static Action<string> output = Console.WriteLine;
 
         public static void Log(object message) => output(message?.ToString() ?? "Null");
-        public static void LogWarning(object message) => output("Warning: " + message);
         public static void LogError(object message) => output("Error: " + message);
         public static void LogException(Exception e) => output("Exception: " + e.GetType().FullName + ": " + e.Message + Environment.NewLine + e.StackTrace);
         public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }

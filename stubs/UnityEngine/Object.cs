@@ -26,7 +26,6 @@ namespace UnityEngine
         internal Object CloneShallow() => (Object)MemberwiseClone();
 
         public static void Destroy(Object obj) => Engine.destroyQueue.Add(obj);
-        public static void Destroy(Object obj, float t) => Engine.Delay(t, () => Destroy(obj));
         public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
 
         public static void DontDestroyOnLoad(Object target)
@@ -55,15 +54,6 @@ namespace UnityEngine
                 return (T)(Object)copy.components[source.components.IndexOf(comp)];
             }
             return (T)(Object)copy;
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = Instantiate(original, null);
-            Transform t = copy is Component c ? c.transform : (copy as GameObject).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return copy;
         }
     }
 
@@ -148,8 +138,6 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() => transform.GetComponentInChildren<T>();
 
-        public T[] GetComponentsInChildren<T>() => transform.GetComponentsInChildren<T>();
-
         public static GameObject Find(string name)
         {
             if (name.Contains('/'))
@@ -164,7 +152,6 @@ namespace UnityEngine
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Engine.objects.Where(g => !g.destroyed && g.tag == tag && g.activeInHierarchy).ToArray();
 
-        public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
     }
 
     public class Component : Object
@@ -190,16 +177,6 @@ namespace UnityEngine
             }
             Walk(transform);
             return found.ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-            {
-                T c = t.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default;
         }
     }
 
@@ -237,17 +214,10 @@ namespace UnityEngine
             if (routine != null && routine.owner == this) routine.done = true;
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in Engine.coroutines.Where(c => c.owner == this && c.stack.Contains(routine))) co.done = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in Engine.coroutines.Where(c => c.owner == this)) co.done = true;
         }
-
-        public void Invoke(string methodName, float time) => Engine.Delay(time, () => Engine.Send(this, methodName));
 
         public static void print(object message) => Debug.Log(message);
     }
@@ -300,15 +270,6 @@ namespace UnityEngine
         public Vector3 up => rotation * Vector3.up;
 
         public Transform GetChild(int index) => children[index];
-        public int GetSiblingIndex() => parentT == null ? 0 : parentT.children.IndexOf(this);
-
-        public void SetAsLastSibling()
-        {
-            if (parentT == null) return;
-            parentT.children.Remove(this);
-            parentT.children.Add(this);
-        }
-
         public Transform Find(string path)
         {
             Transform t = this;
@@ -321,8 +282,6 @@ namespace UnityEngine
         }
 
         public void Translate(Vector3 translation) => localPosition += rotation * translation;
-        public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
         public void LookAt(Vector3 worldPosition)
         {
@@ -427,15 +386,5 @@ namespace UnityEngine
     public sealed class TooltipAttribute : Attribute
     {
         public TooltipAttribute(string tooltip) { }
-    }
-
-    public sealed class HeaderAttribute : Attribute
-    {
-        public HeaderAttribute(string header) { }
-    }
-
-    public sealed class RangeAttribute : Attribute
-    {
-        public RangeAttribute(float min, float max) { }
     }
 }

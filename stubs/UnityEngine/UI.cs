@@ -8,7 +8,6 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
     public abstract class UnityEventBase { }
 
@@ -16,25 +15,12 @@ namespace UnityEngine.Events
     {
         List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void RemoveAllListeners() => listeners.Clear();
 
         /// <summary>An exception in one listener is logged, and the others still run.</summary>
         public void Invoke()
         {
             foreach (UnityAction call in listeners.ToList()) Engine.Run(() => call());
-        }
-    }
-
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> call) => listeners.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => listeners.Remove(call);
-
-        public void Invoke(T0 arg0)
-        {
-            foreach (UnityAction<T0> call in listeners.ToList()) Engine.Run(() => call(arg0));
         }
     }
 }
@@ -128,7 +114,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : Behaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
         public RectTransform rectTransform => transform as RectTransform;
         protected virtual void OnPopulateMesh(VertexHelper vh) { }
     }
@@ -145,7 +130,6 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Selectable : Behaviour
