@@ -39,8 +39,7 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             return Engine.objects.Where(g => g.activeInHierarchy && !g.destroyed)
-                .SelectMany(g => g.components).OfType<T>()
-                .Where(o => !o.destroyed && (!(o is Behaviour b) || b.enabled)).ToArray();
+                .SelectMany(g => g.components).OfType<T>().Where(o => !o.destroyed).ToArray();
         }
 
         public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
