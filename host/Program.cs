@@ -23,14 +23,18 @@ namespace Host
         public static void Main(string[] args)
         {
             Console.OutputEncoding = Encoding.UTF8;
+            string accounts = null;
+            bool withServer = false;
             for (int i = 0; i < args.Length; i++)
             {
                 if (args[i] == "--server" && i + 1 < args.Length) Scenes.ServerAddress = args[++i];
-                if (args[i] == "--with-server")
-                {
-                    new GameServer.Server(Path.Combine(AppContext.BaseDirectory, "newaccount.txt")).Start(IPAddress.Loopback, 6677);
-                    Console.WriteLine("Game server stand-in listening on 127.0.0.1:6677");
-                }
+                if (args[i] == "--accounts" && i + 1 < args.Length) accounts = args[++i];
+                if (args[i] == "--with-server") withServer = true;
+            }
+            if (withServer)
+            {
+                new GameServer.Server(Path.Combine(AppContext.BaseDirectory, "newaccount.txt"), accounts).Start(IPAddress.Loopback, 6677);
+                Console.WriteLine("Game server stand-in listening on 127.0.0.1:6677");
             }
             // As in Unity, what a socket callback throws is logged and the game goes on.
             ExceptionHandling.SetUnhandledExceptionHandler(e =>

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 namespace Host
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         /// <summary>The game server's address, which the scenes hand to the scripts.</summary>
         public static string ServerAddress = "127.0.0.1";
@@ -18,6 +18,7 @@ namespace Host
         {
             Engine.RegisterScene("Login", Login);
             Engine.RegisterScene("Loading", () => new GameObject("Loading", typeof(Loading)));
+            Engine.RegisterScene("Main", MainScene);
         }
 
         /// <summary>A UI object under parent, active unless told otherwise.</summary>
@@ -31,7 +32,7 @@ namespace Host
         public static GameObject Button(string name, GameObject parent, UnityAction onClick)
         {
             GameObject go = UI(name, parent, typeof(Image), typeof(Button));
-            go.GetComponent<Button>().onClick.AddListener(onClick);
+            if (onClick != null) go.GetComponent<Button>().onClick.AddListener(onClick);
             return go;
         }
 

@@ -30,8 +30,8 @@ namespace MyGame
             if (IsOnline)
             {
                 // Time until the next point: number intervals minus the carried remainder minus
-                // real time since start, e.g. 1*360 - 100 - 200 = 60 seconds.
-                realRemainning = number * SecondperEnergy - remainningSecond - Time.realtimeSinceStartup;
+                // real time since InitEnergy, e.g. 1*360 - 100 - 200 = 60 seconds.
+                realRemainning = number * SecondperEnergy - remainningSecond - (Time.realtimeSinceStartup - time1);
                 if (realRemainning <= 0)
                 {
                     if (energy < 120)

@@ -46,16 +46,15 @@ namespace MyGame
         }
         /// <summary>
         /// The dialog opens even when crystals are short; then only the error line is shown and the
-        /// OK button keeps whatever listener it had before.
+        /// OK button does nothing.
         /// </summary>
         public void BuyGold()
         {
             TipPanel.Instance.Open("要使用20能量水晶换取10000点能量吗？");
+            // Clearing first stops earlier exchanges from firing on the same shared OK button.
+            TipPanel.Instance.okBtn.GetComponent<Button>().onClick.RemoveAllListeners();
             if (Item.ItemDictionary["Item_Diamond"] >= 20)
             {
-                // Clearing first stops earlier exchanges from firing together with this one on the
-                // same shared OK button.
-                TipPanel.Instance.okBtn.GetComponent<Button>().onClick.RemoveAllListeners();
                 TipPanel.Instance.okBtn.GetComponent<Button>().onClick.AddListener(() =>
                 {
                     // The crystal count is checked only when the dialog opens, not again when OK
@@ -74,9 +73,9 @@ namespace MyGame
         public void BuyEnergy()
         {
             TipPanel.Instance.Open("要使用50能量水晶换取60点能量吗？");
+            TipPanel.Instance.okBtn.GetComponent<Button>().onClick.RemoveAllListeners();
             if (Item.ItemDictionary["Item_Diamond"] >= 50)
             {
-                TipPanel.Instance.okBtn.GetComponent<Button>().onClick.RemoveAllListeners();
                 TipPanel.Instance.okBtn.GetComponent<Button>().onClick.AddListener(() =>
                 {
                     MessageManager.ChangeandSend(MessageType.ReduceItem, "Item_Diamond", "50");

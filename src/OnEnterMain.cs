@@ -32,6 +32,11 @@ namespace MyGame
                     WeaponP.SetActive(true);
                     WeaponP.SetActive(false);
                 }
+                if(TalentP)
+                {
+                    TalentP.SetActive(true);
+                    TalentP.SetActive(false);
+                }
                 if(TipP)
                 {
                     TipP.SetActive(true);

@@ -1,7 +1,11 @@
 using System;
 using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -25,6 +29,63 @@ namespace MyGame.Tests
         public static void Run(int count)
         {
             for (int i = 0; i < count; i++) Engine.Frame();
+        }
+    }
+}
+
+namespace MyGame.Tests
+{
+    /// <summary>A fresh game, as a new start of the host gives, against a server with ready accounts.</summary>
+    public static class Game
+    {
+        public static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
+        /// <summary>Starts the server with the given ready accounts ("ID password key=value ...").</summary>
+        public static GameServer.Server Start(params string[] accounts)
+        {
+            Engine.Reset();
+            // What a new process would not keep: the listeners of earlier Event objects and the
+            // items read on an earlier login.
+            ((System.Collections.IDictionary)typeof(MessageManager).GetField("listeners", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
+            typeof(Item).GetField("IsInited", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            PlayerPrefs.path = Path.GetTempFileName();
+            PlayerPrefs.Reload();
+            Host.Scenes.Register();
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, accounts);
+            GameServer.Server server = new GameServer.Server(Path.Combine(AppContext.BaseDirectory, "newaccount.txt"), file);
+            server.Start(IPAddress.Loopback, 6677);
+            return server;
+        }
+
+        /// <summary>Logs in through the Login scene and waits for the scene it leads to.</summary>
+        public static void LogIn(string id, string scene = "Main")
+        {
+            Engine.LoadScene("Login");
+            Frames.Until(() => (bool)typeof(Client).GetField("Connected", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Client.Instance));
+            GameObject.Find("Canvas/LoginPanel/IDInput").GetComponent<InputField>().text = id;
+            GameObject.Find("Canvas/LoginPanel/PasswordInput").GetComponent<InputField>().text = "secret1";
+            Click("Canvas/LoginPanel/LoginButton");
+            Frames.Until(() => Scene == scene);
+            Frames.Run(2);
+        }
+
+        public static void Click(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            Assert.True(go != null, path + " is not active");
+            go.GetComponent<Button>().onClick.Invoke();
+        }
+
+        public static bool Active(string path) => GameObject.Find(path) != null;
+
+        public static string Text(string path) => GameObject.Find(path).GetComponent<Text>().text;
+
+        /// <summary>A field of the account's record on the server.</summary>
+        public static string Record(GameServer.Server server, string id, string key)
+        {
+            string[] record = server.Handle("Login|" + id + ",secret1").Split('/', 2)[1].Split('+');
+            return record[Array.FindIndex(File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "newaccount.txt")), l => l.StartsWith(key + "="))];
         }
     }
 }

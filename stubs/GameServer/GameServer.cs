@@ -8,6 +8,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Threading;
 
 namespace GameServer
@@ -26,11 +27,31 @@ namespace GameServer
         int lastPlayerId;
         TcpListener listener;
 
-        public Server(string dataFile)
+        /// <summary>accountsFile, if given, holds ready accounts, one a line: "ID password key=value ...",
+        /// each a new account's record with those fields changed.</summary>
+        public Server(string dataFile, string accountsFile = null)
         {
             string[][] lines = File.ReadAllLines(dataFile).Where(l => l != "").Select(l => l.Split('=', 2)).ToArray();
             keys = lines.Select(l => l[0]).ToArray();
             defaults = lines.Select(l => l[1]).ToArray();
+            if (accountsFile == null) return;
+            foreach (string line in File.ReadAllLines(accountsFile).Where(l => l != "" && !l.StartsWith("#")))
+            {
+                // A value may hold spaces (a time); each field starts at a space before "key=".
+                string[] words = Regex.Split(line.Trim(), @"\s+(?=[^\s=]+=)");
+                string[] login = words[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                string[] record = NewRecord();
+                foreach (string[] field in words.Skip(1).Select(w => w.Split('=', 2))) Set(record, field[0], field[1]);
+                accounts[login[0]] = new Account { Password = login[1], Record = record };
+            }
+        }
+
+        string[] NewRecord()
+        {
+            string[] record = (string[])defaults.Clone();
+            Set(record, "playerid", (++lastPlayerId).ToString());
+            Set(record, "LastLoginTime", Now);
+            return record;
         }
 
         public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -126,10 +147,8 @@ namespace GameServer
             if (type == "Register")
             {
                 if (accounts.ContainsKey(args[0])) return "Fail/ID exists";
-                string[] record = (string[])defaults.Clone();
-                Set(record, "playerid", (++lastPlayerId).ToString());
+                string[] record = NewRecord();
                 Set(record, "IsNewPlayer", "1");
-                Set(record, "LastLoginTime", Now);
                 accounts[args[0]] = new Account { Password = string.Join(",", args.Skip(1)), Record = record };
                 return "Succ/" + string.Join("+", record);
             }
@@ -173,7 +192,7 @@ namespace GameServer
                     SetChar(r, args[1], 9 + int.Parse(args[2]), args[3]);
                     return "Succ/" + args[1] + "," + old + "," + args[2] + "," + args[3];
                 case "UnlockCharacter":
-                    Set(r, args[1], "1,0,10,10,10,2,2,1,null,0,0,0,0");
+                    Set(r, args[1], "1,0,10,10,10,2,2,1,null,null,null,null,0");
                     return "Succ/" + args[1];
                 case "UnlockWeapon":
                 case "UnlockTalent":
@@ -216,7 +235,7 @@ namespace GameServer
         public static void Main(string[] args)
         {
             int port = args.Length > 0 ? int.Parse(args[0]) : 6677;
-            Server server = new Server(Path.Combine(AppContext.BaseDirectory, "newaccount.txt"));
+            Server server = new Server(Path.Combine(AppContext.BaseDirectory, "newaccount.txt"), args.Length > 1 ? args[1] : null);
             server.Start(IPAddress.Loopback, port);
             Console.WriteLine("Game server stand-in listening on 127.0.0.1:" + port);
             Thread.Sleep(Timeout.Infinite);

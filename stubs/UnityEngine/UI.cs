@@ -115,6 +115,19 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public RectTransform rectTransform => transform as RectTransform;
+
+        /// <summary>The mesh, built as Unity's canvas builds it: when the graphic is enabled or changed.</summary>
+        public VertexHelper mesh { get; private set; }
+
+        void OnEnable() => SetVerticesDirty();
+
+        public void SetVerticesDirty()
+        {
+            VertexHelper vh = new VertexHelper();
+            OnPopulateMesh(vh);
+            mesh = vh;
+        }
+
         protected virtual void OnPopulateMesh(VertexHelper vh) { }
     }
 
@@ -122,7 +135,18 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public Sprite sprite;
+        Sprite current;
+
+        public Sprite sprite
+        {
+            get => current;
+            set
+            {
+                current = value;
+                if (isActiveAndEnabled) SetVerticesDirty();
+            }
+        }
+
         public Sprite overrideSprite { get => sprite; set => sprite = value; }
         public float fillAmount = 1;
     }
