@@ -219,7 +219,15 @@ namespace Host
             plane.LevelupValue = Picture("Value", window);
             plane.LevelupValue_Local = Picture("ValueAfter", window);
             plane.ExperenceFather = UI("Books", window);
-            for (int i = 1; i <= 3; i++) Cell("Item_Experence_" + i, plane.ExperenceFather, typeof(Button));
+            for (int i = 1; i <= 3; i++)
+            {
+                // [0] marks the chosen book, [1] its picture, [3] how many the player has.
+                GameObject book = Picture("Item_Experence_" + i, plane.ExperenceFather, typeof(Button));
+                Hidden(Picture("Chosen", book));
+                Picture("Icon", book).GetComponent<Image>().sprite = Resources.Load<Sprite>("Item/Item_Experence_" + i);
+                Label("Exp", book, new[] { "300", "1500", "10000" }[i - 1]);
+                Label("Count", book);
+            }
             plane.ItemMinus = Button("Minus", window, null);
             plane.ItemPlus = Button("Plus", window, null);
             plane.ItemMin = Button("Min", window, null);

@@ -90,7 +90,7 @@ namespace Host
             string verb = words[0];
             string path = words.Length > 1 ? words[1] : null;
             string rest = words.Length > 2 ? words[2] : "";
-            GameObject target = path == null ? null : GameObject.Find(path);
+            GameObject target = path == null ? null : Resolve(path);
             if (target == null && (verb == "click" || verb == "type" || verb == "drag" || verb == "hover"))
             {
                 Console.WriteLine("no active object at " + path);
@@ -104,7 +104,7 @@ namespace Host
                         foreach (GameObject root in UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.parent == null).Select(t => t.gameObject)) Show(root, "");
                     }
                     else if (target == null) Console.WriteLine("no active object at " + path);
-                    else Show(target, path.Contains('/') ? path.Substring(0, path.LastIndexOf('/') + 1) : "");
+                    else Show(target, path.Contains('/') ? path.Substring(0, path.LastIndexOf('/') + 1) : "", path.Split('/').Last());
                     break;
                 case "click":
                     Button button = target.GetComponent<Button>();
@@ -141,25 +141,51 @@ namespace Host
             return now;
         }
 
-        /// <summary>Prints an active object and its active children, each by its path, with texts and images.</summary>
-        static void Show(GameObject go, string prefix)
+        /// <summary>Finds the active object at a path; "#n" stands for the n-th child, where siblings share a name.</summary>
+        static GameObject Resolve(string path)
         {
-            string path = prefix + go.name;
+            string[] parts = path.Split('/');
+            GameObject go = GameObject.Find(parts[0]);
+            for (int i = 1; go != null && i < parts.Length; i++)
+            {
+                Transform parent = go.transform;
+                go = null;
+                if (parts[i].StartsWith("#") && int.TryParse(parts[i].Substring(1), out int n))
+                {
+                    if (n < parent.childCount && parent.GetChild(n).gameObject.activeSelf) go = parent.GetChild(n).gameObject;
+                }
+                else
+                {
+                    foreach (Transform child in parent)
+                    {
+                        if (child.name == parts[i] && child.gameObject.activeSelf) { go = child.gameObject; break; }
+                    }
+                }
+            }
+            return go;
+        }
+
+        /// <summary>Prints an active object and its active children, each by its path, with texts and images.</summary>
+        static void Show(GameObject go, string prefix, string name = null)
+        {
+            string path = prefix + (name ?? go.name);
             StringBuilder line = new StringBuilder(path);
             foreach (Component c in go.GetComponents<Component>())
             {
                 switch (c)
                 {
                     case Text text: line.Append(" \"" + text.text + "\""); break;
-                    case Image image: line.Append(" [image " + (image.sprite != null ? image.sprite.name : "none") + "]"); break;
+                    case Image image: line.Append(" [image " + (image.sprite != null ? image.sprite.name : "none") + (image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("0.00") : "") + "]"); break;
                     case Button _: line.Append(" [button]"); break;
                     case InputField _: line.Append(" [input]"); break;
                 }
             }
             Console.WriteLine(line);
-            foreach (Transform child in go.transform)
+            for (int i = 0; i < go.transform.childCount; i++)
             {
-                if (child.gameObject.activeSelf) Show(child.gameObject, path + "/");
+                Transform child = go.transform.GetChild(i);
+                bool shared = Enumerable.Range(0, i).Any(j => go.transform.GetChild(j).name == child.name);
+                if (child.gameObject.activeSelf) Show(child.gameObject, path + "/", shared ? "#" + i : child.name);
             }
         }
     }

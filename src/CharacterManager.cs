@@ -100,6 +100,7 @@ namespace MyGame
             {
                 case WeaponType.Sword:
                     RefreshTalentAddition(character);
+                    GetTalentAddition_2(character, MonoSingleton<TalentManager>.Instance.SwordAddition);
                     break;
                 case WeaponType.Bow:
                     RefreshTalentAddition(character);
@@ -107,9 +108,11 @@ namespace MyGame
                     break;
                 case WeaponType.Dart:
                     RefreshTalentAddition(character);
+                    GetTalentAddition_2(character, MonoSingleton<TalentManager>.Instance.DartAddition);
                     break;
                 case WeaponType.Staff:
                     RefreshTalentAddition(character);
+                    GetTalentAddition_2(character, MonoSingleton<TalentManager>.Instance.StaffAddition);
                     break;
                 default:
                     break;

@@ -393,7 +393,7 @@ namespace MyGame
                     btn.onClick.RemoveAllListeners();
                     btn.onClick.AddListener(() =>
                     {
-                        TalentNumber = int.Parse(btn.name);
+                        TalentNumber = int.Parse(btn.name) + 1;
                         TalentNameText.GetComponent<Text>().text = TalentNameIndex.Instance.getTalentName["Common_Talent_" + CharacterManager.Instance.unlockedcharacter[Charnumber].Name + "_" + (int.Parse(btn.name) + 1)];
                         TalentImage.GetComponent<Image>().sprite = SkillSprite.Getsprites("Common_Talent_" + CharacterManager.Instance.unlockedcharacter[Charnumber].Name + "_" + (int.Parse(btn.name) + 1));
                         EffectText.GetComponent<Text>().text = TalentNameIndex.Instance.getTalentDescribe["Common_Talent_" + CharacterManager.Instance.unlockedcharacter[Charnumber].Name + "_" + (int.Parse(btn.name) + 1)];
@@ -467,7 +467,7 @@ namespace MyGame
                     btn.onClick.RemoveAllListeners();
                     btn.onClick.AddListener(() =>
                     {
-                        TalentNumber = int.Parse(btn.name);
+                        TalentNumber = int.Parse(btn.name) + 1;
                         TalentNameText.GetComponent<Text>().text = TalentNameIndex.Instance.getTalentName["Common_Talent_" + CharacterManager.Instance.unlockedcharacter[Charnumber].Name + "_" + (int.Parse(btn.name) + 1)];
                         TalentImage.GetComponent<Image>().sprite = SkillSprite.Getsprites("Common_Talent_" + CharacterManager.Instance.unlockedcharacter[Charnumber].Name + "_" + (int.Parse(btn.name) + 1));
                         EffectText.GetComponent<Text>().text = TalentNameIndex.Instance.getTalentDescribe["Common_Talent_" + CharacterManager.Instance.unlockedcharacter[Charnumber].Name + "_" + (int.Parse(btn.name) + 1)];

@@ -172,7 +172,8 @@ namespace MyGame
                 strengthGrowth = 2,//角色成长属性
                 agilityGrowth = 2,
                 intelligenceGrowth = 1,
-                Weapon = null,
+                Weapon = "null",
+                Talents = new[] { "null", "null", "null" },
             };
             CharacterManager.Instance.unlockedcharacter.Add(ch);
             CharacterPlane.Instance.Initdata();

@@ -44,10 +44,11 @@ namespace MyGame.Tests
         public static GameServer.Server Start(params string[] accounts)
         {
             Engine.Reset();
-            // What a new process would not keep: the listeners of earlier Event objects and the
-            // items read on an earlier login.
+            // What a new process would not keep: the listeners of earlier Event objects, the items
+            // read on an earlier login and messages that arrived for an earlier client.
             ((System.Collections.IDictionary)typeof(MessageManager).GetField("listeners", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             typeof(Item).GetField("IsInited", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+            lock (MessageManager.Msglist) MessageManager.Msglist.Clear();
             PlayerPrefs.path = Path.GetTempFileName();
             PlayerPrefs.Reload();
             Host.Scenes.Register();

@@ -26,6 +26,7 @@ namespace GameServer
         readonly Dictionary<string, Account> accounts = new Dictionary<string, Account>();
         int lastPlayerId;
         TcpListener listener;
+        readonly List<TcpClient> clients = new List<TcpClient>();
 
         /// <summary>accountsFile, if given, holds ready accounts, one a line: "ID password key=value ...",
         /// each a new account's record with those fields changed.</summary>
@@ -67,6 +68,7 @@ namespace GameServer
                     while (true)
                     {
                         TcpClient client = listener.AcceptTcpClient();
+                        lock (clients) clients.Add(client);
                         new Thread(() => Serve(client)) { IsBackground = true }.Start();
                     }
                 }
@@ -75,7 +77,12 @@ namespace GameServer
             }) { IsBackground = true }.Start();
         }
 
-        public void Stop() => listener.Stop();
+        /// <summary>Stops listening and closes the connections.</summary>
+        public void Stop()
+        {
+            listener.Stop();
+            lock (clients) clients.ForEach(c => c.Close());
+        }
 
         void Serve(TcpClient client)
         {
