@@ -174,7 +174,7 @@ namespace Host
             {
                 switch (c)
                 {
-                    case Text text: line.Append(" \"" + text.text + "\""); break;
+                    case Text text: line.Append(" \"" + text.text + "\"" + (!text.color.Equals(Color.white) ? " [color " + text.color.r + "," + text.color.g + "," + text.color.b + "]" : "")); break;
                     case Image image: line.Append(" [image " + (image.sprite != null ? image.sprite.name : "none") + (image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("0.00") : "") + "]"); break;
                     case Button _: line.Append(" [button]"); break;
                     case InputField _: line.Append(" [input]"); break;

@@ -207,6 +207,10 @@ namespace MyGame
 
             TalentManager.Instance.unlockedTalents.Add(tal);
             TalentNameIndex.Instance.SetTalentType(tal);
+            if (tal.talentId.Split('-').Length == 1)
+            {
+                TalentManager.Instance.unlockedTalentSkills.Add(tal);
+            }
             // Only ids containing exactly one '-' add a weapon bonus; the text before the first
             // '_' picks the list, so an id starting "Staff_" goes to StaffAddition, and other
             // prefixes add nothing.

@@ -192,7 +192,7 @@ namespace MyGame
                         }
                         break;
                     // Item slot layout: child 0 holds level frames, where only the one indexed by
-                    // ItemLevelDic is shown; child 1 is the icon; child 3 is the amount text taken
+                    // ItemLevelDic - 1 is shown; child 1 is the icon; child 3 is the amount text taken
                     // from the third dash field.
                     case "Item":
                         Panel1.transform.GetChild(1).GetChild(3).gameObject.SetActive(true);
@@ -200,7 +200,7 @@ namespace MyGame
                         {
                             Panel1.transform.GetChild(1).GetChild(3).GetChild(0).GetChild(i).gameObject.SetActive(false);
                         }
-                        Panel1.transform.GetChild(1).GetChild(3).GetChild(0).GetChild(Item.ItemLevelDic[SuppliedNames[0].Split('-')[1]]).gameObject.SetActive(true);
+                        Panel1.transform.GetChild(1).GetChild(3).GetChild(0).GetChild(Item.ItemLevelDic[SuppliedNames[0].Split('-')[1]] - 1).gameObject.SetActive(true);
                         Panel1.transform.GetChild(1).GetChild(3).GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(SuppliedNames[0].Split('-')[1]);
                         Panel1.transform.GetChild(1).GetChild(3).GetChild(3).GetComponent<Text>().text = SuppliedNames[0].Split('-')[2];
                         break;
@@ -268,7 +268,7 @@ namespace MyGame
                             {
                                 Panel10.transform.GetChild(1).GetChild(i).GetChild(3).GetChild(0).GetChild(j).gameObject.SetActive(false);
                             }
-                            Panel10.transform.GetChild(1).GetChild(i).GetChild(3).GetChild(0).GetChild(Item.ItemLevelDic[SuppliedNames[i].Split('-')[1]]).gameObject.SetActive(true);
+                            Panel10.transform.GetChild(1).GetChild(i).GetChild(3).GetChild(0).GetChild(Item.ItemLevelDic[SuppliedNames[i].Split('-')[1]] - 1).gameObject.SetActive(true);
                             Panel10.transform.GetChild(1).GetChild(i).GetChild(3).GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(SuppliedNames[i].Split('-')[1]);
                             Panel10.transform.GetChild(1).GetChild(i).GetChild(3).GetChild(3).GetComponent<Text>().text = SuppliedNames[i].Split('-')[2];
                             break;
