@@ -135,8 +135,33 @@ namespace Host
             Button("Back", solo, fight.SoloBack);
             fight.TiantiPanel = Hidden(Picture("TiantiPanel", panel));
             Button("Back", fight.TiantiPanel, fight.TiantiBack);
+            Loadout(fight.TiantiPanel, fight.TiantiPanel.AddComponent<EnterPanelTianti>(), 3);
             fight.JJCPanel = Hidden(Picture("JJCPanel", panel));
             Button("Back", fight.JJCPanel, fight.JJCBack);
+            Loadout(fight.JJCPanel, fight.JJCPanel.AddComponent<EnterPanelJJC>(), 5);
+
+            // The Solo entry panel: its script stays awake, so the stage map finds it; the panel
+            // itself shows the stage, its monsters and drops, and the loadout.
+            EnterPanel enter = UI("Enter", solo, typeof(EnterPanel)).GetComponent<EnterPanel>();
+            GameObject entry = fight.EnterPanel = enter.enterPanel = Hidden(Picture("Panel", enter.gameObject));
+            Button("Close", entry, fight.EnterPanelClose);
+            enter.SceneName = Label("SceneName", entry);
+            enter.EnergyValue = Label("Energy", entry);
+            enter.requireEnergyText = Label("RequireEnergy", entry, "20");
+            enter.ExtraEnergy = Button("ExtraEnergy", entry, null);
+            enter.MonsterImages = UI("Monsters", entry);
+            for (int i = 0; i < 4; i++) Picture("Monster", enter.MonsterImages);
+            enter.dropImages = UI("Drops", entry);
+            for (int i = 0; i < 8; i++) Button("Drop", enter.dropImages, null);
+            enter.ItemPropertiesPanel = Hidden(UI("ItemProperties", entry));
+            Picture("Back", enter.ItemPropertiesPanel);
+            Button("Blur", enter.ItemPropertiesPanel, null);
+            GameObject info = Picture("Info", enter.ItemPropertiesPanel);
+            Label("Text", UI("Name", info));
+            Picture("Icon", info);
+            Label("Describe", info);
+            Label("Text", UI("Has", info));
+            Loadout(entry, enter, 3);
 
             // The stage map: each stage shows its mark once cleared; SceneM shows the next one.
             GameObject stages = UI("Stages", solo);
@@ -446,6 +471,63 @@ namespace Host
             }
             Hidden(Button("OK", panel, null));
             return panel;
+        }
+
+        /// <summary>The hero, weapon and talent choosers that the three entry panels share, each
+        /// bound by its field name.</summary>
+        static void Loadout(GameObject panel, MonoBehaviour script, int slots)
+        {
+            void Bind(string field, GameObject go) => script.GetType().GetField(field).SetValue(script, go);
+            // A chooser's entries are named by their index: [0] marks the chosen one, [1] its picture.
+            GameObject Choices(string name, GameObject parent, int count)
+            {
+                GameObject content = UI(name, parent);
+                for (int i = 0; i < count; i++)
+                {
+                    GameObject choice = Hidden(Picture(i.ToString(), content, typeof(Button)));
+                    Hidden(Picture("Chosen", choice));
+                    Picture("Icon", choice);
+                }
+                return content;
+            }
+            GameObject Slots(string name, GameObject parent)
+            {
+                GameObject row = UI(name, parent);
+                for (int i = 0; i < slots; i++) Hidden(Picture("Icon", Button(i.ToString(), row, null)));
+                return row;
+            }
+
+            Bind("chImage", Button("Character", panel, null));
+            GameObject weapon = Button("Weapon", panel, null);
+            weapon.GetComponent<Image>().sprite = Resources.Load<Sprite>("UI/null");
+            Bind("weaponImage", weapon);
+            Bind("talentImages", Slots("Talents", panel));
+            Bind("enterBtn", Button("Enter", panel, null));
+
+            GameObject character = Hidden(Picture("CharacterChoose", panel));
+            Bind("charChoosePanel", character);
+            Bind("charDiscribeText", Label("Describe", character));
+            Bind("charChoosedImage", Picture("Chosen", character));
+            Bind("charContent", Choices("Content", character, 5));
+            Bind("charOkButton", Button("OK", character, null));
+
+            GameObject weapons = Hidden(Picture("WeaponChoose", panel));
+            Bind("weaponChoosePanel", weapons);
+            Bind("weaponNameText", Label("Name", weapons));
+            Bind("weaponDiscribeText", Label("Describe", weapons));
+            Bind("weaponChoosedImage", Picture("Chosen", weapons));
+            Bind("weaponContent", Choices("Content", weapons, 16));
+            Bind("weaponOkButton", Button("OK", weapons, null));
+
+            GameObject talents = Hidden(Picture("TalentChoose", panel));
+            Bind("talentChoosePanel", talents);
+            Bind("talentDiscribeText", Label("Describe", talents));
+            Bind(slots == 5 ? "talentChoosed5" : "talentChoosed3", Slots("Chosen", talents));
+            Bind("talentContent", Choices("Content", talents, 20));
+            GameObject change = Hidden(Button("Switch", talents, null));
+            Label("Text", change);
+            Bind("talentSwitchButton", change);
+            Bind("talentOkButton", Button("OK", talents, null));
         }
     }
 }

@@ -417,6 +417,7 @@ public class EnterPanel :MonoSingleton<EnterPanel> {
 				}
 				//属性初始化
 				ChuZhan.Instance.InitAttribue(choosedChar);
+				ChuZhan.Instance.skills=System.Array.ConvertAll(choosed3Talents,t=>t=="null"?null:t);
 				ChuZhan.Instance.MonsterEnhance=0;
 				//进场
 			     Common.LoadScene(scenename);
@@ -441,6 +442,7 @@ public class EnterPanel :MonoSingleton<EnterPanel> {
 					}
 					//属性初始化
 					ChuZhan.Instance.InitAttribue(choosedChar);
+					ChuZhan.Instance.skills=System.Array.ConvertAll(choosed3Talents,t=>t=="null"?null:t);
 					ChuZhan.Instance.MonsterEnhance=(20-Energy.Instance.energy)*2;
 					//关闭提示
 					TipPanel.Instance.Cancel();
@@ -455,8 +457,8 @@ public class EnterPanel :MonoSingleton<EnterPanel> {
 	}
 	public void BuyEnergy(){
 		TipPanel.Instance.Open($"要使用50能量水晶换取60点能量吗？");
+		TipPanel.Instance.okBtn.GetComponent<Button>().onClick.RemoveAllListeners();
 		if(Item.ItemDictionary["Item_Diamond"]>=50){
-			TipPanel.Instance.okBtn.GetComponent<Button>().onClick.RemoveAllListeners();
 			TipPanel.Instance.okBtn.GetComponent<Button>().onClick.AddListener((()=>{
 				MessageManager.ChangeandSend(MessageType.ReduceItem,"Item_Diamond","50");
 				MessageManager.ChangeandSend(MessageType.GainItem,"Item_Energy","60");
