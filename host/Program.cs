@@ -178,6 +178,9 @@ namespace Host
                     case Image image: line.Append(" [image " + (image.sprite != null ? image.sprite.name : "none") + (image.fillAmount < 1 ? " fill " + image.fillAmount.ToString("0.00") : "") + "]"); break;
                     case Button _: line.Append(" [button]"); break;
                     case InputField _: line.Append(" [input]"); break;
+                    case MyGame.FSMBace fsm: line.Append(" [" + fsm.currentState?.StateID + "]"); break;
+                    case MyGame.PandM fighter: line.Append(" [blood " + (int)fighter.Blood + "/" + (int)fighter.MaxBlood + "]"); break;
+                    case Transform place when !(place is RectTransform) && go.GetComponent<Animator>() == null: line.Append(" at " + place.position); break;
                 }
             }
             Console.WriteLine(line);

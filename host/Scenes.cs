@@ -19,6 +19,7 @@ namespace Host
             Engine.RegisterScene("Login", Login);
             Engine.RegisterScene("Loading", () => new GameObject("Loading", typeof(Loading)));
             Engine.RegisterScene("Main", MainScene);
+            Engine.RegisterScene("1-2", Stage);
         }
 
         /// <summary>A UI object under parent, active unless told otherwise.</summary>

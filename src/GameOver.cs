@@ -36,10 +36,6 @@ namespace MyGame
 
 		public void startgameover()
 		{
-			// Overwrites the carried experience and level with fixed values before the bar fill
-			// and the comparisons below use them.
-			MonoSingleton<ChuZhan>.Instance.Experence = 100;
-			MonoSingleton<ChuZhan>.Instance.Level = 1;
 			// Fill is experience over the table entry for the level, e.g. 100 / 400 gives 0.25.
 			Experence.GetComponent<Image>().fillAmount = (float)MonoSingleton<ChuZhan>.Instance.Experence/MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex[MonoSingleton<ChuZhan>.Instance.Level];
 			GameOverEvent?.Invoke();

@@ -25,7 +25,8 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public Vector3 WorldToScreenPoint(Vector3 position) => position - transform.position;
+        /// <summary>The point in the camera's own axes: right, up, and depth along its view.</summary>
+        public Vector3 WorldToScreenPoint(Vector3 position) => Quaternion.Inverse(transform.rotation) * (position - transform.position);
     }
 
     public class Renderer : Component

@@ -42,6 +42,15 @@ namespace UnityEngine
             foreach (Behaviour b in behaviours.Where(b => !b.awoken && b.gameObject.activeInHierarchy).ToList()) Wake(b);
         }
 
+        /// <summary>Makes an object an asset, as a prefab is: out of the scene and never woken; Instantiate copies it.</summary>
+        public static GameObject Prefab(GameObject go)
+        {
+            objects.Remove(go);
+            foreach (Behaviour b in go.components.OfType<Behaviour>()) behaviours.Remove(b);
+            foreach (Transform child in go.transform) Prefab(child.gameObject);
+            return go;
+        }
+
         /// <summary>Destroys every object, kept ones too, and forgets what was pending: a fresh start.</summary>
         public static void Reset()
         {
