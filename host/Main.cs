@@ -105,11 +105,35 @@ namespace Host
             Clips(locked, "lockedPanel");
             locked.GetComponent<LockedPanel>().textobj = Label("Text", Hidden(Picture("Panel", locked)));
 
-            Talk talk = UI("Talk", canvas, typeof(Talk)).GetComponent<Talk>();
-            talk.Panelobj = Hidden(Picture("Panel", talk.gameObject, typeof(Button)));
-            talk.Nameobj = Label("Name", talk.Panelobj);
-            talk.Wordobj = Label("Word", talk.Panelobj);
-            WarnBox(canvas);
+            Dialogs(canvas);
+            Tutorial(canvas, menu);
+        }
+
+        /// <summary>The tutorial's second part and the character and talent tours.</summary>
+        static void Tutorial(GameObject canvas, bot menu)
+        {
+            NewPlayer2 second = UI("NewPlayer2", canvas, typeof(NewPlayer2)).GetComponent<NewPlayer2>();
+            second.NewPlayerPanel = Hidden(UI("Panel", second.gameObject));
+            second.Tipobj = Hidden(Label("Tip", second.NewPlayerPanel, "休息室"));
+            second.Tip2obj = Hidden(Label("Tip2", second.NewPlayerPanel, "出击"));
+            second.Tip3obj = Hidden(Label("Tip3", second.NewPlayerPanel, "进入"));
+            second.Panel1 = Hidden(Picture("Panel1", second.NewPlayerPanel));
+            second.Panel2 = Hidden(Picture("Panel2", second.NewPlayerPanel));
+            second.Panel3 = Hidden(Picture("Panel3", second.NewPlayerPanel));
+            second.Panel4 = Hidden(Picture("Panel4", second.NewPlayerPanel));
+            second.TalkPanel = GameObject.Find("Canvas/Talk");
+            second.CharacterPanel = menu.cha;
+            second.PropertiesPanel = menu.cha.transform.Find("PropertiesPanel").gameObject;
+            second.FightPanel = menu.Fight;
+            second.SoloPanel = menu.Fight.transform.Find("SoloPanel").gameObject;
+
+            NewPlayer_Character character = UI("Guide", menu.cha, typeof(NewPlayer_Character)).GetComponent<NewPlayer_Character>();
+            character.NewPlayer_CharacterPanel = Hidden(UI("Panel", character.gameObject));
+            character.Tip1 = Hidden(Label("Tip1", character.NewPlayer_CharacterPanel, "角色"));
+            character.Tip2 = Hidden(Label("Tip2", character.NewPlayer_CharacterPanel, "升级"));
+            character.Tip3 = Hidden(Label("Tip3", character.NewPlayer_CharacterPanel, "羁绊"));
+            character.Char1 = menu.cha.transform.Find("Characters/Char1").gameObject;
+            UI("Guide", menu.tal, typeof(NewPlayer_Talent));
         }
 
         static GameObject TipPanel(GameObject canvas)

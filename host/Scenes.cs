@@ -20,6 +20,7 @@ namespace Host
             Engine.RegisterScene("Loading", () => new GameObject("Loading", typeof(Loading)));
             Engine.RegisterScene("Main", MainScene);
             Engine.RegisterScene("1-2", Stage);
+            Engine.RegisterScene("NewPlayer", NewPlayerScene);
         }
 
         /// <summary>A UI object under parent, active unless told otherwise.</summary>

@@ -31,7 +31,8 @@ namespace Host
 
         static GameObject Asset(string name, params Type[] types) => Engine.Prefab(new GameObject(name, types));
 
-        static void Stage()
+        /// <summary>What a fight needs: cameras, the hero, the clock and the fight's UI; returns the canvas.</summary>
+        static GameObject Arena(Vector3 heroAt, float timeLimit)
         {
             // Projectiles, effects and the skills' prefabs, under the paths that the skills load.
             foreach (string effect in new[] { "Effect_Bow_Talent_4", "Effect_Staff_Talent_1", "Effect_Staff_Talent_4", "Effect_Sword_Talent_1" })
@@ -47,36 +48,10 @@ namespace Host
             PlayerManagerSolo manager = new GameObject("PlayerManagerSolo").AddComponent<PlayerManagerSolo>();
             manager.prefebs = new GameObject[5];
             for (int i = 0; i < 5; i++) manager.prefebs[i] = Engine.Prefab(Model("Char" + (i + 1), null));
-            GameObject hero = Thing("Player", Vector3.zero, typeof(FSMBace), typeof(Control), typeof(Prefebs), typeof(Collider));
-            hero.tag = "Player";
-            hero.transform.SetParent(manager.transform, false);
-            hero.GetComponent<FSMBace>().defaultStateID = FSMStateID.Idle;
-            Prefebs shots = hero.GetComponent<Prefebs>();
-            shots.arrow = Asset("arrow", typeof(Arrow));
-            shots.dart = Asset("dart", typeof(Arrow));
-            shots.fire = Asset("fire", typeof(Arrow));
-            shots.LevelupEffect = Asset("LevelupEffect");
-
-            // Monsters stand along the way, facing the hero's start.
-            Type[] kinds = { typeof(Monster2), typeof(Monster4), typeof(Monster1), typeof(Monster3) };
-            Vector3[] places = { new Vector3(0, 0, 14), new Vector3(12, 0, 24), new Vector3(-12, 0, 30), new Vector3(0, 0, 42) };
-            for (int i = 0; i < 4; i++)
-            {
-                GameObject monster = Thing(kinds[i].Name, places[i], kinds[i], typeof(FSMBace), typeof(Collider));
-                monster.tag = "Monster";
-                monster.transform.eulerAngles = new Vector3(0, 180, 0);
-                monster.GetComponent<FSMBace>().defaultStateID = FSMStateID.Idle;
-                monster.GetComponent<Monster>().MoveSpeed = 240;
-                Model("Model", monster);
-            }
-            foreach ((string name, Vector3 place) in new[] { ("Generator1", new Vector3(4, 0, 3)), ("Generator2", new Vector3(-8, 0, 20)) })
-            {
-                Thing(name, place, typeof(Alternator)).tag = "Alternator";
-            }
-            GameObject exit = Thing("Exit", new Vector3(0, 0, -8), typeof(Collider), typeof(Trigger1));
-            exit.GetComponent<Collider>().isTrigger = true;
-            exit.GetComponent<Collider>().size = new Vector3(6, 4, 4);
-            new GameObject("SGameSetting", typeof(SGameSetting));
+            GameObject hero = Hero("Player", heroAt);
+            hero.transform.SetParent(manager.transform, true);
+            hero.AddComponent<Control>();
+            new GameObject("SGameSetting", typeof(SGameSetting)).GetComponent<SGameSetting>().Time_Least = timeLimit;
 
             GameObject canvas = UI("Canvas", null);
             GameObject stick = UI("Joystick", canvas, typeof(Image), typeof(Joystick));
@@ -99,27 +74,96 @@ namespace Host
             Button("Cancel", skill.Targetobj, null);
             skill.Warntextobj = Hidden(Label("WarnText", skill.gameObject));
 
+            GameObject progress = UI("ProgressPanel", canvas, typeof(ProgressPanel));
+            progress.GetComponent<ProgressPanel>().mask = Picture("Mask", Hidden(Picture("Bar", progress)));
+            // HP bars: the manager copies its hidden pattern for each fighter.
+            GameObject bars = UI("BloodManager", canvas, typeof(BloodManager));
+            GameObject bar = Hidden(UI("Blood", bars, typeof(Blood)));
+            Bind(bar.GetComponent<Blood>(), "BloodValue", Picture("Value", bar));
+            Bind(bars.GetComponent<BloodManager>(), "Bloodobj", bar);
+            GameOverPanel(canvas);
+            return canvas;
+        }
+
+        /// <summary>A hero's body, tagged Player, with its state machine and its shots.</summary>
+        static GameObject Hero(string name, Vector3 at)
+        {
+            GameObject hero = Shots(Thing(name, at, typeof(FSMBace), typeof(Collider)));
+            hero.GetComponent<FSMBace>().defaultStateID = FSMStateID.Idle;
+            return hero;
+        }
+
+        static GameObject Shots(GameObject hero)
+        {
+            hero.tag = "Player";
+            Prefebs shots = hero.AddComponent<Prefebs>();
+            shots.arrow = Asset("arrow", typeof(Arrow));
+            shots.dart = Asset("dart", typeof(Arrow));
+            shots.fire = Asset("fire", typeof(Arrow));
+            shots.LevelupEffect = Asset("LevelupEffect");
+            return hero;
+        }
+
+        static GameObject Monster(string name, Type kind, Vector3 at, float facing)
+        {
+            GameObject monster = Thing(name, at, kind, typeof(FSMBace), typeof(Collider));
+            monster.tag = "Monster";
+            monster.transform.eulerAngles = new Vector3(0, facing, 0);
+            monster.GetComponent<FSMBace>().defaultStateID = FSMStateID.Idle;
+            monster.GetComponent<Monster>().MoveSpeed = 240;
+            Model("Model", monster);
+            return monster;
+        }
+
+        static void Dialogs(GameObject canvas)
+        {
+            Talk talk = UI("Talk", canvas, typeof(Talk)).GetComponent<Talk>();
+            talk.Panelobj = Hidden(Picture("Panel", talk.gameObject, typeof(Button)));
+            talk.Nameobj = Label("Name", talk.Panelobj);
+            talk.Wordobj = Label("Word", talk.Panelobj);
+            WarnBox(canvas);
+        }
+
+        static void Stage()
+        {
+            // The hero starts at (-30, 0, 0), where NewPlayer3 puts it; monsters stand along the
+            // way, facing it.
+            GameObject canvas = Arena(new Vector3(-30, 0, 0), 0);
+            Type[] kinds = { typeof(Monster2), typeof(Monster4), typeof(Monster1), typeof(Monster3) };
+            Vector3[] places = { new Vector3(-30, 0, 14), new Vector3(-18, 0, 24), new Vector3(-42, 0, 30), new Vector3(-30, 0, 42) };
+            for (int i = 0; i < 4; i++) Monster(kinds[i].Name, kinds[i], places[i], 180);
+            Thing("Generator1", new Vector3(-26, 0, 3), typeof(Alternator)).tag = "Alternator";
+            Thing("Generator2", new Vector3(-38, 0, 20), typeof(Alternator)).tag = "Alternator";
+            GameObject exit = Thing("Exit", new Vector3(-30, 0, -8), typeof(Collider), typeof(Trigger1));
+            exit.GetComponent<Collider>().isTrigger = true;
+            exit.GetComponent<Collider>().size = new Vector3(6, 4, 4);
+
             AttributeUI attribute = UI("Attribute", canvas, typeof(AttributeUI)).GetComponent<AttributeUI>();
             foreach (string field in new[] { "Level", "AttackValue", "DefenceValue", "MoveSpeedValue", "StrValue", "AgiValue", "IntValue", "Blood", "MaxBlood", "Mana", "MaxMana", "Blood1", "MaxBlood1", "Mana1", "MaxMana1", "BloodIncrease", "ManaIncrease" })
                 Bind(attribute, field, Label(field, attribute.gameObject));
             foreach (string field in new[] { "ExperenceValue", "BloodValue", "ManaValue" })
                 Bind(attribute, field, Picture(field, attribute.gameObject));
             UI("TimeRemain", canvas, typeof(Text), typeof(TimeRemain));
-            GameObject progress = UI("ProgressPanel", canvas, typeof(ProgressPanel));
-            progress.GetComponent<ProgressPanel>().mask = Picture("Mask", Hidden(Picture("Bar", progress)));
 
-            // HP bars: the manager copies its hidden pattern for each fighter.
-            GameObject bars = UI("BloodManager", canvas, typeof(BloodManager));
-            GameObject bar = Hidden(UI("Blood", bars, typeof(Blood)));
-            Bind(bar.GetComponent<Blood>(), "BloodValue", Picture("Value", bar));
-            Bind(bars.GetComponent<BloodManager>(), "Bloodobj", bar);
-
-            GameOverPanel(canvas);
-            Talk talk = UI("Talk", canvas, typeof(Talk)).GetComponent<Talk>();
-            talk.Panelobj = Hidden(Picture("Panel", talk.gameObject, typeof(Button)));
-            talk.Nameobj = Label("Name", talk.Panelobj);
-            talk.Wordobj = Label("Word", talk.Panelobj);
-            WarnBox(canvas);
+            // The tutorial's third part: a weapon lying ahead, a monster beyond it, and Li, who
+            // joins the fight. Outside the tutorial the whole group is switched off.
+            NewPlayer3 guide = new GameObject("NewPlayer3", typeof(NewPlayer3)).GetComponent<NewPlayer3>();
+            guide.newPlayer3 = guide.gameObject;
+            guide.Skillobj = GameObject.Find("Canvas/Skill");
+            guide.UIobj = attribute.gameObject;
+            guide.WeaponPosition = Thing("Weapons", new Vector3(-18, 0, 0));
+            guide.WeaponPosition.transform.SetParent(guide.transform, true);
+            guide.Monster1 = Monster("Beast", typeof(Monster1), new Vector3(-10, 0, 0), 270);
+            guide.Monster1.transform.SetParent(guide.transform, true);
+            // Li gets her hero script and state machine from the tutorial.
+            guide.Li = Hidden(Shots(Thing("Li", new Vector3(-31, 0, 1), typeof(Collider))));
+            guide.Li.transform.SetParent(guide.transform, true);
+            Model("Char2", guide.Li);
+            guide.ChooseWeaponPanel = Hidden(Picture("ChooseWeapon", canvas));
+            foreach (string weapon in new[] { "Sword_1", "Bow_1", "Dart_4", "Staff_1" })
+                Hidden(Picture("Chosen", Picture(weapon, guide.ChooseWeaponPanel)));
+            Label("Text", Picture("OK", guide.ChooseWeaponPanel), "确定");
+            Dialogs(canvas);
         }
 
         static void GameOverPanel(GameObject canvas)
@@ -157,6 +201,35 @@ namespace Host
             }
             over.circle = Hidden(Picture("Waiting", frame));
             over.btn = Hidden(Button("Back", frame, null));
+        }
+
+        /// <summary>The tutorial's first part: the hero wakes, learns to move, names itself,
+        /// repairs a generator and walks through the door that it opens.</summary>
+        static void NewPlayerScene()
+        {
+            GameObject canvas = Arena(Vector3.zero, 6000);
+            Thing("Generator", new Vector3(4, 0, 3), typeof(Alternator)).tag = "Alternator";
+            NewPlayer1 guide = new GameObject("NewPlayer1", typeof(NewPlayer1)).GetComponent<NewPlayer1>();
+            guide.MainCamera = GameObject.Find("Main Camera");
+            guide.player = GameObject.Find("PlayerManagerSolo/Player");
+            guide.joyobj = GameObject.Find("Canvas/Joystick");
+            guide.attackBtn = Hidden(GameObject.Find("Canvas/Skill/Attack"));
+            guide.repairBtn = GameObject.Find("Canvas/Skill/Switch");
+            guide.wall = Thing("Wall", new Vector3(0, 0, 12));
+            guide.door = Hidden(Thing("Door", new Vector3(0, 0, 16)));
+            guide.blackPanel = Hidden(Picture("Black", canvas));
+            guide.panel1 = Hidden(Picture("Panel1", canvas));
+            Label("Text", guide.panel1, "拖动摇杆移动");
+            guide.InputNamepanel = Hidden(Picture("NamePanel", canvas));
+            guide.NameText = Input("NameInput", guide.InputNamepanel);
+            guide.WarnText = Hidden(Label("WarnText", guide.InputNamepanel));
+            guide.NameButton = Picture("OK", guide.InputNamepanel);
+            guide.panel2 = Hidden(Picture("Panel2", canvas));
+            Label("Text2", guide.panel2, "攻击");
+            guide.tiptext = Hidden(Label("TipText", canvas, "去发光的地方看看"));
+            guide.lastPanel = Hidden(Picture("LastPanel", canvas));
+            Picture("Fire", guide.lastPanel);
+            Dialogs(canvas);
         }
     }
 }

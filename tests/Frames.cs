@@ -38,20 +38,32 @@ namespace MyGame.Tests
     /// <summary>A fresh game, as a new start of the host gives, against a server with ready accounts.</summary>
     public static class Game
     {
+        /// <summary>As in the host: what a socket callback throws is logged, and the run goes on.</summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void KeepRunning() => System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => true);
+
         public static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
 
-        /// <summary>Starts the server with the given ready accounts ("ID password key=value ...").</summary>
-        public static GameServer.Server Start(params string[] accounts)
+        /// <summary>A fresh game, as a new start of the host gives one.</summary>
+        public static void Fresh()
         {
+            // A client of an earlier test may still be handing its last replies to the shared
+            // message list; what a new process would not keep goes after them: the listeners of
+            // earlier Event objects, the items read on an earlier login and those messages.
+            Thread.Sleep(20);
             Engine.Reset();
-            // What a new process would not keep: the listeners of earlier Event objects, the items
-            // read on an earlier login and messages that arrived for an earlier client.
             ((System.Collections.IDictionary)typeof(MessageManager).GetField("listeners", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
             typeof(Item).GetField("IsInited", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
             lock (MessageManager.Msglist) MessageManager.Msglist.Clear();
             PlayerPrefs.path = Path.GetTempFileName();
             PlayerPrefs.Reload();
             Host.Scenes.Register();
+        }
+
+        /// <summary>Starts the server with the given ready accounts ("ID password key=value ...").</summary>
+        public static GameServer.Server Start(params string[] accounts)
+        {
+            Fresh();
             string file = Path.GetTempFileName();
             File.WriteAllLines(file, accounts);
             GameServer.Server server = new GameServer.Server(Path.Combine(AppContext.BaseDirectory, "newaccount.txt"), file);

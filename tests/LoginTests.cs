@@ -15,21 +15,9 @@ namespace MyGame.Tests
     /// <summary>The Login scene as the host builds it, against the game server stand-in.</summary>
     public class LoginTests : IDisposable
     {
-        static LoginTests()
-        {
-            // As in the host: what a socket callback throws is logged, and the run goes on.
-            System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => true);
-        }
-
         GameServer.Server server;
 
-        public LoginTests()
-        {
-            Engine.Reset();
-            PlayerPrefs.path = Path.GetTempFileName();
-            PlayerPrefs.Reload();
-            Host.Scenes.Register();
-        }
+        public LoginTests() => Game.Fresh();
 
         public void Dispose()
         {

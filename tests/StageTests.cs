@@ -56,7 +56,7 @@ namespace MyGame.Tests
             Pointer.Drag(GameObject.Find("Canvas/Joystick"), 90);
             Frames.Run(30);
             Assert.Equal(FSMStateID.Run, State(Hero.gameObject));
-            Assert.InRange(Hero.transform.position.x, -2.6f, -2.4f);
+            Assert.InRange(Hero.transform.position.x, -32.6f, -32.4f);
             Pointer.Release();
             Frames.Run(1);
             Assert.Equal(FSMStateID.Idle, State(Hero.gameObject));

@@ -106,6 +106,7 @@ namespace GameServer
                     }
                 }
                 catch (IOException) { }
+                catch (ObjectDisposedException) { }
             }
         }
 
