@@ -57,7 +57,11 @@ namespace MyGame.Tests
             Click("Canvas/TipPanel/OK");
             Frames.Until(() => Text("Canvas/TopUI/Gold") == "10100");
             Assert.Equal("2980", Text("Canvas/TopUI/Diamond"));
-            Assert.Equal("2980", Record(server, "rich", "Item_Diamond"));
+            Click("Canvas/TopUI/ExtraEnergy");
+            Click("Canvas/TipPanel/OK");
+            Frames.Until(() => Text("Canvas/TopUI/Diamond") == "2930");
+            Assert.Equal("180/120", Text("Canvas/TopUI/Energy"));
+            Assert.Equal("2930", Record(server, "rich", "Item_Diamond"));
         }
 
         [Fact]
