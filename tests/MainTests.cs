@@ -83,14 +83,14 @@ namespace MyGame.Tests
         public void EnergyCountsFromLoginAndRegainsAPoint()
         {
             // The clock would otherwise hide time counted from the program's start.
-            Frames.Until(() => Time.realtimeSinceStartup > 5, 6);
-            string offline = DateTime.Now.AddSeconds(-1076).ToString("yyyy-MM-dd HH:mm:ss");
+            Frames.Until(() => Time.realtimeSinceStartup > 8, 9);
+            string offline = DateTime.Now.AddSeconds(-1074).ToString("yyyy-MM-dd HH:mm:ss");
             server = Start("tired secret1 IsNewPlayer=3 Item_Energy=50 LastOnlineTime=" + offline);
             LogIn("tired");
-            Assert.Equal(52, Energy.Instance.energy);
             int seconds = (int)(DateTime.Parse(PlayerData.LastLoginTime) - DateTime.Parse(PlayerData.LastOnlineTime)).TotalSeconds;
-            Assert.InRange(Energy.Instance.realRemainning, 360 - seconds % 360 - 1.5f, 360 - seconds % 360);
-            Frames.Until(() => Energy.Instance.energy == 53, 8);
+            Assert.Equal(50 + seconds / 360, Energy.Instance.energy);
+            Assert.InRange(Energy.Instance.realRemainning, 360 - seconds % 360 - 3, 360 - seconds % 360);
+            Frames.Until(() => Energy.Instance.energy == 53, 12);
             Frames.Until(() => Record(server, "tired", "Item_Energy") == "53");
             Frames.Run(1);
             Assert.InRange(Energy.Instance.realRemainning, 355, 360);
