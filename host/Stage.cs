@@ -130,7 +130,7 @@ namespace Host
             // way, facing it.
             GameObject canvas = Arena(new Vector3(-30, 0, 0), 0);
             Type[] kinds = { typeof(Monster2), typeof(Monster4), typeof(Monster1), typeof(Monster3) };
-            Vector3[] places = { new Vector3(-30, 0, 14), new Vector3(-18, 0, 24), new Vector3(-42, 0, 30), new Vector3(-30, 0, 42) };
+            Vector3[] places = { new Vector3(-30, 0, 14), new Vector3(-23, 0, 17), new Vector3(-42, 0, 30), new Vector3(-30, 0, 42) };
             for (int i = 0; i < 4; i++) Monster(kinds[i].Name, kinds[i], places[i], 180);
             Thing("Generator1", new Vector3(-26, 0, 3), typeof(Alternator)).tag = "Alternator";
             Thing("Generator2", new Vector3(-38, 0, 20), typeof(Alternator)).tag = "Alternator";

@@ -65,12 +65,13 @@ namespace MyGame.Tests
             Assert.Equal(stopped, Hero.transform.position);
         }
 
+        /// <summary>A bow reaches the next monster from where the first one fell; the others do not.</summary>
         [Theory]
-        [InlineData("Bow_1", "arrow")]
-        [InlineData("Dart_1", "dart")]
-        [InlineData("Staff_1", "staff")]
-        [InlineData("Sword_1", null)]
-        public void AttackKillsTheNearestMonsterAsTheWeaponDoes(string weapon, string projectile)
+        [InlineData("Bow_1", "arrow", "Monster4")]
+        [InlineData("Dart_1", "dart", null)]
+        [InlineData("Staff_1", "staff", null)]
+        [InlineData("Sword_1", null, null)]
+        public void AttackKillsTheNearestMonsterAsTheWeaponDoes(string weapon, string projectile, string next)
         {
             Enter("1,960,10,10,10,2,2,1," + weapon + ",null,null,null,0");
             Click("Canvas/Skill/Attack");
@@ -82,6 +83,8 @@ namespace MyGame.Tests
             Assert.Equal(FSMStateID.Dead, State(Monster("Monster2")));
             IDictionary pool = (IDictionary)typeof(ObjectPool).GetField("cache", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ObjectPool.Instance);
             Assert.Equal(projectile != null, projectile != null && pool.Contains(projectile));
+            Frames.Run(2);
+            Assert.Equal(next ?? "Monster2", Hero.GetComponent<FSMBace>().AttackTargetObj.name);
             Assert.Equal(100, SGameSetting.Instance.gold);
             Assert.Equal(2, Hero.Level);
             Assert.Equal("2", Text("Canvas/Attribute/Level"));
