@@ -192,9 +192,9 @@ namespace MyGame
             lock (MessageManager.Msglist)
             {
                 MessageManager.Msglist.Add(s);
+                msgcount++;
             }
             
-            msgcount++;
             // One receive can hold several frames, and each is parsed in turn.
             if (readbuff.length > 2)
             {
