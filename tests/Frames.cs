@@ -47,9 +47,11 @@ namespace MyGame.Tests
         /// <summary>A fresh game, as a new start of the host gives one.</summary>
         public static void Fresh()
         {
-            // A client of an earlier test may still be handing its last replies to the shared
-            // message list; what a new process would not keep goes after them: the listeners of
-            // earlier Event objects, the items read on an earlier login and those messages.
+            // The client of an earlier test would go on handing replies to the shared message
+            // list; its socket is closed. What a new process would not keep goes after it: the
+            // listeners of earlier Event objects, the items read on an earlier login and messages.
+            object last = typeof(MonoSingleton<Client>).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            if (last != null) ((System.Net.Sockets.Socket)typeof(Client).GetField("socket", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(last))?.Close();
             Thread.Sleep(20);
             Engine.Reset();
             ((System.Collections.IDictionary)typeof(MessageManager).GetField("listeners", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();

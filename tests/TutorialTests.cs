@@ -79,7 +79,8 @@ namespace MyGame.Tests
 
             Advance(() => Active("Canvas/LastPanel"));
             Click("Canvas/LastPanel/Fire");
-            Advance(() => Active("Canvas/GameOver/Summary/Frame/Back"));
+            Advance(() => Active("Canvas/GameOver/Summary"));
+            Frames.Until(() => Active("Canvas/GameOver/Summary/Frame/Back"));
             Assert.Equal("2", Record(server, "newbie", "IsNewPlayer"));
             Assert.Equal("Ace", Record(server, "newbie", "playerName"));
             Assert.Equal("1", Record(server, "newbie", "1-1"));
