@@ -44,11 +44,17 @@ namespace Host
 
         static void CellParts(GameObject cell)
         {
-            GameObject frames = UI("Frames", cell);
-            for (int level = 1; level <= 4; level++) Hidden(Picture("Level" + level, frames));
+            Frames(cell);
             Picture("Icon", cell);
             Picture("Mark", cell);
             Label("Count", cell);
+        }
+
+        /// <summary>The four rarity frames, hidden; the scripts show the one for an item's level.</summary>
+        static void Frames(GameObject parent)
+        {
+            GameObject frames = UI("Frames", parent);
+            for (int level = 1; level <= 4; level++) Hidden(Picture("Level" + level, frames));
         }
 
         static GameObject WarnBox(GameObject canvas)
@@ -337,8 +343,7 @@ namespace Host
             {
                 GameObject cost = UI("Cost", plane.Items);
                 GameObject item = UI("Item", cost);
-                GameObject frames = UI("Frames", item);
-                for (int level = 1; level <= 4; level++) Hidden(Picture("Level" + level, frames));
+                Frames(item);
                 Picture("Icon", item);
                 Label("Count", cost);
             }

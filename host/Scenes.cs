@@ -21,6 +21,7 @@ namespace Host
             Engine.RegisterScene("Main", MainScene);
             Engine.RegisterScene("1-2", Stage);
             Engine.RegisterScene("NewPlayer", NewPlayerScene);
+            SkillAssets();
         }
 
         /// <summary>A UI object under parent, active unless told otherwise.</summary>
@@ -73,9 +74,7 @@ namespace Host
                 Overlay<ConnectingPanel>("ConnectingPanel", "向飞船发送请求中");
 
             GameObject canvas = UI("Canvas", null);
-            GameObject warn = UI("Warn", canvas, typeof(Warn));
-            warn.GetComponent<Warn>().WarnText = UI("WarnText", warn, typeof(Text));
-            warn.GetComponent<Warn>().WarnText.SetActive(false);
+            WarnBox(canvas);
 
             GameObject loginPanel = UI("LoginPanel", canvas, typeof(Log));
             GameObject registerPanel = UI("RegisterPanel", canvas, typeof(MyGame.Register));

@@ -31,14 +31,18 @@ namespace Host
 
         static GameObject Asset(string name, params Type[] types) => Engine.Prefab(new GameObject(name, types));
 
-        /// <summary>What a fight needs: cameras, the hero, the clock and the fight's UI; returns the canvas.</summary>
-        static GameObject Arena(Vector3 heroAt, float timeLimit)
+        /// <summary>The skills' effects and prefabs, under the paths that the skills load; as
+        /// assets they outlive the scenes, and the skills keep the first ones they load.</summary>
+        static void SkillAssets()
         {
-            // Projectiles, effects and the skills' prefabs, under the paths that the skills load.
             foreach (string effect in new[] { "Effect_Bow_Talent_4", "Effect_Staff_Talent_1", "Effect_Staff_Talent_4", "Effect_Sword_Talent_1" })
                 Resources.registered["SkillEffects/" + effect] = Asset(effect);
             Resources.registered["SkillPrefebs/Prefeb_Dart_Talent_1"] = Asset("Prefeb_Dart_Talent_1", typeof(Prefeb_Dart_Talent_1));
+        }
 
+        /// <summary>What a fight needs: cameras, the hero, the clock and the fight's UI; returns the canvas.</summary>
+        static GameObject Arena(Vector3 heroAt, float timeLimit)
+        {
             new GameObject("Main Camera", typeof(Camera), typeof(CamereFollow), typeof(CameraShake)).transform.eulerAngles = new Vector3(45, 0, 0);
             new GameObject("Camera", typeof(Camera));
             new GameObject("ObjectPool", typeof(ObjectPool));

@@ -73,11 +73,14 @@ namespace MyGame.Tests
             return server;
         }
 
+        public static bool Connected() =>
+            (bool)typeof(Client).GetField("Connected", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Client.Instance);
+
         /// <summary>Logs in through the Login scene and waits for the scene it leads to.</summary>
         public static void LogIn(string id, string scene = "Main")
         {
             Engine.LoadScene("Login");
-            Frames.Until(() => (bool)typeof(Client).GetField("Connected", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Client.Instance));
+            Frames.Until(Connected);
             GameObject.Find("Canvas/LoginPanel/IDInput").GetComponent<InputField>().text = id;
             GameObject.Find("Canvas/LoginPanel/PasswordInput").GetComponent<InputField>().text = "secret1";
             Click("Canvas/LoginPanel/LoginButton");

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -31,14 +30,11 @@ namespace MyGame.Tests
             server.Start(IPAddress.Loopback, 6677);
         }
 
-        static bool Connected() =>
-            (bool)typeof(Client).GetField("Connected", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Client.Instance);
-
         void LoadLogin()
         {
             Engine.LoadScene("Login");
             Frames.Run(1);
-            Frames.Until(Connected);
+            Frames.Until(Game.Connected);
         }
 
         static void Type(string path, string text) => GameObject.Find(path).GetComponent<InputField>().text = text;
@@ -140,7 +136,7 @@ namespace MyGame.Tests
             StartServer();
             Frames.Run(300);
             Assert.NotNull(GameObject.Find("NoConnectPanel/Panel"));
-            Frames.Until(Connected);
+            Frames.Until(Game.Connected);
             Frames.Run(2);
             Assert.Null(GameObject.Find("NoConnectPanel/Panel"));
         }

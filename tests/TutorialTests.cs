@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -39,7 +38,7 @@ namespace MyGame.Tests
         {
             server = Start();
             Engine.LoadScene("Login");
-            Frames.Until(() => (bool)typeof(Client).GetField("Connected", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Client.Instance));
+            Frames.Until(Connected);
             Click("Canvas/LoginPanel/RegisterButton");
             GameObject.Find("Canvas/RegisterPanel/IDInput").GetComponent<InputField>().text = "newbie";
             GameObject.Find("Canvas/RegisterPanel/PasswordInput").GetComponent<InputField>().text = "secret1";
