@@ -151,13 +151,16 @@ namespace Host
 
             // The tutorial's third part: a weapon lying ahead, a monster beyond it, and Li, who
             // joins the fight. Outside the tutorial the whole group is switched off.
+            // The monster comes before the script, so its HP bar exists by the time the script's
+            // Start takes it away outside the tutorial.
+            GameObject beast = Monster("Beast", typeof(Monster1), new Vector3(-10, 0, 0), 270);
             NewPlayer3 guide = new GameObject("NewPlayer3", typeof(NewPlayer3)).GetComponent<NewPlayer3>();
             guide.newPlayer3 = guide.gameObject;
             guide.Skillobj = GameObject.Find("Canvas/Skill");
             guide.UIobj = attribute.gameObject;
             guide.WeaponPosition = Thing("Weapons", new Vector3(-18, 0, 0));
             guide.WeaponPosition.transform.SetParent(guide.transform, true);
-            guide.Monster1 = Monster("Beast", typeof(Monster1), new Vector3(-10, 0, 0), 270);
+            guide.Monster1 = beast;
             guide.Monster1.transform.SetParent(guide.transform, true);
             // Li gets her hero script and state machine from the tutorial.
             guide.Li = Hidden(Shots(Thing("Li", new Vector3(-31, 0, 1), typeof(Collider))));
