@@ -417,7 +417,7 @@ public class EnterPanel :MonoSingleton<EnterPanel> {
 				}
 				//属性初始化
 				ChuZhan.Instance.InitAttribue(choosedChar);
-				ChuZhan.Instance.skills=System.Array.ConvertAll(choosed3Talents,t=>t=="null"?null:t);
+				ChuZhan.Instance.skills=ChosenSkills();
 				ChuZhan.Instance.MonsterEnhance=0;
 				//进场
 			     Common.LoadScene(scenename);
@@ -442,7 +442,7 @@ public class EnterPanel :MonoSingleton<EnterPanel> {
 					}
 					//属性初始化
 					ChuZhan.Instance.InitAttribue(choosedChar);
-					ChuZhan.Instance.skills=System.Array.ConvertAll(choosed3Talents,t=>t=="null"?null:t);
+					ChuZhan.Instance.skills=ChosenSkills();
 					ChuZhan.Instance.MonsterEnhance=(20-Energy.Instance.energy)*2;
 					//关闭提示
 					TipPanel.Instance.Cancel();
@@ -454,6 +454,13 @@ public class EnterPanel :MonoSingleton<EnterPanel> {
 			
 		});
 		enterPanel.SetActive(true);
+	}
+	/// <summary>
+	/// The chosen talents as the hero's skills: an empty slot ("null"), or a talent that has no
+	/// Skill_ class, gives none.
+	/// </summary>
+	private string[] ChosenSkills(){
+		return System.Array.ConvertAll(choosed3Talents,t=>t=="null"||System.Type.GetType("MyGame.Skill_"+t)==null?null:t);
 	}
 	public void BuyEnergy(){
 		TipPanel.Instance.Open($"要使用50能量水晶换取60点能量吗？");

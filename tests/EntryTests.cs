@@ -95,13 +95,21 @@ namespace MyGame.Tests
         [Fact]
         public void ChosenTalentsReachTheFight()
         {
-            OpenStage();
+            OpenStage("Common_Talent_Char1_2=1");
             Click(Panel + "Talents/2");
             Click(Panel + "TalentChoose/Content/1");
             Click(Panel + "TalentChoose/Switch");
+            Click(Panel + "TalentChoose/Content/3");
+            Click(Panel + "TalentChoose/Switch");
             Click(Panel + "TalentChoose/OK");
+            Assert.Equal("Common_Talent_Char1_2", Sprite(Panel + "Talents/2/Icon"));
             Click(Panel + "Enter");
+            // A talent that has no skill class in the game gives no skill.
             Assert.Equal(new[] { "Bow_Talent_1", "Bow_Talent_4", null }, ChuZhan.Instance.skills);
+            Frames.Until(() => Scene == "1-2");
+            Frames.Run(2);
+            Assert.Equal("Bow_Talent_4", Sprite("Canvas/Skill/Skills/Skill2/Icon"));
+            Assert.True(BloodManager.Instance.pairs.ContainsKey(PlayerManagerSolo.Instance.player));
         }
 
         [Fact]
