@@ -588,7 +588,7 @@ namespace MyGame
                             // An increase is allowed only while the three growth values sum below
                             // 5. For example, 2 + 1.5 + 1 = 4.5 allows another step, while a sum
                             // of 5 shows the warning.
-                            if (CharacterManager.Instance.unlockedcharacter[Charnumber].strengthGrowth + CharacterManager.Instance.unlockedcharacter[Charnumber].agilityGrowth + CharacterManager.Instance.unlockedcharacter[Charnumber].intelligenceGrowth < 5)
+                            if (System.Math.Round(CharacterManager.Instance.unlockedcharacter[Charnumber].strengthGrowth + CharacterManager.Instance.unlockedcharacter[Charnumber].agilityGrowth + CharacterManager.Instance.unlockedcharacter[Charnumber].intelligenceGrowth, 1) < 5)
                             {
                                 switch (btn.name)
                                 {
@@ -699,12 +699,11 @@ namespace MyGame
         }
 
         /// <summary>
-        /// Sends ChangeWeapon only when the choice differs from the equipped id. A null choice is
-        /// sent too when a hero has a weapon, because null differs from it.
+        /// Sends ChangeWeapon only when a weapon is chosen and it differs from the equipped id.
         /// </summary>
         public void ChangeWeapon()
         {
-            if (chooseWeapon != CharacterManager.Instance.unlockedcharacter[Charnumber].Weapon)
+            if (chooseWeapon != null && chooseWeapon != CharacterManager.Instance.unlockedcharacter[Charnumber].Weapon)
             {
                 MessageManager.ChangeandSend(MessageType.ChangeWeapon, CharacterManager.Instance.unlockedcharacter[Charnumber].Name, chooseWeapon);
             }
@@ -760,8 +759,10 @@ namespace MyGame
 
             index = 0;
 
-            // The count is reset to 1 each time the panel opens.
+            // The count is reset to 1 each time the panel opens, and level-up waits for a tier
+            // chosen in this opening rather than spending an earlier opening's choice.
             count = 1;
+            LevelupButton.GetComponent<Button>().onClick.RemoveAllListeners();
 
             int exp_Local = CharacterManager.Instance.unlockedcharacter[Charnumber].Experence;
             int level_Local = CharacterManager.Instance.unlockedcharacter[Charnumber].Level;
@@ -899,8 +900,8 @@ namespace MyGame
                                 // which is expected to be set once the messages are handled.
                                 StartCoroutine(waitLevelup(count));
                                 MessageManager.ChangeandSend(MessageType.ReduceItem, button.name, count.ToString());
-                                // The stored level and experience are set to the last preview
-                                // values, not recalculated here.
+                                // The stored level and experience are set to the preview, which
+                                // is rebuilt from the hero's values after each level-up.
                                 MessageManager.ChangeandSend(MessageType.ChangeLevel, CharacterManager.Instance.unlockedcharacter[Charnumber].Name, level_Local.ToString());
                                 MessageManager.ChangeandSend(MessageType.ChangeExperence, CharacterManager.Instance.unlockedcharacter[Charnumber].Name, exp_Local.ToString());
                             }
@@ -995,27 +996,9 @@ namespace MyGame
             {
                 if (Item.ItemDictionary[ExperenceFather.transform.GetChild(i1).name] > 0)
                 {
-                    ExperenceFather.transform.GetChild(i1).GetChild(0).gameObject.SetActive(true);
-
-                    if (i1 == 0)
-                    {
-                        gainExp = 300;
-                    }
-                    else if (i1 == 1)
-                    {
-                        gainExp = 1500;
-                    }
-                    else
-                    {
-                        gainExp = 10000;
-                    }
-                    CharacterExperence.Instance.GainExperence(gainExp,
-                        CharacterManager.Instance.unlockedcharacter[Charnumber].Experence,
-                        CharacterManager.Instance.unlockedcharacter[Charnumber].Level,
-                        out exp,
-                        out level);
-                    LevelupLevel.GetComponent<Text>().text = level.ToString();
-                    LevelupValue_Local.GetComponent<Image>().fillAmount = (float)exp / (float)CharacterExperence.Instance.characterExperenceIndex[level];
+                    // Choosing the tier rebinds the buttons to it, so the next level-up spends
+                    // what the preview shows, from the hero's new level and experience.
+                    ExperenceFather.transform.GetChild(i1).GetComponent<Button>().onClick.Invoke();
                     break;
                 }
             }

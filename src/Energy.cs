@@ -72,9 +72,10 @@ namespace MyGame
                 remainningSecond = timeSecond % SecondperEnergy;
 
                 energy = int.Parse(PlayerData.Item_Energy) + timeSecond / SecondperEnergy;
+                // Regained points stop at 120; energy bought above it is kept.
                 if (energy > 120)
                 {
-                    energy = 120;
+                    energy = Math.Max(120, int.Parse(PlayerData.Item_Energy));
                 }
             }         
             MessageManager.ChangeandSend(MessageType.ChangeEnergy, energy.ToString());

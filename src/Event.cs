@@ -99,26 +99,27 @@ namespace MyGame
         void OnChangeGrowthSucc(string msg)
         {
             // The payload names only the stat and direction; the change of 0.1 goes to the
-            // character selected in CharacterPlane, not one named by the server.
+            // character selected in CharacterPlane, not one named by the server. Each value is
+            // kept to one decimal, so steps don't drift past the panel's limits.
             switch(msg)
             {
                 case "str+":
-                    CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].strengthGrowth += 0.1;
+                    CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].strengthGrowth = System.Math.Round(CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].strengthGrowth + 0.1, 1);
                     break;
                 case "agi+":
-                    CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].agilityGrowth += 0.1;
+                    CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].agilityGrowth = System.Math.Round(CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].agilityGrowth + 0.1, 1);
                     break;
                 case "int+":
-                    CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].intelligenceGrowth += 0.1;
+                    CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].intelligenceGrowth = System.Math.Round(CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].intelligenceGrowth + 0.1, 1);
                     break;
                 case "str-":
-                    CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].strengthGrowth -= 0.1;
+                    CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].strengthGrowth = System.Math.Round(CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].strengthGrowth - 0.1, 1);
                     break;
                 case "agi-":
-                    CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].agilityGrowth -= 0.1;
+                    CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].agilityGrowth = System.Math.Round(CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].agilityGrowth - 0.1, 1);
                     break;
                 case "int-":
-                    CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].intelligenceGrowth -= 0.1;
+                    CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].intelligenceGrowth = System.Math.Round(CharacterManager.Instance.unlockedcharacter[CharacterPlane.Instance.Charnumber].intelligenceGrowth - 0.1, 1);
                     break;
                 default:
                     break;

@@ -61,13 +61,13 @@ namespace MyGame
             dropGold = (int)(dropGold * Enhance);
         }
         /// <summary>
-        /// Retargets onto the attacker only when not already chasing or attacking, so a current
-        /// target isn't swapped mid-fight.
+        /// Retargets onto the attacker only while alive and not already chasing or attacking, so a
+        /// current target isn't swapped mid-fight.
         /// </summary>
         public override void OnAttacked(Damage damage)
         {       
             base.OnAttacked(damage);           
-            if (GetComponent<FSMBace>().currentState.StateID!= FSMStateID.SearchWayAttack&& GetComponent<FSMBace>().currentState.StateID!= FSMStateID.Attack)
+            if (Blood > 0 && GetComponent<FSMBace>().currentState.StateID!= FSMStateID.SearchWayAttack&& GetComponent<FSMBace>().currentState.StateID!= FSMStateID.Attack)
             {
                 GetComponent<FSMBace>().AttackTargetObj = damage.Attacker.gameObject;
                 GetComponent<FSMBace>().ChangeActiveState(FSMStateID.SearchWayAttack);

@@ -137,10 +137,10 @@ namespace MyGame
 		{
 			// Reduction uses base defence over total defence; with BaceDefence 2 and Defence 2, 13
 			// * 2 / 249 ≈ 0.104 cuts 100 damage to about 89.6.
+			double before = Blood;
 			Blood -= damage.damage * (1 - 13.0 * BaceDefence / (225.0 + 12.0 * Defence));
-			// Only monsters grant experience; this runs on every hit at or below zero, not just
-			// the first.
-			if (Blood <= 0 && type == PandMType.Monster)
+			// Only monsters grant experience, and only for the hit that takes them to zero.
+			if (before > 0 && Blood <= 0 && type == PandMType.Monster)
 			{
 				damage.Attacker.OnKilledOthers(this,GetComponent<Monster>().dropExperience);
 			}

@@ -12,7 +12,7 @@ namespace MyGame.Tests
     {
         const string Hero = "hero secret1 IsNewPlayer=3 Char1=30,500,30,28,20,2,2,1,Bow_1,null,null,null,1 " +
             "Char2=12,0,18,20,16,2.5,2,0.5,Sword_1,null,null,null,0 Bow_1=1 Sword_1=1 Bow_Talent_1-1=1 Sword_Talent_1-1=1 " +
-            "Item_Piece_Char2=60 Item_Experence_2=3";
+            "Item_Piece_Char2=60 Item_Experence_1=3 Item_Experence_2=3";
         const string Properties = "Canvas/CharacterPanel/PropertiesPanel/Properties/";
         const string Levels = "Canvas/CharacterPanel/PropertiesPanel/Connects/Levels/";
         GameServer.Server server;
@@ -76,10 +76,45 @@ namespace MyGame.Tests
             Assert.Equal("12,0,18,20,16,2.4,2.1,0.5,Sword_1,null,null,null,0", Record(server, "hero", "Char2"));
         }
 
+        /// <summary>Each step waits for the server's reply, as the panel's own values change only on it.</summary>
+        static void Step(string button, string growth, string shown)
+        {
+            Click(Properties + "Growth/" + button);
+            Frames.Until(() => Text(Properties + growth) == shown);
+        }
+
+        [Fact]
+        public void GrowthStepsStopAtTheirLimitsAfterManySteps()
+        {
+            Open("Char1");
+            Step("int-", "IntGrowth", "(+0.9)");
+            Step("int-", "IntGrowth", "(+0.8)");
+            Step("str-", "StrGrowth", "(+1.9)");
+            Step("agi+", "AgiGrowth", "(+2.1)");
+            Step("agi+", "AgiGrowth", "(+2.2)");
+            Step("agi+", "AgiGrowth", "(+2.3)");
+            Click(Properties + "Growth/str+");
+            Assert.Equal("总成长值超过5！", Text(Properties + "WarnText"));
+            Step("int-", "IntGrowth", "(+0.7)");
+            Step("int-", "IntGrowth", "(+0.6)");
+            Step("int-", "IntGrowth", "(+0.5)");
+            Click(Properties + "Growth/int-");
+            Assert.Equal("单项属性成长值不能小于0.5", Text(Properties + "WarnText"));
+            Frames.Run(30);
+            Assert.Equal("(+0.5)", Text(Properties + "IntGrowth"));
+            Assert.Equal("30,500,30,28,20,1.9,2.3,0.5,Bow_1,null,null,null,1", Record(server, "hero", "Char1"));
+        }
+
         [Fact]
         public void WeaponChangeGoesThroughTheServer()
         {
             Open("Char1");
+            Click(Properties + "Weapon");
+            Click("Canvas/CharacterPanel/PropertiesPanel/ChangeWeapon/Confirm");
+            System.Threading.Thread.Sleep(200);
+            Frames.Run(5);
+            Assert.Equal("Bow_1", Record(server, "hero", "Char1").Split(',')[8]);
+            Assert.Equal("Bow_1", CharacterManager.Instance.unlockedcharacter[0].Weapon);
             Click(Properties + "Weapon");
             Assert.Equal("Bow_1", GameObject.Find("Canvas/CharacterPanel/PropertiesPanel/ChangeWeapon/Content").transform.GetChild(0).name);
             Click("Canvas/CharacterPanel/PropertiesPanel/ChangeWeapon/Content/Sword_1");
@@ -115,6 +150,45 @@ namespace MyGame.Tests
             Frames.Until(() => Text(Properties + "Level") == level.ToString() && Record(server, "hero", "Item_Experence_2") == "0");
             Frames.Until(() => Record(server, "hero", "Char1").StartsWith(level + "," + exp + ","));
             Frames.Until(() => Text("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/Books/Item_Experence_2/Count") == "0");
+        }
+
+        /// <summary>Waits until the game has the hero's new experience and the panel has been refreshed.</summary>
+        static void Applied(int exp)
+        {
+            Frames.Until(() => CharacterManager.Instance.unlockedcharacter.Find(c => c.Name == "Char2").Experence == exp);
+            Frames.Run(2);
+        }
+
+        [Fact]
+        public void LevelUpAgainSpendsWhatThePanelShowsFromTheNewLevel()
+        {
+            Open("Char2");
+            Click(Properties + "Levelup");
+            Frames.Run(50);
+            Click("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/Books/Item_Experence_1");
+            Click("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/LevelupButton");
+            CharacterExperence.Instance.GainExperence(300, 0, 12, out int exp, out int level);
+            Applied(exp);
+            Assert.Equal("2", Text("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/Books/Item_Experence_1/Count"));
+            Assert.Equal("1", Text("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/Count"));
+            CharacterExperence.Instance.GainExperence(300, exp, level, out exp, out level);
+            Assert.Equal(level.ToString(), Text("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/Level"));
+            Click("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/LevelupButton");
+            Applied(exp);
+            Assert.StartsWith(level + "," + exp + ",", Record(server, "hero", "Char2"));
+            Assert.Equal("1", Record(server, "hero", "Item_Experence_1"));
+
+            // A count left from before closing is not spent at the next opening.
+            Click("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/Plus");
+            Click("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/Close");
+            Frames.Run(60);
+            Click(Properties + "Levelup");
+            Frames.Run(50);
+            Click("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/LevelupButton");
+            System.Threading.Thread.Sleep(200);
+            Frames.Run(5);
+            Assert.Equal("1", Record(server, "hero", "Item_Experence_1"));
+            Assert.StartsWith(level + "," + exp + ",", Record(server, "hero", "Char2"));
         }
 
         [Fact]

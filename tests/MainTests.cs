@@ -62,6 +62,12 @@ namespace MyGame.Tests
             Frames.Until(() => Text("Canvas/TopUI/Diamond") == "2930");
             Assert.Equal("180/120", Text("Canvas/TopUI/Energy"));
             Assert.Equal("2930", Record(server, "rich", "Item_Diamond"));
+
+            // The next start finds the energy that the player left with.
+            Fresh();
+            Frames.Until(() => Record(server, "rich", "LastOnlineTime") != "0");
+            LogIn("rich");
+            Assert.Equal("180/120", Text("Canvas/TopUI/Energy"));
         }
 
         [Fact]

@@ -81,6 +81,11 @@ namespace MyGame.Tests
             Assert.Equal(Monster("Monster2"), Hero.GetComponent<FSMBace>().AttackTargetObj);
             for (int i = 0; i < 1200 && State(Monster("Monster2")) != FSMStateID.Dead; i++) Engine.Frame();
             Assert.Equal(FSMStateID.Dead, State(Monster("Monster2")));
+            // A hit still on its way when the monster fell pays nothing and leaves it dead.
+            int experience = Hero.Experence;
+            Monster("Monster2").GetComponent<Monster>().OnAttacked(new Damage { Attacker = Hero, Target = Monster("Monster2").GetComponent<Monster>(), damage = (float)Hero.Attack });
+            Assert.Equal(experience, Hero.Experence);
+            Assert.Equal(FSMStateID.Dead, State(Monster("Monster2")));
             IDictionary pool = (IDictionary)typeof(ObjectPool).GetField("cache", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ObjectPool.Instance);
             Assert.Equal(projectile != null, projectile != null && pool.Contains(projectile));
             Frames.Run(2);

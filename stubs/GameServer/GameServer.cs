@@ -86,6 +86,7 @@ namespace GameServer
 
         void Serve(TcpClient client)
         {
+            string player = null;
             using (client)
             {
                 NetworkStream stream = client.GetStream();
@@ -102,11 +103,17 @@ namespace GameServer
                         Console.WriteLine("<- " + request);
                         string reply = Handle(request);
                         Console.WriteLine("-> " + reply);
+                        if (reply.StartsWith("Login|Succ") || reply.StartsWith("Register|Succ")) player = request.Split('|', 2)[1].Split(',')[0];
                         Send(stream, reply);
                     }
                 }
                 catch (IOException) { }
                 catch (ObjectDisposedException) { }
+                finally
+                {
+                    // The player was last online when the connection ended.
+                    if (player != null) lock (accounts) Set(accounts[player].Record, "LastOnlineTime", Now);
+                }
             }
         }
 
