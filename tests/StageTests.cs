@@ -83,7 +83,8 @@ namespace MyGame.Tests
             Assert.Equal(FSMStateID.Dead, State(Monster("Monster2")));
             // A hit still on its way when the monster fell pays nothing and leaves it dead.
             int experience = Hero.Experence;
-            Monster("Monster2").GetComponent<Monster>().OnAttacked(new Damage { Attacker = Hero, Target = Monster("Monster2").GetComponent<Monster>(), damage = (float)Hero.Attack });
+            Monster fallen = Monster("Monster2").GetComponent<Monster>();
+            fallen.OnAttacked(new Damage { Attacker = Hero, Target = fallen, damage = (float)Hero.Attack });
             Assert.Equal(experience, Hero.Experence);
             Assert.Equal(FSMStateID.Dead, State(Monster("Monster2")));
             IDictionary pool = (IDictionary)typeof(ObjectPool).GetField("cache", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ObjectPool.Instance);
