@@ -77,11 +77,10 @@ namespace MyGame
         {
             int remainExp = exp + getExp;
             int nowLevel = level;
-            // Passes as many levels as the total covers, so one gain can raise several levels.
-            // Every level reached must have an entry in the table, so the total must stay below
-            // the requirement of level 50. Example: level 1, exp 500, gain 900: 1400 ≥ 1000 leaves
-            // 400 at level 2, and 400 < 1313 stops.
-            while (remainExp >= characterExperenceIndex[nowLevel])
+            // Passes as many levels as the total covers, so one gain can raise several levels, up
+            // to level 50, the last in the table, where experience keeps adding up. Example:
+            // level 1, exp 500, gain 900: 1400 ≥ 1000 leaves 400 at level 2, and 400 < 1313 stops.
+            while (characterExperenceIndex.ContainsKey(nowLevel + 1) && remainExp >= characterExperenceIndex[nowLevel])
             {
                 remainExp = remainExp - characterExperenceIndex[nowLevel];
 

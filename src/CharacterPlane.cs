@@ -124,9 +124,8 @@ namespace MyGame
                 experenceCircle.GetComponent<Image>().fillAmount = (float)CharacterManager.Instance.unlockedcharacter[Charnumber].Experence / (float)CharacterExperence.Instance.characterExperenceIndex[CharacterManager.Instance.unlockedcharacter[Charnumber].Level];
                 for (int i = 0; i < 3; i++)
                 {
-                    // Child names of ExperenceFather double as item keys. OpenLevelupPanel renames
-                    // them "Item_Experence_1..3", and that rename must happen before these lookups
-                    // can succeed.
+                    // Child names of ExperenceFather double as item keys. The scene names them
+                    // "Item_Experence_1..3", as OpenLevelupPanel does again.
                     ExperenceFather.transform.GetChild(i).GetChild(3).GetComponent<Text>().text = Item.ItemDictionary[ExperenceFather.transform.GetChild(i).name].ToString();
                 }
             }

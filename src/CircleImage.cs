@@ -27,7 +27,7 @@ public class CircleImage : Image
         var uvWidth = uv.z - uv.x;
         var uvHeight = uv.w - uv.y;
         //中心点
-        var uvCenter = new Vector2(uvWidth * scale, uvHeight * scale);
+        var uvCenter = new Vector2(uv.x + uvWidth * scale, uv.y + uvHeight * scale);
         // Maps local position to UV; e.g. width 200 with UV width 1 gives 0.005 per unit.
         var uvScale = new Vector2(uvWidth / width, uvHeight / height);//uv转化系数
         //半径取宽度的一半

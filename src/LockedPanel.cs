@@ -10,11 +10,11 @@ namespace MyGame
 
 
         /// <summary>
-        /// Each call starts its own timer, so overlapping calls let an earlier timer hide the panel
-        /// before the later text has shown for 3 seconds.
+        /// A new call stops the earlier timer, so the later text shows for its full 3 seconds.
         /// </summary>
         public void Open(string text)
         {
+            StopAllCoroutines();
             StartCoroutine(open(text));
         }
 

@@ -76,7 +76,7 @@ namespace MyGame
                     if (MonoSingleton<ShopManager>.Instance.Shop1[Item.ItemIdDic[1001 + i]][1] > Item.ItemDictionary["Item_Coin_A"])
                         Shop1Content.transform.GetChild(shop1).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.red;
                     else
-                        Shop1Content.transform.GetChild(shop1).GetChild(6).GetChild(0).GetComponent<Text>().color = new Color(221, 221, 221);
+                        Shop1Content.transform.GetChild(shop1).GetChild(6).GetChild(0).GetComponent<Text>().color = new Color(221f / 255f, 221f / 255f, 221f / 255f);
                     //按钮
                     Button CurrentItemButton = Shop1Content.transform.GetChild(shop1).GetComponent<Button>();
                     // The button's name carries the item id. The click handlers read it at click
@@ -113,7 +113,7 @@ namespace MyGame
                         if (MonoSingleton<ShopManager>.Instance.Shop1[CurrentItemButton.name][1] > Item.ItemDictionary["Item_Coin_A"])
                             TotalCost.GetComponent<Text>().color = Color.red;
                         else
-                            TotalCost.GetComponent<Text>().color = new Color(159, 190, 68);
+                            TotalCost.GetComponent<Text>().color = new Color(159f / 255f, 190f / 255f, 68f / 255f);
                         //币种值
                         for (int t = 0; t < Coins.transform.childCount; t++)
                         {
@@ -223,7 +223,7 @@ namespace MyGame
                     if (MonoSingleton<ShopManager>.Instance.Shop2[Item.ItemIdDic[1001 + i]][1] > Item.ItemDictionary["Item_Coin_B"])
                         Shop2Content.transform.GetChild(shop2).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.red;
                     else
-                        Shop2Content.transform.GetChild(shop2).GetChild(6).GetChild(0).GetComponent<Text>().color = new Color(221, 221, 221);
+                        Shop2Content.transform.GetChild(shop2).GetChild(6).GetChild(0).GetComponent<Text>().color = new Color(221f / 255f, 221f / 255f, 221f / 255f);
                     //按钮
                     Button CurrentItemButton = Shop2Content.transform.GetChild(shop2).GetComponent<Button>();
                     CurrentItemButton.name = Item.ItemIdDic[1001 + i];
@@ -249,7 +249,7 @@ namespace MyGame
                         if (MonoSingleton<ShopManager>.Instance.Shop2[CurrentItemButton.name][1] > Item.ItemDictionary["Item_Coin_B"])
                             TotalCost.GetComponent<Text>().color = Color.red;
                         else
-                            TotalCost.GetComponent<Text>().color = new Color(159, 190, 68);
+                            TotalCost.GetComponent<Text>().color = new Color(159f / 255f, 190f / 255f, 68f / 255f);
                         //价格类型
                         for (int t = 0; t < Coins.transform.childCount; t++)
                         {
@@ -342,7 +342,7 @@ namespace MyGame
                     if (MonoSingleton<ShopManager>.Instance.Shop3[Item.ItemIdDic[1001 + i]][1] > Item.ItemDictionary["Item_Coin_C"])
                         Shop3Content.transform.GetChild(shop3).GetChild(6).GetChild(0).GetComponent<Text>().color = Color.red;
                     else
-                        Shop3Content.transform.GetChild(shop3).GetChild(6).GetChild(0).GetComponent<Text>().color = new Color(221, 221, 221);
+                        Shop3Content.transform.GetChild(shop3).GetChild(6).GetChild(0).GetComponent<Text>().color = new Color(221f / 255f, 221f / 255f, 221f / 255f);
                     //按钮
                     Button CurrentItemButton = Shop3Content.transform.GetChild(shop3).GetComponent<Button>();
                     CurrentItemButton.name = Item.ItemIdDic[1001 + i];
@@ -368,7 +368,7 @@ namespace MyGame
                         if (MonoSingleton<ShopManager>.Instance.Shop3[CurrentItemButton.name][1] > Item.ItemDictionary["Item_Coin_C"])
                             TotalCost.GetComponent<Text>().color = Color.red;
                         else
-                            TotalCost.GetComponent<Text>().color = new Color(159, 190, 68);
+                            TotalCost.GetComponent<Text>().color = new Color(159f / 255f, 190f / 255f, 68f / 255f);
                         //价格类型
                         for (int t = 0; t < Coins.transform.childCount; t++)
                         {

@@ -647,7 +647,7 @@ namespace MyGame
             getTalentAddition["Dart_Talent_1-11"] = "Str_25";
             getTalentAddition["Dart_Talent_1-12"] = "Blood_300";
             getTalentAddition["Dart_Talent_1-13"] = "Attack_50";
-            getTalentAddition["Dart_Talent_1-14"] = "Attack_10";
+            getTalentAddition["Dart_Talent_1-14"] = "Attack_50";
 
 
             ////////////法/////////////////////////////////////////
@@ -779,8 +779,7 @@ namespace MyGame
             getTalentUpCost["Staff_Talent_1-15"] = new List<string[]> { new[] { "Item_A4", "2" }, new[] { "Item_Gold", "50000" } };
 
             getTalentLimit["Staff_Talent_2"] = "Staff_Talent_1-2".Split(',');
-            // The split produces a two-element array holding the same key twice.
-            getTalentLimit["Staff_Talent_3"] = "Staff_Talent_1-7,Staff_Talent_1-7".Split(',');
+            getTalentLimit["Staff_Talent_3"] = "Staff_Talent_1-7,Staff_Talent_1-4".Split(',');
             getTalentLimit["Staff_Talent_5"] = "Staff_Talent_1-9".Split(',');
             getTalentLimit["Staff_Talent_6"] = "Staff_Talent_1-8".Split(',');
             getTalentLimit["Staff_Talent_7"] = "Staff_Talent_1-5".Split(',');

@@ -307,10 +307,11 @@ namespace MyGame
                         UnlockButton.GetComponent<Text>().text = "解锁";
                         UnlockButton.GetComponent<Text>().color = Color.white;
                         UnlockButton.GetComponent<Button>().onClick.RemoveAllListeners();
-                        // The unlock and item-reduce messages are sent on click; the panel itself
-                        // is not refreshed here.
+                        // The unlock and item-reduce messages are sent on the first click only;
+                        // the reply refreshes the panel.
                         UnlockButton.GetComponent<Button>().onClick.AddListener(delegate
                         {
+                            UnlockButton.GetComponent<Button>().onClick.RemoveAllListeners();
                             MessageManager.ChangeandSend(MessageType.UnlockTalent, TalentName);
                             //扣除天赋所消耗的物品
                             for (int i = 0; i < TalentNameIndex.Instance.getTalentUpCost[TalentName].Count; i++)

@@ -122,24 +122,26 @@ namespace MyGame
             switch (MixType)
             {
                 case "A":
+                    // Mixable items fill the slots in order, whatever their place in the item list.
+                    int slot = 0;
                     for (int i = 0; i < MyGame.Item.ItemIdDic.Count; i++)
                     {
                         if (MyGame.Item.ItemMixDic.ContainsKey(Item.ItemIdDic[1001 + i]))
                         {
-                            if (MixContent.transform.childCount >= i + 1)
+                            if (MixContent.transform.childCount >= slot + 1)
                             {
-                                MixContent.transform.GetChild(i).name = MyGame.Item.ItemIdDic[1001 + i];
-                                for (int j = 0; j < MixContent.transform.GetChild(i).GetChild(0).childCount; j++)
+                                MixContent.transform.GetChild(slot).name = MyGame.Item.ItemIdDic[1001 + i];
+                                for (int j = 0; j < MixContent.transform.GetChild(slot).GetChild(0).childCount; j++)
                                 {
-                                    MixContent.transform.GetChild(i).GetChild(0).GetChild(j).gameObject.SetActive(false);
+                                    MixContent.transform.GetChild(slot).GetChild(0).GetChild(j).gameObject.SetActive(false);
                                 }
-                                MixContent.transform.GetChild(i).GetChild(0).GetChild(Item.ItemLevelDic[Item.ItemIdDic[1001 + i]] - 1).gameObject.SetActive(true);
-                                MixContent.transform.GetChild(i).GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(Item.ItemIdDic[1001 + i]);
-                                MixContent.transform.GetChild(i).gameObject.SetActive(true);
+                                MixContent.transform.GetChild(slot).GetChild(0).GetChild(Item.ItemLevelDic[Item.ItemIdDic[1001 + i]] - 1).gameObject.SetActive(true);
+                                MixContent.transform.GetChild(slot).GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(Item.ItemIdDic[1001 + i]);
+                                MixContent.transform.GetChild(slot).gameObject.SetActive(true);
                             }
                             else
                             {
-                                Transform temp = Instantiate(MixContent.transform.GetChild(i - 1), MixContent.transform);
+                                Transform temp = Instantiate(MixContent.transform.GetChild(slot - 1), MixContent.transform);
                                 temp.name = MyGame.Item.ItemIdDic[1001 + i];
                                 for (int j = 0; j < temp.GetChild(0).childCount; j++)
                                 {
@@ -150,7 +152,7 @@ namespace MyGame
                                 temp.gameObject.SetActive(true);
                             }
                             /**********************Mix事件************************/
-                            Button button = MixContent.transform.GetChild(i).GetComponent<Button>();
+                            Button button = MixContent.transform.GetChild(slot).GetComponent<Button>();
                             button.name = MyGame.Item.ItemIdDic[1001 + i];
                             button.onClick.RemoveAllListeners();
                             button.onClick.AddListener(delegate ()
@@ -179,9 +181,13 @@ namespace MyGame
                                     }
                                     else
                                     {
-                                        MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().color = new Color(221, 221, 221);
+                                        MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().color = new Color(221f / 255f, 221f / 255f, 221f / 255f);
                                     }
                                     MixBfather.transform.GetChild(j).gameObject.SetActive(true);
+                                }
+                                for (int j = 0; j < MixAfather.transform.GetChild(0).GetChild(0).childCount; j++)
+                                {
+                                    MixAfather.transform.GetChild(0).GetChild(0).GetChild(j).gameObject.SetActive(false);
                                 }
                                 MixAfather.transform.GetChild(0).GetChild(0).GetChild(Item.ItemLevelDic[button.name] - 1).gameObject.SetActive(true);
                                 MixAfather.transform.GetChild(0).GetChild(0).gameObject.SetActive(true);
@@ -294,6 +300,7 @@ namespace MyGame
                                     }
                                 });
                             });
+                            slot++;
                         }
                     }
                     break;
@@ -348,7 +355,7 @@ namespace MyGame
                                 }
                                 else
                                 {
-                                    MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().color = new Color(221, 221, 221);
+                                    MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().color = new Color(221f / 255f, 221f / 255f, 221f / 255f);
                                 }
                                 MixBfather.transform.GetChild(j).gameObject.SetActive(true);
                             }

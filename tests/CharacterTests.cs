@@ -12,7 +12,8 @@ namespace MyGame.Tests
     {
         const string Hero = "hero secret1 IsNewPlayer=3 Char1=30,500,30,28,20,2,2,1,Bow_1,null,null,null,1 " +
             "Char2=12,0,18,20,16,2.5,2,0.5,Sword_1,null,null,null,0 Bow_1=1 Sword_1=1 Bow_Talent_1-1=1 Sword_Talent_1-1=1 " +
-            "Item_Piece_Char2=60 Item_Experence_1=3 Item_Experence_2=3";
+            "Item_Piece_Char2=60 Item_Experence_1=3 Item_Experence_2=3 " +
+            "Char4=50,119000,10,10,10,2,2,1,Dart_1,null,null,null,0 Dart_1=1 Dart_Talent_1-14=1";
         const string Properties = "Canvas/CharacterPanel/PropertiesPanel/Properties/";
         const string Levels = "Canvas/CharacterPanel/PropertiesPanel/Connects/Levels/";
         GameServer.Server server;
@@ -127,10 +128,13 @@ namespace MyGame.Tests
         }
 
         [Fact]
-        public void SwordHeroGetsItsTalentBonus()
+        public void EachHeroGetsItsWeaponsTalentBonus()
         {
             Open("Char2");
             Assert.Equal("+5.0", Text(Properties + "ExStr"));
+            Click("Canvas/CharacterPanel/PropertiesPanel/BackGround");
+            Click("Canvas/CharacterPanel/Characters/Char4");
+            Assert.StartsWith("攻击+50.0 ", Text(Properties + "Ex"));
         }
 
         [Fact]
@@ -150,6 +154,18 @@ namespace MyGame.Tests
             Frames.Until(() => Text(Properties + "Level") == level.ToString() && Record(server, "hero", "Item_Experence_2") == "0");
             Frames.Until(() => Record(server, "hero", "Char1").StartsWith(level + "," + exp + ","));
             Frames.Until(() => Text("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/Books/Item_Experence_2/Count") == "0");
+        }
+
+        [Fact]
+        public void HeroAtTheLastLevelKeepsGainingExperience()
+        {
+            Open("Char4");
+            Click(Properties + "Levelup");
+            Frames.Run(50);
+            Click("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/Books/Item_Experence_2");
+            Assert.Equal("50", Text("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/Level"));
+            Click("Canvas/CharacterPanel/PropertiesPanel/LevelupPanel/Window/LevelupButton");
+            Frames.Until(() => Record(server, "hero", "Char4").StartsWith("50,120500,"));
         }
 
         /// <summary>Waits until the game has the hero's new experience and the panel has been refreshed.</summary>
@@ -231,7 +247,7 @@ namespace MyGame.Tests
         public void HeroUnlockedNowCanTakeAWeapon()
         {
             MessageManager.ChangeandSend(MessageType.UnlockCharacter, "Char3");
-            Frames.Until(() => CharacterManager.Instance.unlockedcharacter.Count == 3);
+            Frames.Until(() => CharacterManager.Instance.unlockedcharacter.Count == 4);
             Open("Char3");
             Assert.Equal("null", Sprite(Properties + "Weapon"));
             Click(Properties + "Weapon");

@@ -42,8 +42,12 @@ namespace MyGame.Tests
             Assert.Equal("数箭齐发", Text(Talents + "Describe/NameText"));
             Assert.Equal("1/3", Text(Talents + "Describe/Items/Cost/Count"));
             Click(Talents + "Describe/Unlock");
+            Click(Talents + "Describe/Unlock");
             Frames.Until(() => Text(Talents + "Describe/Unlock") == "已解锁");
             Frames.Until(() => Record(server, "keeper", "Item_TalentUpper") == "2");
+            System.Threading.Thread.Sleep(200);
+            Frames.Run(5);
+            Assert.Equal("2", Record(server, "keeper", "Item_TalentUpper"));
             Assert.Equal("1", Record(server, "keeper", "Bow_Talent_4"));
             Assert.True(Active(Talents + "Trees/Talents/Bow/Nodes/Bow_Talent_4/Lit"));
             Click(Talents + "Describe/Close");
