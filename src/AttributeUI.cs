@@ -165,6 +165,7 @@ namespace MyGame
                     ExperenceValue.GetComponent<Image>().fillAmount += 0.06f;
                     yield return new WaitForSeconds(0.05f);
                 }
+                ExperenceValue.GetComponent<Image>().fillAmount = (float)PlayerManagerSolo.Instance.player.GetComponent<PandM>().Experence / PlayerManagerSolo.Instance.player.GetComponent<PandM>().MaxExperence;
             }
             // Stores the value sampled at the start; a change during the animation starts a new
             // run on the next frame.

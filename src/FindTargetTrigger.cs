@@ -47,12 +47,11 @@ namespace MyGame
         {
             // Slot 0 is always forced to Player, overriding any value set on the array.
             targetTag[0] = TargetTag.Player;
+            targets.Clear();
             //先找到带有指定tag的物体
             for (int i = 0; i < targetTag.Length; i++)
             {
                 GameObject[] temps = GameObject.FindGameObjectsWithTag(targetTag[i].ToString());
-                // targets is not cleared first, so matches from earlier calls remain and are
-                // filtered again below.
                 targets.AddRange(temps);
             }
 

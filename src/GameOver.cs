@@ -180,7 +180,7 @@ namespace MyGame
 		/// </summary>
 		private IEnumerator gainExperence(int exp,int _experience)
 		{
-			if (exp < _experience)
+			if (exp <= _experience)
 			{
 				// Experence is an int divided by the float MaxExperence, so the ratio is
 				// fractional.

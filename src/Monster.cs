@@ -105,9 +105,8 @@ namespace MyGame
         {
             for(int i = 0; i < dropItems.Count; i++)
             {
-                // float.Parse uses the current culture, so decimal-comma locales misread chances
-                // written like "0.4".
-                if(UnityEngine.Random.Range(0.0f, 1.0f) < float.Parse(dropItems[i][1]))
+                // Chances are written with a dot, such as "0.4", whatever the machine's locale.
+                if(UnityEngine.Random.Range(0.0f, 1.0f) < float.Parse(dropItems[i][1], System.Globalization.CultureInfo.InvariantCulture))
                 {
                     if (MonoSingleton<SGameSetting>.Instance.items.ContainsKey(dropItems[i][0]))
                         MonoSingleton<SGameSetting>.Instance.items[dropItems[i][0]] += 1;

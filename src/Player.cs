@@ -297,13 +297,14 @@ namespace MyGame{
 		int experience = exp + getExp;
 		int Level = level;
 		// Spends experience level by level: 500 with a 400 entry leaves 100 at the next level.
-		while (experience >= MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex[Level])
+		// Level 50, the last in the table, keeps what is left.
+		while (MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex.ContainsKey(Level + 1) && experience >= MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex[Level])
 		{
 			experience -= MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex[Level];
 			Level++;
 		}
 		_Exp = experience;
-		if (level != Level)
+		for (int i = level; i < Level; i++)
 		{
 			levelup();
 		}
@@ -315,20 +316,18 @@ namespace MyGame{
 	{
 		int experience = Experence + getExp;
 		int level = Level;
-		while (experience >= MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex[level])
+		while (MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex.ContainsKey(level + 1) && experience >= MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex[level])
 		{
 			experience -= MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex[level];
 			level++;
 		}
 		Experence = experience;
-		if (Level != level)
+		// levelup raises Level by one, so it runs once for each level passed, and each level
+		// adds its growth.
+		while (Level < level)
 		{
-			// levelup runs before Level is assigned, and once only even across several levels; it
-			// increments Level itself, which this assignment then overwrites.
 			levelup();
 		}
-
-		Level = level;
 	}
 
 	IEnumerator SwordAttack(PandM pandM)

@@ -34,14 +34,14 @@ namespace MyGame
                 attacker.OnattackEvent.Invoke();
             }
             // Re-aims every frame at 10 units per second and hits once within 0.5 units; if the
-            // target is destroyed mid-flight, the access fails.
-            while (Vector3.Distance(this.transform.position, target.transform.position) > 0.5f)
+            // target is destroyed mid-flight, the dart hits nothing and still goes back.
+            while (target != null && Vector3.Distance(this.transform.position, target.transform.position) > 0.5f)
             {
                 this.transform.LookAt(target.transform);
                 this. transform.position = Vector3.MoveTowards(this.transform.position, target.transform.position, MoveSpeed * Time.deltaTime);
                 yield return null;
             }
-            target.OnAttacked(this.damage);
+            if (target != null) target.OnAttacked(this.damage);
             // Goes back to the pool with no delay right after it hits.
             MonoSingleton<ObjectPool>.Instance.ReCollectObject(gameObject, 0f);
             yield break;

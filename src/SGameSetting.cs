@@ -62,9 +62,8 @@ namespace MyGame
             {
                 return g.GetComponent<Player>().IsMainPlayer == true;
             });
-            // The main-player search result p is not used; the first object tagged Player is
-            // taken.
-            player = playerobjs[0].GetComponent<Player>();
+            // The loss check watches the main player, wherever it stands among the Player tags.
+            player = p.GetComponent<Player>();
             items.Clear();
         }
         private void Update()
@@ -104,7 +103,7 @@ namespace MyGame
             Debug.Log("GameLose");
             IsOver = true;
             //记录情况
-            float time = Time_Least + (Alternators.Count - targetCount) * Time_perAlterReward - Time_Remainning;
+            float time = Time_Least + Alternators.FindAll(a => a.IsRePaired).Count * Time_perAlterReward - Time_Remainning;
             List<GameObject> monsterobjects = new List<GameObject>();
             monsterobjects.AddRange(GameObject.FindGameObjectsWithTag("Monster"));
             List<GameObject> deadMonsters = monsterobjects.FindAll((GameObject g) => { return g.GetComponent<FSMBace>().currentState.StateID == FSMStateID.Dead; });
@@ -114,7 +113,7 @@ namespace MyGame
             MonoSingleton<GameOver>.Instance.chName = MonoSingleton<PlayerManagerSolo>.Instance.player.Name;
             MonoSingleton<GameOver>.Instance.gold = gold;
             // Each repaired generator adds 300 experience, so 2 repairs add 600.
-            MonoSingleton<GameOver>.Instance.experence = experience + (Alternators.Count - targetCount) * 300;
+            MonoSingleton<GameOver>.Instance.experence = experience + Alternators.FindAll(a => a.IsRePaired).Count * 300;
             MonoSingleton<GameOver>.Instance.items.Clear();
             MonoSingleton<GameOver>.Instance.items = items;
             MonoSingleton<GameOver>.Instance.startgameover();

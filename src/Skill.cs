@@ -11,10 +11,9 @@ namespace MyGame
     {
         public bool IsInited;
         /// <summary>
-        /// Takes ToString from index 21 and drops the last character, so this relies on the fixed
-        /// prefix and closing bracket Unity adds around the type name.
+        /// The skill's id: its class name after "Skill_", such as "Bow_Talent_1".
         /// </summary>
-        public string Name { get { return this.ToString().Substring(21).Substring(0, this.ToString().Substring(21).Length - 1); } }
+        public string Name { get { return GetType().Name.Substring("Skill_".Length); } }
         public float ManaCost;  //消耗的法力
         public float CoolDown; //CD时间
         public float remainingCoolDown; //剩余CD时间

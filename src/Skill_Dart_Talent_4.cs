@@ -41,10 +41,9 @@ namespace MyGame
 
             if (target != null)
             {
-                // The position is set before LookAt, so the facing is computed from the target's
-                // own position.
-                gameObject.transform.position = target.transform.position;
+                // The skill turns toward the target, then moves onto it.
                 gameObject.transform.LookAt(target.transform.position);
+                gameObject.transform.position = target.transform.position;
                 base.Release(pandM, target);
             }
         }

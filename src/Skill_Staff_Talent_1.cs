@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace MyGame
 {
@@ -71,16 +72,16 @@ namespace MyGame
 
             // Attack is zeroed on every attack event during the window and is not restored by this
             // code.
-            target.OnattackEvent.AddListener(() =>
+            UnityAction silence = () =>
             {
                 target.Attack =0;
-            });
+            };
+            target.OnattackEvent.AddListener(silence);
 
             yield return new WaitForSeconds(s);
 
-            // This removes every listener on the target's OnattackEvent, not only the one added
-            // above.
-            target.OnattackEvent.RemoveAllListeners();
+            // Only the listener added above is removed; other listeners and later casts stay.
+            target.OnattackEvent.RemoveListener(silence);
         }
     }
 }

@@ -230,6 +230,7 @@ namespace MyGame
                 for (int j = 1; j < 5; j++)
                 {
                     Targetobj.transform.GetChild(j).GetChild(0).gameObject.SetActive(false);
+                    Targetobj.transform.GetChild(j).GetComponent<Button>().onClick.RemoveAllListeners();
                 }
             });
             Targetobj.transform.GetChild(5).gameObject.GetComponent<Button>().onClick.AddListener(() =>

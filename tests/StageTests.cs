@@ -122,6 +122,19 @@ namespace MyGame.Tests
         }
 
         [Fact]
+        public void RepairPickerCastsNoSkillOnAnEarlierTarget()
+        {
+            Enter("1,0,10,10,10,2,2,1,Sword_1,Sword_Talent_1,null,null,0", "Sword_Talent_1=1");
+            Walk(0, () => Distance(Monster("Monster2")) < 8 && Distance(Monster("Monster4")) < 8);
+            Click("Canvas/Skill/Skills/Skill1");
+            Click("Canvas/Skill/Targets/0");
+            double mana = Hero.Mana;
+            Click("Canvas/Skill/Switch");
+            Click("Canvas/Skill/Targets/1");
+            Assert.Equal(mana, Hero.Mana);
+        }
+
+        [Fact]
         public void PassiveSkillStartsItsCooldownOnAttack()
         {
             Enter("1,0,10,10,10,2,2,1,Bow_1,Bow_Talent_1,null,null,0", "Bow_Talent_1=1");
@@ -153,6 +166,14 @@ namespace MyGame.Tests
             Assert.InRange(SGameSetting.Instance.Time_Remainning - left, 10, 30);
             Assert.Equal(300, Hero.Experence);
             Assert.False(Active("Canvas/ProgressPanel/Bar"));
+
+            // One gain that passes two levels adds the growth of each.
+            double strength = Hero.Strength;
+            Hero.GainExperence(700 + 1313 + 5);
+            Assert.Equal(3, Hero.Level);
+            Assert.Equal(5, Hero.Experence);
+            Assert.Equal(strength + 2 * Hero.strengthGrowth, Hero.Strength, 3);
+            Assert.Equal(CharacterExperence.Instance.characterExperenceIndex[3], Hero.MaxExperence);
         }
 
         [Fact]

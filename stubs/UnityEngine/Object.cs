@@ -119,6 +119,11 @@ namespace UnityEngine
                 }
             }
             Component c = (Component)Activator.CreateInstance(type, true);
+            // Unity's serializer gives every public event field of a new component an empty event.
+            foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public))
+            {
+                if (typeof(Events.UnityEventBase).IsAssignableFrom(f.FieldType) && f.GetValue(c) == null) f.SetValue(c, Activator.CreateInstance(f.FieldType));
+            }
             c.gameObject = this;
             components.Add(c);
             if (c is Behaviour b)

@@ -15,6 +15,7 @@ namespace UnityEngine.Events
     {
         List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) => listeners.Add(call);
+        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void RemoveAllListeners() => listeners.Clear();
 
         /// <summary>An exception in one listener is logged, and the others still run.</summary>
