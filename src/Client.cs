@@ -180,8 +180,10 @@ namespace MyGame
                 readbuff = new ByteArray(1024);
                 return;
             }
+            // An incomplete body leaves its length unread, to be read again with the rest.
             if (readbuff.length < bodyLen)
             {
+                readbuff.readIdx -= 2;
                 return;
             }
             String s = Encoding.UTF8.GetString(readbuff.bytes, readbuff.readIdx, bodyLen);

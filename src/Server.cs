@@ -40,9 +40,9 @@ public class Server : MonoBehaviour
             print(Encoding.UTF8.GetString(getMassageBytes));
 
         }
-        catch (Exception)
+        catch (SocketException)
         {
-            throw;
+            // Closing the socket at quit or destroy ends the wait with nothing received.
         }
         
     }
@@ -52,6 +52,12 @@ public class Server : MonoBehaviour
         //关闭udp
         udpService.Close();
 
+    }
+
+    // A scene change destroys the listener too; the port is freed for the next one.
+    void OnDestroy()
+    {
+        udpService.Close();
     }
 
 }

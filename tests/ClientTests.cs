@@ -38,6 +38,14 @@ namespace MyGame.Tests
                 server.Send(Frame("ChangeNewPlayer|Succ/2").Concat(Frame("ChangeLastFightChar|Succ/Char3")).ToArray());
                 Frames.Until(() => fired.Count == 2);
                 Assert.Equal(new[] { "NewPlayer:2", "LastChar:Char3" }, fired);
+
+                // A reply split across two receives is read once it is whole.
+                byte[] split = Frame("ChangeNewPlayer|Succ/3");
+                server.Send(split.Take(6).ToArray());
+                System.Threading.Thread.Sleep(200);
+                server.Send(split.Skip(6).ToArray());
+                Frames.Until(() => fired.Count == 3);
+                Assert.Equal("NewPlayer:3", fired[2]);
             }
             finally
             {

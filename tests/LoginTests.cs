@@ -151,12 +151,15 @@ namespace MyGame.Tests
             {
                 StartServer();
                 LoadLogin();
+                // Loading the scene again frees the port for the new scene's listener.
+                LoadLogin();
                 using (UdpClient udp = new UdpClient())
                 {
                     udp.Send(Encoding.UTF8.GetBytes("hello ship"), 10, "127.0.0.1", 30000);
                 }
                 Frames.Until(() => { lock (log) return log.ToString().Contains("hello ship"); });
                 Assert.Contains("1" + Environment.NewLine, log.ToString());
+                Assert.DoesNotContain("Exception", log.ToString());
             }
             finally
             {
