@@ -109,6 +109,8 @@ public class EnterPanel :MonoSingleton<EnterPanel> {
 				charContent.transform.GetChild(i).GetChild(1).GetComponent<Image>().sprite=CharacterSprite.Getsprites(CharacterManager.Instance.unlockedcharacter[i].Name);//初始化头像
 				if(CharacterManager.Instance.unlockedcharacter[i].Name==choosedChar){//显示已选择图片
 					charContent.transform.GetChild(i).GetChild(0).gameObject.SetActive(true);
+				}else{
+					charContent.transform.GetChild(i).GetChild(0).gameObject.SetActive(false);
 				}
 				Button btn=charContent.transform.GetChild(i).GetComponent<Button>();
 				if(btn==null){
@@ -122,6 +124,7 @@ public class EnterPanel :MonoSingleton<EnterPanel> {
 					btn.transform.GetChild(0).gameObject.SetActive(true);//下方
 					choosedChar=CharacterManager.Instance.unlockedcharacter[int.Parse(btn.name)].Name;
 					charChoosedImage.GetComponent<Image>().sprite=CharacterSprite.Getsprites(choosedChar);
+					charDiscribeText.SetActive(true);
 					charDiscribeText.GetComponent<Text>().text=CharacterNameIndex.Instance.getCharName[choosedChar];
 				});
 			}
@@ -313,6 +316,7 @@ public class EnterPanel :MonoSingleton<EnterPanel> {
 								   if(flag1){
 									   talentSwitchButton.SetActive(true);
 								       talentSwitchButton.GetComponentInChildren<Text>().text="已装备";
+								       talentSwitchButton.GetComponent<Button>().onClick.RemoveAllListeners();
 								   }else{
 								   	   bool flag2=true;
 									   for(int l=0;l<choosed3Talents.Length;++l){
@@ -379,6 +383,7 @@ public class EnterPanel :MonoSingleton<EnterPanel> {
 				dropImages.transform.GetChild(i).gameObject.name=SceneM.Instance.dropItem[scenename][i];
 				dropImages.transform.GetChild(i).GetComponent<Image>().sprite=ItemSprite.Getsprites(SceneM.Instance.dropItem[scenename][i]);
 				Button button=dropImages.transform.GetChild(i).GetComponent<Button>();
+				button.onClick.RemoveAllListeners();
 				button.onClick.AddListener(()=>{
 					//打开面板
 					ItemPropertiesPanel.SetActive(true);

@@ -155,6 +155,10 @@ namespace MyGame
                         // picture. The talent and weapon lists use the same layout.
                         charContent.transform.GetChild(i).GetChild(0).gameObject.SetActive(true);
                     }
+                    else
+                    {
+                        charContent.transform.GetChild(i).GetChild(0).gameObject.SetActive(false);
+                    }
 
                     //绑定每一个选项的点击方法
                     Button btn = charContent.transform.GetChild(i).GetComponent<Button>();
@@ -178,6 +182,7 @@ namespace MyGame
                         //介绍改变
                         choosedChar = MonoSingleton<CharacterManager>.Instance.unlockedcharacter[int.Parse(btn.name)].Name;
                         charChoosedImage.GetComponent<Image>().sprite = CharacterSprite.Getsprites(choosedChar);
+                        charDiscribeText.SetActive(true);
                         charDiscribeText.GetComponent<Text>().text = MonoSingleton<CharacterNameIndex>.Instance.getCharName[choosedChar];
                     });
                 }
@@ -492,9 +497,7 @@ namespace MyGame
                                         //判断是否已经装备
                                         bool ct = false;
                                         // The loop checks all five slots, so a talent already
-                                        // sitting in any slot is reported as equipped. The switch
-                                        // button then keeps its earlier listener, because this
-                                        // handler returns before rebinding.
+                                        // sitting in any slot is reported as equipped.
                                         for (int z = 0; z < 5; z++)
                                         {
                                             if (talentCanChoose[int.Parse(btn.name)].talentId == choosed5Talents[z])
@@ -504,11 +507,12 @@ namespace MyGame
                                         }
                                         
                                         // Already equipped: the button is shown only as a status,
-                                        // and equipping is not rebound.
+                                        // with no action left on it.
                                         if (ct == true)
                                         {
                                             talentSwitchButton.SetActive(true);
                                             talentSwitchButton.GetComponentInChildren<Text>().text = "已装备";
+                                            talentSwitchButton.GetComponent<Button>().onClick.RemoveAllListeners();
                                             return;
                                         }
                                         else

@@ -4,11 +4,7 @@ using UnityEngine.UI;
 
 namespace MyGame
 {
-    /// <summary>
-    /// Inherits MonoSingleton&lt;EnterPanelJJC&gt;, so the singleton instance this registers is
-    /// typed as EnterPanelJJC rather than this class.
-    /// </summary>
-    public class EnterPanelTianti : MonoSingleton<EnterPanelJJC>
+    public class EnterPanelTianti : MonoSingleton<EnterPanelTianti>
     {
         //选择的三个天赋技
         private string[] choosed3Talents = new string[3];
@@ -137,11 +133,15 @@ namespace MyGame
                 {
                     charContent.transform.GetChild(i).gameObject.SetActive(true);
                     charContent.transform.GetChild(i).GetChild(1).GetComponent<Image>().sprite = CharacterSprite.Getsprites(MonoSingleton<CharacterManager>.Instance.unlockedcharacter[i].Name);
+                    // Only the current pick is highlighted; a highlight left from an earlier opening
+                    // is cleared.
                     if (MonoSingleton<CharacterManager>.Instance.unlockedcharacter[i].Name == choosedChar)
                     {
-                        // Only turns the highlight on; highlights left from an earlier opening are
-                        // not cleared here, only by a click on an item.
                         charContent.transform.GetChild(i).GetChild(0).gameObject.SetActive(true);
+                    }
+                    else
+                    {
+                        charContent.transform.GetChild(i).GetChild(0).gameObject.SetActive(false);
                     }
                     Button btn = charContent.transform.GetChild(i).GetComponent<Button>();
                     if (btn == null)
@@ -160,6 +160,7 @@ namespace MyGame
                         // renaming a child breaks selection.
                         choosedChar = MonoSingleton<CharacterManager>.Instance.unlockedcharacter[int.Parse(btn.name)].Name;
                         charChoosedImage.GetComponent<Image>().sprite = CharacterSprite.Getsprites(choosedChar);
+                        charDiscribeText.SetActive(true);
                         charDiscribeText.GetComponent<Text>().text = MonoSingleton<CharacterNameIndex>.Instance.getCharName[choosedChar];
                     });
                 }
@@ -410,7 +411,7 @@ namespace MyGame
                                         chosenIndex = index;
                                         bool isEquipped = false;
                                         // A talent already in any slot cannot be equipped twice;
-                                        // the handler returns before binding an equip action.
+                                        // the switch button is unbound and only shows the status.
                                         for (int y = 0; y < 3; y++)
                                         {
                                             if (talentCanChoose[index].talentId == choosed3Talents[y])
@@ -422,6 +423,7 @@ namespace MyGame
                                         {
                                             talentSwitchButton.SetActive(true);
                                             talentSwitchButton.GetComponentInChildren<Text>().text = "已装备";
+                                            talentSwitchButton.GetComponent<Button>().onClick.RemoveAllListeners();
                                             return;
                                         }
                                         // Full means no slot holds "null"; with all three used the
@@ -486,7 +488,7 @@ namespace MyGame
                 bool allChoosed = true;
                 for (int i = 0; i < choosed3Talents.Length; i++)
                 {
-                    if (choosed3Talents[i] == "null")
+                    if (choosed3Talents[i] == null || choosed3Talents[i] == "null")
                     {
                         allChoosed = false;
                         break;

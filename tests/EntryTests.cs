@@ -153,6 +153,11 @@ namespace MyGame.Tests
             Click("Canvas/FightPanel/TiantiPanel/Enter");
             Assert.Equal("请至少携带3个天赋", Text("Canvas/LockedPanel/Panel/Text"));
             Click("Canvas/FightPanel/TiantiPanel/Talents/1");
+            // Switch on a talent already worn changes nothing, whatever was picked before it.
+            Click("Canvas/FightPanel/TiantiPanel/TalentChoose/Content/1");
+            Click("Canvas/FightPanel/TiantiPanel/TalentChoose/Content/0");
+            Click("Canvas/FightPanel/TiantiPanel/TalentChoose/Switch");
+            Assert.False(Active("Canvas/FightPanel/TiantiPanel/TalentChoose/Chosen/1/Icon"));
             foreach (string talent in new[] { "1", "2" })
             {
                 Click("Canvas/FightPanel/TiantiPanel/TalentChoose/Content/" + talent);
