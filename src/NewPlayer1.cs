@@ -114,9 +114,8 @@ namespace MyGame
             blackPanel.SetActive(false);
             InputNamepanel.gameObject.SetActive(false);
         
-            // The validated name is spliced into the dialogue; the "." separators split lines for
-            // Talk, so a name containing "." would break the lines, and '.' is not blocked by
-            // IsSafeString.
+            // The validated name is spliced into the dialogue; IsSafeString blocks the "." and ":"
+            // that Talk splits lines and speakers on.
             string str4 = "???:听好了,你是"+Playername + "！."
                         + "???:我叫梨,我们以前是 …呃 …战斗伙伴。.梨:啊,现在也是！！."
                         + Playername + ":所以说这里是哪儿?我们接下来要怎么办?."
@@ -209,7 +208,7 @@ namespace MyGame
         /// </summary>
         private bool IsSafeString(string str) //检测名字输入的合法性
         {
-            return !Regex.IsMatch(str, @"[-|;|,|\/|\(|\)|\[|\]|\}|\{|%|@|\*|!|\']");
+            return !Regex.IsMatch(str, @"[-|;|,|\/|\(|\)|\[|\]|\}|\{|%|@|\*|!|\'|\.|:]");
         }
         /// <summary>
         /// Shows obj with the given text at full alpha for 2 seconds, then fades it out over about

@@ -197,7 +197,7 @@ namespace MyGame
                 + string.Format("{0}:。。。。。。.", Playername)
                 + "梨:我们还是继续往前探索吧,记住我说过的话哦,探索&不能超过防护服安全时间&！.梨:走吧！";
             string sentence6 = string.Format("{0}:梨！！梨！！！.", Playername)
-                + "梨:咳,咳。。。.梨:最后的……梨:时候你还能……梨:在我身边真是太好…….梨:其实我一直…….梨:都最……."
+                + "梨:咳,咳。。。.梨:最后的…….梨:时候你还能…….梨:在我身边真是太好…….梨:其实我一直…….梨:都最……."
                 + string.Format("{0}:梨！！！", Playername);
            
             // A companion with Blood of 0 still counts as alive here; only negative Blood plays

@@ -51,13 +51,15 @@ namespace MyGame
         /// </summary>
         public IEnumerator talk(string text)
         {
-            string[] para = text.Split(new char[] { '.' });
-            // A trailing '.' leaves an empty last segment with no ':', and spl[1] then throws; so
-            // does any segment without a colon.
+            // A trailing '.' leaves no empty line, and a segment without ':' is shown with no
+            // speaker.
+            string[] para = text.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
             for (int j = 0; j < para.Length; j++)
             {
                 bool click = false;
                 spl = para[j].Split(new char[] { ':' });
+                if (spl.Length < 2)
+                    spl = new string[] { "", para[j] };
                 talk(spl[0], spl[1]);
                 Panelobj.GetComponent<Button>().onClick.RemoveAllListeners();
                 Panelobj.GetComponent<Button>().onClick.AddListener(

@@ -171,6 +171,12 @@ namespace MyGame.Tests
             Frames.Run(2);
             Assert.False(Active("Canvas/CharacterPanel/Guide/Panel"));
             Assert.False(Active("Canvas/Talk/Panel"));
+
+            // A dialogue that ends with a period closes after its last line. Like the tutorial's
+            // scripts, the caller runs it in its own coroutine.
+            Client.Instance.StartCoroutine(Talk.Instance.talk("梨:走吧！."));
+            Assert.Equal("梨", Text("Canvas/Talk/Panel/Name"));
+            Advance(() => !Active("Canvas/Talk/Panel"));
         }
     }
 }
