@@ -289,38 +289,23 @@ namespace MyGame{
 		base.Death();
 	}
 	/// <summary>
-	/// Computes the result into out parameters and triggers only one levelup call however many
-	/// levels are crossed.
+	/// Computes the result into out parameters, as the experience table spends it level by
+	/// level, and calls levelup once for each level crossed.
 	/// </summary>
 	public void GainExperence(int getExp, int exp, int level, out int _Exp, out int _Level)
 	{
-		int experience = exp + getExp;
-		int Level = level;
-		// Spends experience level by level: 500 with a 400 entry leaves 100 at the next level.
-		// Level 50, the last in the table, keeps what is left.
-		while (MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex.ContainsKey(Level + 1) && experience >= MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex[Level])
-		{
-			experience -= MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex[Level];
-			Level++;
-		}
-		_Exp = experience;
-		for (int i = level; i < Level; i++)
+		MonoSingleton<CharacterExperence>.Instance.GainExperence(getExp, exp, level, out _Exp, out _Level);
+		for (int i = level; i < _Level; i++)
 		{
 			levelup();
 		}
-
-		_Level = Level;
 	}
 
 	public void GainExperence(int getExp)
 	{
-		int experience = Experence + getExp;
-		int level = Level;
-		while (MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex.ContainsKey(level + 1) && experience >= MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex[level])
-		{
-			experience -= MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex[level];
-			level++;
-		}
+		int experience;
+		int level;
+		MonoSingleton<CharacterExperence>.Instance.GainExperence(getExp, Experence, Level, out experience, out level);
 		Experence = experience;
 		// levelup raises Level by one, so it runs once for each level passed, and each level
 		// adds its growth.

@@ -103,7 +103,8 @@ namespace MyGame
             Debug.Log("GameLose");
             IsOver = true;
             //记录情况
-            float time = Time_Least + Alternators.FindAll(a => a.IsRePaired).Count * Time_perAlterReward - Time_Remainning;
+            int repaired = Alternators.FindAll(a => a.IsRePaired).Count;
+            float time = Time_Least + repaired * Time_perAlterReward - Time_Remainning;
             List<GameObject> monsterobjects = new List<GameObject>();
             monsterobjects.AddRange(GameObject.FindGameObjectsWithTag("Monster"));
             List<GameObject> deadMonsters = monsterobjects.FindAll((GameObject g) => { return g.GetComponent<FSMBace>().currentState.StateID == FSMStateID.Dead; });
@@ -113,7 +114,7 @@ namespace MyGame
             MonoSingleton<GameOver>.Instance.chName = MonoSingleton<PlayerManagerSolo>.Instance.player.Name;
             MonoSingleton<GameOver>.Instance.gold = gold;
             // Each repaired generator adds 300 experience, so 2 repairs add 600.
-            MonoSingleton<GameOver>.Instance.experence = experience + Alternators.FindAll(a => a.IsRePaired).Count * 300;
+            MonoSingleton<GameOver>.Instance.experence = experience + repaired * 300;
             MonoSingleton<GameOver>.Instance.items.Clear();
             MonoSingleton<GameOver>.Instance.items = items;
             MonoSingleton<GameOver>.Instance.startgameover();
