@@ -17,7 +17,6 @@ namespace MyGame
         public string serverip = "203.0.113.10";
 
         IPEndPoint serverpoint;
-        string receivemsg;
         Socket socket;
         int msgcount;
         bool IsConnecting;
@@ -111,29 +110,21 @@ namespace MyGame
         //连接Callback
         void ConnectCallback(IAsyncResult ar)
         {
-            try
-            {
-                Socket socket = (Socket)ar.AsyncState;
-                socket.EndConnect(ar);
-                // Receiving starts only after the connect succeeds, into the free tail of
-                // readbuff.
-                socket.BeginReceive(readbuff.bytes, readbuff.writeIdx, readbuff.remain, 0, ReceiveCallback, socket);
-            }
-            catch (Exception)
-            {
-                throw;
-            }
+            Socket socket = (Socket)ar.AsyncState;
+            socket.EndConnect(ar);
+            // Receiving starts only after the connect succeeds, into the free tail of
+            // readbuff.
+            socket.BeginReceive(readbuff.bytes, readbuff.writeIdx, readbuff.remain, 0, ReceiveCallback, socket);
         }
 
         public void SendMassageToServer(string massage)
         {
-            byte[] temp = Encoding.UTF8.GetBytes(massage);
+            byte[] body = Encoding.UTF8.GetBytes(massage);
             // Each frame is a two-byte length in BitConverter's platform byte order followed by
             // the UTF-8 body, so "abc" goes out as 5 bytes. The body length must fit in Int16.
-            Int16 len = (Int16)temp.Length;
-            byte[] test = BitConverter.GetBytes(len);
-            byte[] ressult = test.Concat(temp).ToArray();
-            socket.Send(ressult);
+            Int16 len = (Int16)body.Length;
+            byte[] lenBytes = BitConverter.GetBytes(len);
+            socket.Send(lenBytes.Concat(body).ToArray());
             Debug.Log(len);
         }
 

@@ -21,7 +21,7 @@ namespace MyGame {
             // The coroutine is never started twice, so repeated Open calls keep one animation.
             if (cor==null)
             {
-                cor = StartCoroutine( enumerator());
+                cor = StartCoroutine(AnimateText());
             }
         }
         public void Close()
@@ -35,7 +35,7 @@ namespace MyGame {
             transform.GetChild(0).gameObject.SetActive(false);
         }
 
-        IEnumerator enumerator()
+        IEnumerator AnimateText()
         {
             while(true)
             {

@@ -1,4 +1,3 @@
-using MyGame;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

@@ -20,7 +20,7 @@ namespace MyGame
             transform.GetChild(0).gameObject.SetActive(true);
             if (cor==null)
             {
-                cor = StartCoroutine( enumerator());
+                cor = StartCoroutine(AnimateText());
             }
         }
         public void Close()
@@ -33,7 +33,7 @@ namespace MyGame
             }
         }
 
-        IEnumerator enumerator()
+        IEnumerator AnimateText()
         {
             while(true)
             {

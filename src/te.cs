@@ -9,12 +9,4 @@ public class te : MonoBehaviour
     {
         print("1");
     }
-
-    /// <summary>
-    /// Empty.
-    /// </summary>
-    void Update()
-    {
-        
-    }
 }
