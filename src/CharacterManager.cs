@@ -100,19 +100,19 @@ namespace MyGame
             {
                 case WeaponType.Sword:
                     RefreshTalentAddition(character);
-                    GetTalentAddition_2(character, MonoSingleton<TalentManager>.Instance.SwordAddition);
+                    AddTalentAddition(character, MonoSingleton<TalentManager>.Instance.SwordAddition);
                     break;
                 case WeaponType.Bow:
                     RefreshTalentAddition(character);
-                    GetTalentAddition_2(character, MonoSingleton<TalentManager>.Instance.BowAddition);
+                    AddTalentAddition(character, MonoSingleton<TalentManager>.Instance.BowAddition);
                     break;
                 case WeaponType.Dart:
                     RefreshTalentAddition(character);
-                    GetTalentAddition_2(character, MonoSingleton<TalentManager>.Instance.DartAddition);
+                    AddTalentAddition(character, MonoSingleton<TalentManager>.Instance.DartAddition);
                     break;
                 case WeaponType.Staff:
                     RefreshTalentAddition(character);
-                    GetTalentAddition_2(character, MonoSingleton<TalentManager>.Instance.StaffAddition);
+                    AddTalentAddition(character, MonoSingleton<TalentManager>.Instance.StaffAddition);
                     break;
                 default:
                     break;
@@ -122,7 +122,7 @@ namespace MyGame
         /// Each entry is "Key_value", such as "Agi_5", which adds 5 to exAgility. Repeated keys add
         /// up, and unknown keys are ignored.
         /// </summary>
-        public void GetTalentAddition_2(Character character,List<string> addition)
+        public void AddTalentAddition(Character character,List<string> addition)
         {
             for(int i=0;i<addition.Count;i++)
             {

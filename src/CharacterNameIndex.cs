@@ -23,7 +23,6 @@ namespace MyGame
             getCharName["Char3"] = "迷露";
             getCharName["Char4"] = "雪";
             getCharName["Char5"] = "梦池";
-            return;
         }
     }
 }

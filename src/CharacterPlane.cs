@@ -176,9 +176,7 @@ namespace MyGame
                 transform.GetChild(i).gameObject.SetActive(false);
             }
 
-            List<Character> temp = new List<Character>();
-            temp.AddRange(CharacterManager.Instance.GetallCharsters());
-            Initchlist(temp);
+            Initchlist(CharacterManager.Instance.GetallCharsters());
         }
 
         /// <summary>
@@ -379,7 +377,7 @@ namespace MyGame
                 EffectText.GetComponent<Text>().text = TalentNameIndex.Instance.getTalentDescribe["Common_Talent_" + CharacterManager.Instance.unlockedcharacter[Charnumber].Name + "_" + TalentNumber];
                 // The progress line moves 60 units per level from -3000 and is clamped at 0. For
                 // example, level 30 gives -1200, and level 50 or more reaches 0.
-                LineValue.GetComponent<RectTransform>().anchoredPosition = new Vector2(-3000 + CharacterManager.Instance.unlockedcharacter[Charnumber].Level * (60), LineValue.GetComponent<RectTransform>().anchoredPosition.y);
+                LineValue.GetComponent<RectTransform>().anchoredPosition = new Vector2(-3000 + CharacterManager.Instance.unlockedcharacter[Charnumber].Level * 60, LineValue.GetComponent<RectTransform>().anchoredPosition.y);
                 if (LineValue.GetComponent<RectTransform>().anchoredPosition.x > 0)
                     LineValue.GetComponent<RectTransform>().anchoredPosition = new Vector2(0, LineValue.GetComponent<RectTransform>().anchoredPosition.y);
                 // Row 0 is skipped, so rows 1 and up match talents 2 and up.
@@ -425,8 +423,8 @@ namespace MyGame
                                 Button btn1 = Levels.transform.GetChild(i).GetChild(3).GetComponent<Button>();
                                 btn1.name = i.ToString();
                                 btn1.gameObject.SetActive(true);
-                                btn1.GetComponent<Button>().onClick.RemoveAllListeners();
-                                btn1.GetComponent<Button>().onClick.AddListener(() =>
+                                btn1.onClick.RemoveAllListeners();
+                                btn1.onClick.AddListener(() =>
                                 {
                                     // The listener is removed on the first click, so a double tap
                                     // sends the unlock messages once. The panel is then rebuilt by
@@ -501,8 +499,8 @@ namespace MyGame
                                 Button btn1 = Levels.transform.GetChild(i).GetChild(3).GetComponent<Button>();
                                 btn1.name = i.ToString();
                                 btn1.gameObject.SetActive(true);
-                                btn1.GetComponent<Button>().onClick.RemoveAllListeners();
-                                btn1.GetComponent<Button>().onClick.AddListener(() =>
+                                btn1.onClick.RemoveAllListeners();
+                                btn1.onClick.AddListener(() =>
                                 {
                                     btn1.onClick.RemoveAllListeners();
                                     // The shard cost is sent before the bond change, in the same
@@ -689,7 +687,7 @@ namespace MyGame
         public void Back()
         {
             chWeaponPanel.SetActive(false);
-            PropertiesPanel.gameObject.SetActive(false);
+            PropertiesPanel.SetActive(false);
         }
 
         public void CloseWeapon()
@@ -754,9 +752,7 @@ namespace MyGame
                 ExperenceFather.transform.GetChild(i).GetChild(0).gameObject.SetActive(false);
             }
 
-            int index;
-
-            index = 0;
+            int index = 0;
 
             // The count is reset to 1 each time the panel opens, and level-up waits for a tier
             // chosen in this opening rather than spending an earlier opening's choice.
@@ -919,11 +915,11 @@ namespace MyGame
             animation["levelupPanel"].time = animation["levelupPanel"].clip.length;
             animation["levelupPanel"].speed = -1f;
             animation.Play("levelupPanel");
-            StartCoroutine(coroutine());
+            StartCoroutine(HideLevelupPanel());
         }
 
         //等动画结束后调用
-        IEnumerator coroutine()
+        IEnumerator HideLevelupPanel()
         {
             // This delay is meant to match the length of the "levelupPanel" clip. If the clip
             // length changes, the panel may hide too early or too late.
@@ -946,12 +942,11 @@ namespace MyGame
                 else
                     ExperenceFather.transform.GetChild(i).GetChild(1).GetComponent<Image>().color = new Color(1, 1, 1, 0.5f);
             }
-            int i1;
-            for (i1 = 0; i1 < 3; i1++)
+            for (int i = 0; i < 3; i++)
             {
-                if (Item.ItemDictionary[ExperenceFather.transform.GetChild(i1).name] > 0)
+                if (Item.ItemDictionary[ExperenceFather.transform.GetChild(i).name] > 0)
                 {
-                    ExperenceFather.transform.GetChild(i1).GetChild(0).gameObject.SetActive(true);
+                    ExperenceFather.transform.GetChild(i).GetChild(0).gameObject.SetActive(true);
                     break;
                 }
             }
@@ -969,7 +964,7 @@ namespace MyGame
             yield return new WaitUntil(() => PlayerData.IsReturn);
             // By this point the hero's Level and Experence already reflect the level-up, so the
             // bars start from the new values.
-            LevelupLevel.GetComponent<Text>().text = CharacterManager.Instance.unlockedcharacter[Charnumber].Level.ToString().ToString();
+            LevelupLevel.GetComponent<Text>().text = CharacterManager.Instance.unlockedcharacter[Charnumber].Level.ToString();
             LevelupValue_Local.GetComponent<Image>().fillAmount = (float)CharacterManager.Instance.unlockedcharacter[Charnumber].Experence / (float)CharacterExperence.Instance.characterExperenceIndex[CharacterManager.Instance.unlockedcharacter[Charnumber].Level];
             int exp;
             int level;
@@ -981,23 +976,22 @@ namespace MyGame
             // previewed again.
             this.count = 1;
             ItemCount.GetComponent<Text>().text = this.count.ToString();
-            int i1;
-            for (i1 = 0; i1 < 3; i1++)
+            for (int i = 0; i < 3; i++)
             {
-                ExperenceFather.transform.GetChild(i1).GetChild(0).gameObject.SetActive(false);
-                if (Item.ItemDictionary[ExperenceFather.transform.GetChild(i1).name] > 0)
-                    ExperenceFather.transform.GetChild(i1).GetChild(1).GetComponent<Image>().color = new Color(1, 1, 1, 1);
+                ExperenceFather.transform.GetChild(i).GetChild(0).gameObject.SetActive(false);
+                if (Item.ItemDictionary[ExperenceFather.transform.GetChild(i).name] > 0)
+                    ExperenceFather.transform.GetChild(i).GetChild(1).GetComponent<Image>().color = new Color(1, 1, 1, 1);
                 else
-                    ExperenceFather.transform.GetChild(i1).GetChild(1).GetComponent<Image>().color = new Color(1, 1, 1, 0.5f);
+                    ExperenceFather.transform.GetChild(i).GetChild(1).GetComponent<Image>().color = new Color(1, 1, 1, 0.5f);
             }
 
-            for (i1 = 0; i1 < 3; i1++)
+            for (int i = 0; i < 3; i++)
             {
-                if (Item.ItemDictionary[ExperenceFather.transform.GetChild(i1).name] > 0)
+                if (Item.ItemDictionary[ExperenceFather.transform.GetChild(i).name] > 0)
                 {
                     // Choosing the tier rebinds the buttons to it, so the next level-up spends
                     // what the preview shows, from the hero's new level and experience.
-                    ExperenceFather.transform.GetChild(i1).GetComponent<Button>().onClick.Invoke();
+                    ExperenceFather.transform.GetChild(i).GetComponent<Button>().onClick.Invoke();
                     break;
                 }
             }

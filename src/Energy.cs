@@ -12,7 +12,7 @@ namespace MyGame
         public float realRemainning;
         private int remainningSecond;
         bool IsOnline;
-        float time1;
+        float initTime;
         int SecondperEnergy = 360;
         int number;
         public override void Init()
@@ -31,7 +31,7 @@ namespace MyGame
             {
                 // Time until the next point: number intervals minus the carried remainder minus
                 // real time since InitEnergy, e.g. 1*360 - 100 - 200 = 60 seconds.
-                realRemainning = number * SecondperEnergy - remainningSecond - (Time.realtimeSinceStartup - time1);
+                realRemainning = number * SecondperEnergy - remainningSecond - (Time.realtimeSinceStartup - initTime);
                 if (realRemainning <= 0)
                 {
                     if (energy < 120)
@@ -80,11 +80,8 @@ namespace MyGame
             }         
             MessageManager.ChangeandSend(MessageType.ChangeEnergy, energy.ToString());
             IsOnline = true;
-            time1 = Time.realtimeSinceStartup;
+            initTime = Time.realtimeSinceStartup;
             number = 1;
-        }
-        private void OnApplicationQuit()
-        {
         }
     }
 }

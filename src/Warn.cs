@@ -16,10 +16,10 @@ namespace MyGame
         public void showWarn(string warntext)
         {
             if(cor!=null)StopCoroutine(cor);
-            cor = StartCoroutine(Warnn(WarnText, warntext));
+            cor = StartCoroutine(FadeWarn(WarnText, warntext));
         }
 
-        IEnumerator Warnn(GameObject obj, string text)
+        IEnumerator FadeWarn(GameObject obj, string text)
         {
             // Alpha is reset to 1 because an interrupted fade may have left the text partly
             // transparent.
@@ -34,8 +34,8 @@ namespace MyGame
                 time += Time.deltaTime;
                 // Lerps from the current alpha, not the starting one, so the fade speeds up toward
                 // the end; once time reaches 1 alpha is 0.
-                Color colr3 = new Color(obj.GetComponent<Text>().color.r, obj.GetComponent<Text>().color.g, obj.GetComponent<Text>().color.b, Mathf.Lerp(obj.GetComponent<Text>().color.a, 0f, time));
-                obj.GetComponent<Text>().color = colr3;
+                Color fading = new Color(obj.GetComponent<Text>().color.r, obj.GetComponent<Text>().color.g, obj.GetComponent<Text>().color.b, Mathf.Lerp(obj.GetComponent<Text>().color.a, 0f, time));
+                obj.GetComponent<Text>().color = fading;
                 yield return null;
             }
             obj.SetActive(false);

@@ -80,9 +80,9 @@ namespace MyGame
             // Ignores taps while the line change is running, so lines are not swapped
             // mid-animation.
             if (coroutine == null)
-                coroutine = StartCoroutine(enumerator());
+                coroutine = StartCoroutine(SwapLine());
         }
-        IEnumerator enumerator()
+        IEnumerator SwapLine()
         {
             // Playing the clip from its end at speed -1 runs it backwards to hide the old line.
             ChangeCharbtn.GetComponent<Animation>()["ChangeChar"].time = ChangeCharbtn.GetComponent<Animation>()["ChangeChar"].clip.length;
