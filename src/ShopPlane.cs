@@ -129,7 +129,7 @@ namespace MyGame
                             // The count never drops below 1.
                             if (count >= 2)
                             {
-                                count = --count;
+                                count--;
                                 TotalCount.GetComponent<Text>().text = count.ToString();
                                 TotalCost.GetComponent<Text>().text = (count * MonoSingleton<ShopManager>.Instance.Shop1[CurrentItemButton.name][1]).ToString();
                             }
@@ -143,7 +143,7 @@ namespace MyGame
                             // 4, so the count stops at 4 (cost 240).
                             if (count + 1 <= Item.ItemDictionary["Item_Coin_A"] / MonoSingleton<ShopManager>.Instance.Shop1[CurrentItemButton.name][1])
                             {
-                                count = ++count;
+                                count++;
                                 TotalCount.GetComponent<Text>().text = count.ToString();
                                 TotalCost.GetComponent<Text>().text = (count * MonoSingleton<ShopManager>.Instance.Shop1[CurrentItemButton.name][1]).ToString();
                             }
@@ -198,7 +198,7 @@ namespace MyGame
                     });
                     // The row cursor only advances when this shop sells the item, so rows are
                     // packed with no gaps.
-                    shop1 = ++shop1;
+                    shop1++;
                 }
                 if (MonoSingleton<ShopManager>.Instance.Shop2.ContainsKey(Item.ItemIdDic[1001 + i]))
                 {
@@ -262,7 +262,7 @@ namespace MyGame
                         {
                             if (count >= 2)
                             {
-                                count = --count;
+                                count--;
                                 TotalCount.GetComponent<Text>().text = count.ToString();
                                 TotalCost.GetComponent<Text>().text = (count * MonoSingleton<ShopManager>.Instance.Shop2[CurrentItemButton.name][1]).ToString();
                             }
@@ -275,7 +275,7 @@ namespace MyGame
                             // balance/price of currency B.
                             if (count + 1 <= Item.ItemDictionary["Item_Coin_B"] / MonoSingleton<ShopManager>.Instance.Shop2[CurrentItemButton.name][1])
                             {
-                                count = ++count;
+                                count++;
                                 TotalCount.GetComponent<Text>().text = count.ToString();
                                 TotalCost.GetComponent<Text>().text = (count * MonoSingleton<ShopManager>.Instance.Shop2[CurrentItemButton.name][1]).ToString();
                             }
@@ -317,7 +317,7 @@ namespace MyGame
                         //属性界面
                         PropertiesPanel.SetActive(true);
                     });
-                    shop2 = ++shop2;
+                    shop2++;
                 }
                 if (MonoSingleton<ShopManager>.Instance.Shop3.ContainsKey(Item.ItemIdDic[1001 + i]))
                 {
@@ -381,7 +381,7 @@ namespace MyGame
                         {
                             if (count >= 2)
                             {
-                                count = --count;
+                                count--;
                                 TotalCount.GetComponent<Text>().text = count.ToString();
                                 TotalCost.GetComponent<Text>().text = (count * MonoSingleton<ShopManager>.Instance.Shop3[CurrentItemButton.name][1]).ToString();
                             }
@@ -394,7 +394,7 @@ namespace MyGame
                             // balance/price of currency C.
                             if (count + 1 <= Item.ItemDictionary["Item_Coin_C"] / MonoSingleton<ShopManager>.Instance.Shop3[CurrentItemButton.name][1])
                             {
-                                count = ++count;
+                                count++;
                                 TotalCount.GetComponent<Text>().text = count.ToString();
                                 TotalCost.GetComponent<Text>().text = (count * MonoSingleton<ShopManager>.Instance.Shop3[CurrentItemButton.name][1]).ToString();
                             }
@@ -436,7 +436,7 @@ namespace MyGame
                         //属性界面
                         PropertiesPanel.SetActive(true);
                     });
-                    shop3 = ++shop3;
+                    shop3++;
                 }
             }
         }

@@ -434,7 +434,6 @@ namespace MyGame
             {
                 Panel1.transform.GetChild(2).gameObject.SetActive(false);
                 Panel1.SetActive(false);
-                return;
             });
         }
 
@@ -471,7 +470,6 @@ namespace MyGame
             {
                 Panel10.transform.GetChild(2).gameObject.SetActive(false);
                 Panel10.SetActive(false);
-                return;
             });
         }
 

@@ -65,13 +65,13 @@ namespace MyGame
                     ani.Play("Talent");
                     // The overview is hidden once the 0.75 s coroutine ends, after the opening
                     // animation plays.
-                    StartCoroutine(enumerator());      
+                    StartCoroutine(HideOverview());
                     // The per-tree clip is named "Talent" plus the button name, so the overview
                     // button and the clip must share that suffix.
-                    Animation ani1 = transform.GetChild(0).GetComponent<Animation>();
-                    ani1["Talent" + btn.name].time = 0;
-                    ani1["Talent" + btn.name].speed = 1;
-                    ani1.Play("Talent" + btn.name);
+                    Animation treeAni = transform.GetChild(0).GetComponent<Animation>();
+                    treeAni["Talent" + btn.name].time = 0;
+                    treeAni["Talent" + btn.name].speed = 1;
+                    treeAni.Play("Talent" + btn.name);
                 });
 
                 Button backbtn = Talents.transform.GetChild(i).GetChild(2).GetComponent<Button>();
@@ -91,8 +91,8 @@ namespace MyGame
                     ani.Play("Talent");
                 });
 
-                Transform lines = TalentsPictures.transform.GetChild(i).transform.GetChild(0);
-                Transform talents = TalentsPictures.transform.GetChild(i).transform.GetChild(1);
+                Transform lines = TalentsPictures.transform.GetChild(i).GetChild(0);
+                Transform talents = TalentsPictures.transform.GetChild(i).GetChild(1);
                 for (int j = 0; j < talents.childCount; j++)
                 {
                     for (int k = 0; k < TalentManager.Instance.unlockedTalents.Count; k++)
@@ -133,10 +133,9 @@ namespace MyGame
                 // listener to the group button.
                 groupBtn.onClick.AddListener(delegate () {
                     describePanel.SetActive(false);
-                    return;
                 });
-                Transform lines = Talents.transform.GetChild(i).transform.GetChild(0);
-                Transform talents = Talents.transform.GetChild(i).transform.GetChild(1);
+                Transform lines = Talents.transform.GetChild(i).GetChild(0);
+                Transform talents = Talents.transform.GetChild(i).GetChild(1);
 
                 for (int j = 0; j < talents.childCount; j++)
                 {
@@ -318,7 +317,6 @@ namespace MyGame
                             {
                                 MessageManager.ChangeandSend(MessageType.ReduceItem, TalentNameIndex.Instance.getTalentUpCost[TalentName][i][0], TalentNameIndex.Instance.getTalentUpCost[TalentName][i][1]);
                             }
-                            return;
                         });
                     }
                     else
@@ -341,7 +339,7 @@ namespace MyGame
         /// <summary>
         /// The 0.75 s delay lets the opening animation play before the overview is hidden.
         /// </summary>
-        IEnumerator enumerator()
+        IEnumerator HideOverview()
         {
             yield return new WaitForSeconds(0.75f);
             TalentsPictures.SetActive(false);

@@ -61,37 +61,37 @@ namespace MyGame
             {
                 PropertiesPanel.SetActive(false);
             });
-            for (int i = 0; i < MyGame.Item.ItemIdDic.Count; i++)
+            for (int i = 0; i < Item.ItemIdDic.Count; i++)
             {
-                if (MyGame.Item.ItemDictionary[Item.ItemIdDic[1001 + i]] > 0)
+                if (Item.ItemDictionary[Item.ItemIdDic[1001 + i]] > 0)
                 {
                     if (Content.transform.childCount >= k + 1)
                     {
-                        Content.transform.GetChild(k).name = MyGame.Item.ItemIdDic[1001 + i];
+                        Content.transform.GetChild(k).name = Item.ItemIdDic[1001 + i];
                         for (int j = 0; j < Content.transform.GetChild(k).GetChild(0).childCount; j++)
                         {
                             Content.transform.GetChild(k).GetChild(0).GetChild(j).gameObject.SetActive(false);
                         }
                         Content.transform.GetChild(k).GetChild(0).GetChild(Item.ItemLevelDic[Item.ItemIdDic[1001 + i]] - 1).gameObject.SetActive(true);
                         Content.transform.GetChild(k).GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(Item.ItemIdDic[1001 + i]);
-                        Content.transform.GetChild(k).GetChild(3).GetComponent<Text>().text = MyGame.Item.ItemDictionary[Item.ItemIdDic[1001 + i]].ToString();
+                        Content.transform.GetChild(k).GetChild(3).GetComponent<Text>().text = Item.ItemDictionary[Item.ItemIdDic[1001 + i]].ToString();
                         Content.transform.GetChild(k).gameObject.SetActive(true);
                     }
                     else
                     {
                         Transform temp = Instantiate(Content.transform.GetChild(k - 1), Content.transform);
-                        temp.name = MyGame.Item.ItemIdDic[1001 + i];
+                        temp.name = Item.ItemIdDic[1001 + i];
                         for (int j = 0; j < temp.GetChild(0).childCount; j++)
                         {
                             temp.GetChild(0).GetChild(j).gameObject.SetActive(false);
                         }
                         temp.GetChild(0).GetChild(Item.ItemLevelDic[Item.ItemIdDic[1001 + i]] - 1).gameObject.SetActive(true);
                         temp.GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(Item.ItemIdDic[1001 + i]);
-                        temp.GetChild(3).GetComponent<Text>().text = MyGame.Item.ItemDictionary[Item.ItemIdDic[1001 + i]].ToString();
+                        temp.GetChild(3).GetComponent<Text>().text = Item.ItemDictionary[Item.ItemIdDic[1001 + i]].ToString();
                         temp.gameObject.SetActive(true);
                     }
                     Button button = Content.transform.GetChild(k).GetComponent<Button>();
-                    button.name = MyGame.Item.ItemIdDic[1001 + i];
+                    button.name = Item.ItemIdDic[1001 + i];
                     /******************Item事件******************/
                     button.onClick.AddListener(delegate ()
                     {
@@ -99,7 +99,7 @@ namespace MyGame
                         ItemName.GetComponent<Text>().text = Item.ItemNameDic[button.name];
                         ItemImage.GetComponent<Image>().sprite = ItemSprite.Getsprites(button.name);
                         ItemDescribe.GetComponent<Text>().text = Item.ItemDescribeDic[button.name];
-                        ItemHas.GetComponent<Text>().text = MyGame.Item.ItemDictionary[button.name].ToString();
+                        ItemHas.GetComponent<Text>().text = Item.ItemDictionary[button.name].ToString();
                     });
                     k++;
                 }
@@ -124,13 +124,13 @@ namespace MyGame
                 case "A":
                     // Mixable items fill the slots in order, whatever their place in the item list.
                     int slot = 0;
-                    for (int i = 0; i < MyGame.Item.ItemIdDic.Count; i++)
+                    for (int i = 0; i < Item.ItemIdDic.Count; i++)
                     {
-                        if (MyGame.Item.ItemMixDic.ContainsKey(Item.ItemIdDic[1001 + i]))
+                        if (Item.ItemMixDic.ContainsKey(Item.ItemIdDic[1001 + i]))
                         {
                             if (MixContent.transform.childCount >= slot + 1)
                             {
-                                MixContent.transform.GetChild(slot).name = MyGame.Item.ItemIdDic[1001 + i];
+                                MixContent.transform.GetChild(slot).name = Item.ItemIdDic[1001 + i];
                                 for (int j = 0; j < MixContent.transform.GetChild(slot).GetChild(0).childCount; j++)
                                 {
                                     MixContent.transform.GetChild(slot).GetChild(0).GetChild(j).gameObject.SetActive(false);
@@ -142,18 +142,18 @@ namespace MyGame
                             else
                             {
                                 Transform temp = Instantiate(MixContent.transform.GetChild(slot - 1), MixContent.transform);
-                                temp.name = MyGame.Item.ItemIdDic[1001 + i];
+                                temp.name = Item.ItemIdDic[1001 + i];
                                 for (int j = 0; j < temp.GetChild(0).childCount; j++)
                                 {
                                     temp.GetChild(0).GetChild(j).gameObject.SetActive(false);
                                 }
                                 temp.GetChild(0).GetChild(Item.ItemLevelDic[Item.ItemIdDic[1001 + i]] - 1).gameObject.SetActive(true);
-                                temp.GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(MyGame.Item.ItemIdDic[1001 + i]);
+                                temp.GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(Item.ItemIdDic[1001 + i]);
                                 temp.gameObject.SetActive(true);
                             }
                             /**********************Mix事件************************/
                             Button button = MixContent.transform.GetChild(slot).GetComponent<Button>();
-                            button.name = MyGame.Item.ItemIdDic[1001 + i];
+                            button.name = Item.ItemIdDic[1001 + i];
                             button.onClick.RemoveAllListeners();
                             button.onClick.AddListener(delegate ()
                             {
@@ -165,17 +165,17 @@ namespace MyGame
                                 {
                                     MixBfather.transform.GetChild(j).gameObject.SetActive(false);
                                 }
-                                for (int j = 0; j < MyGame.Item.ItemMixDic[button.name].Count; j++)
+                                for (int j = 0; j < Item.ItemMixDic[button.name].Count; j++)
                                 {
                                     for (int k = 0; k < MixBfather.transform.GetChild(j).GetChild(0).childCount; k++)
                                     {
                                         MixBfather.transform.GetChild(j).GetChild(0).GetChild(k).gameObject.SetActive(false);
                                     }
                                     MixBfather.transform.GetChild(j).GetChild(0).GetChild(Item.ItemLevelDic[Item.ItemMixDic[button.name][j][0]] - 1).gameObject.SetActive(true);
-                                    MixBfather.transform.GetChild(j).GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(MyGame.Item.ItemMixDic[button.name][j][0]);
-                                    MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = (int.Parse(MyGame.Item.ItemMixDic[button.name][j][1]) * count).ToString();
+                                    MixBfather.transform.GetChild(j).GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(Item.ItemMixDic[button.name][j][0]);
+                                    MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = (int.Parse(Item.ItemMixDic[button.name][j][1]) * count).ToString();
                                     MixBfather.transform.GetChild(j).GetChild(3).gameObject.SetActive(true);
-                                    if (int.Parse(MyGame.Item.ItemMixDic[button.name][j][1]) > MyGame.Item.ItemDictionary[Item.ItemMixDic[button.name][j][0]])
+                                    if (int.Parse(Item.ItemMixDic[button.name][j][1]) > Item.ItemDictionary[Item.ItemMixDic[button.name][j][0]])
                                     {
                                         MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().color = Color.red;
                                     }
@@ -205,9 +205,9 @@ namespace MyGame
                                     if (count >= 2)
                                     {
                                         count--;
-                                        for (int j = 0; j < MyGame.Item.ItemMixDic[button.name].Count; j++)
+                                        for (int j = 0; j < Item.ItemMixDic[button.name].Count; j++)
                                         {
-                                            MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = (int.Parse(MyGame.Item.ItemMixDic[button.name][j][1]) * count).ToString();
+                                            MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = (int.Parse(Item.ItemMixDic[button.name][j][1]) * count).ToString();
                                         }
                                         TotalCount.GetComponent<Text>().text = count.ToString();
                                         MixAfather.transform.GetChild(0).GetChild(3).GetComponent<Text>().text = count.ToString();
@@ -219,9 +219,9 @@ namespace MyGame
                                 ItemPlus.GetComponent<Button>().onClick.AddListener(delegate ()
                                 {
                                     bool flag = true;
-                                    for (int num = 0; num < MyGame.Item.ItemMixDic[button.name].Count; num++)
+                                    for (int num = 0; num < Item.ItemMixDic[button.name].Count; num++)
                                     {
-                                        if (int.Parse(MyGame.Item.ItemMixDic[button.name][num][1]) * (count + 1) > MyGame.Item.ItemDictionary[Item.ItemMixDic[button.name][num][0]])
+                                        if (int.Parse(Item.ItemMixDic[button.name][num][1]) * (count + 1) > Item.ItemDictionary[Item.ItemMixDic[button.name][num][0]])
                                         {
                                             flag = false;
                                             break;
@@ -230,9 +230,9 @@ namespace MyGame
                                     if (flag == true)
                                     {
                                         count++;
-                                        for (int j = 0; j < MyGame.Item.ItemMixDic[button.name].Count; j++)
+                                        for (int j = 0; j < Item.ItemMixDic[button.name].Count; j++)
                                         {
-                                            MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = (int.Parse(MyGame.Item.ItemMixDic[button.name][j][1]) * count).ToString();
+                                            MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = (int.Parse(Item.ItemMixDic[button.name][j][1]) * count).ToString();
                                         }
                                         TotalCount.GetComponent<Text>().text = count.ToString();
                                         MixAfather.transform.GetChild(0).GetChild(3).GetComponent<Text>().text = count.ToString();
@@ -243,9 +243,9 @@ namespace MyGame
                                 ItemMin.GetComponent<Button>().onClick.AddListener(delegate ()
                                 {
                                     count = 1;
-                                    for (int j = 0; j < MyGame.Item.ItemMixDic[button.name].Count; j++)
+                                    for (int j = 0; j < Item.ItemMixDic[button.name].Count; j++)
                                     {
-                                        MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = (int.Parse(MyGame.Item.ItemMixDic[button.name][j][1]) * count).ToString();
+                                        MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = (int.Parse(Item.ItemMixDic[button.name][j][1]) * count).ToString();
                                     }
                                     TotalCount.GetComponent<Text>().text = count.ToString();
                                     MixAfather.transform.GetChild(0).GetChild(3).GetComponent<Text>().text = count.ToString();
@@ -254,21 +254,21 @@ namespace MyGame
                                 ItemMax.GetComponent<Button>().onClick.RemoveAllListeners();
                                 ItemMax.GetComponent<Button>().onClick.AddListener(delegate ()
                                 {
-                                    count = MyGame.Item.ItemDictionary[MyGame.Item.ItemMixDic[button.name][0][0]] / int.Parse(MyGame.Item.ItemMixDic[button.name][0][1]);
-                                    for (int j = 0; j < MyGame.Item.ItemMixDic[button.name].Count; j++)
+                                    count = Item.ItemDictionary[Item.ItemMixDic[button.name][0][0]] / int.Parse(Item.ItemMixDic[button.name][0][1]);
+                                    for (int j = 0; j < Item.ItemMixDic[button.name].Count; j++)
                                     {
-                                        if (MyGame.Item.ItemDictionary[MyGame.Item.ItemMixDic[button.name][j][0]] / int.Parse(MyGame.Item.ItemMixDic[button.name][j][1]) < count)
+                                        if (Item.ItemDictionary[Item.ItemMixDic[button.name][j][0]] / int.Parse(Item.ItemMixDic[button.name][j][1]) < count)
                                         {
-                                            count = MyGame.Item.ItemDictionary[MyGame.Item.ItemMixDic[button.name][j][0]] / int.Parse(MyGame.Item.ItemMixDic[button.name][j][1]);
+                                            count = Item.ItemDictionary[Item.ItemMixDic[button.name][j][0]] / int.Parse(Item.ItemMixDic[button.name][j][1]);
                                         }
                                     }
                                     if (count < 1)
                                     {
                                         count = 1;
                                     }
-                                    for (int j = 0; j < MyGame.Item.ItemMixDic[button.name].Count; j++)
+                                    for (int j = 0; j < Item.ItemMixDic[button.name].Count; j++)
                                     {
-                                        MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = (int.Parse(MyGame.Item.ItemMixDic[button.name][j][1]) * count).ToString();
+                                        MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = (int.Parse(Item.ItemMixDic[button.name][j][1]) * count).ToString();
                                     }
                                     TotalCount.GetComponent<Text>().text = count.ToString();
                                     MixAfather.transform.GetChild(0).GetChild(3).GetComponent<Text>().text = count.ToString();
@@ -278,10 +278,10 @@ namespace MyGame
                                 MixButton.GetComponent<Button>().onClick.AddListener(delegate ()
                                 {
                                     bool isRequest = true;
-                                    for (int j = 0; j < MyGame.Item.ItemMixDic[button.name].Count; j++)
+                                    for (int j = 0; j < Item.ItemMixDic[button.name].Count; j++)
                                     {
 
-                                        if (int.Parse(MyGame.Item.ItemMixDic[button.name][j][1]) * count > MyGame.Item.ItemDictionary[Item.ItemMixDic[button.name][j][0]])
+                                        if (int.Parse(Item.ItemMixDic[button.name][j][1]) * count > Item.ItemDictionary[Item.ItemMixDic[button.name][j][0]])
                                         {
                                             isRequest = false;
                                             break;
@@ -293,9 +293,9 @@ namespace MyGame
                                         //发送获得的消息
                                         MessageManager.ChangeandSend(MessageType.GainItem, button.name, count.ToString());
                                         //发送消耗的消息
-                                        for (int j = 0; j < MyGame.Item.ItemMixDic[button.name].Count; j++)
+                                        for (int j = 0; j < Item.ItemMixDic[button.name].Count; j++)
                                         {
-                                            MessageManager.ChangeandSend(MessageType.ReduceItem, MyGame.Item.ItemMixDic[button.name][j][0], (int.Parse(MyGame.Item.ItemMixDic[button.name][j][1]) * count).ToString());
+                                            MessageManager.ChangeandSend(MessageType.ReduceItem, Item.ItemMixDic[button.name][j][0], (int.Parse(Item.ItemMixDic[button.name][j][1]) * count).ToString());
                                         }
                                     }
                                 });
@@ -340,16 +340,16 @@ namespace MyGame
                             {
                                 MixBfather.transform.GetChild(j).gameObject.SetActive(false);
                             }
-                            for (int j = 0; j < MyGame.Item.WeaponMixDic[button.name].Count; j++)
+                            for (int j = 0; j < Item.WeaponMixDic[button.name].Count; j++)
                             {
                                 for (int k = 0; k < MixBfather.transform.GetChild(j).GetChild(0).childCount; k++)
                                 {
                                     MixBfather.transform.GetChild(j).GetChild(0).GetChild(k).gameObject.SetActive(false);
                                 }
                                 MixBfather.transform.GetChild(j).GetChild(0).GetChild(Item.ItemLevelDic[Item.WeaponMixDic[button.name][j][0]] - 1).gameObject.SetActive(true);
-                                MixBfather.transform.GetChild(j).GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(MyGame.Item.WeaponMixDic[button.name][j][0]);
-                                MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = MyGame.Item.WeaponMixDic[button.name][j][1].ToString();
-                                if (int.Parse(MyGame.Item.WeaponMixDic[button.name][j][1]) > MyGame.Item.ItemDictionary[Item.WeaponMixDic[button.name][j][0]])
+                                MixBfather.transform.GetChild(j).GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(Item.WeaponMixDic[button.name][j][0]);
+                                MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = Item.WeaponMixDic[button.name][j][1].ToString();
+                                if (int.Parse(Item.WeaponMixDic[button.name][j][1]) > Item.ItemDictionary[Item.WeaponMixDic[button.name][j][0]])
                                 {
                                     MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().color = Color.red;
                                 }
@@ -369,10 +369,10 @@ namespace MyGame
                             MixButton.GetComponent<Button>().onClick.AddListener(delegate ()
                             {
                                 bool isRequest = true;
-                                for (int j = 0; j < MyGame.Item.WeaponMixDic[button.name].Count; j++)
+                                for (int j = 0; j < Item.WeaponMixDic[button.name].Count; j++)
                                 {
 
-                                    if (int.Parse(MyGame.Item.WeaponMixDic[button.name][j][1]) * count > MyGame.Item.ItemDictionary[Item.WeaponMixDic[button.name][j][0]])
+                                    if (int.Parse(Item.WeaponMixDic[button.name][j][1]) * count > Item.ItemDictionary[Item.WeaponMixDic[button.name][j][0]])
                                     {
                                         isRequest = false;
                                         break;
@@ -384,9 +384,9 @@ namespace MyGame
                                     //发送武器解锁的消息
                                     MessageManager.ChangeandSend(MessageType.UnlockWeapon, button.name);
                                     //发送消耗的消息
-                                    for (int j = 0; j < MyGame.Item.WeaponMixDic[button.name].Count; j++)
+                                    for (int j = 0; j < Item.WeaponMixDic[button.name].Count; j++)
                                     {
-                                        MessageManager.ChangeandSend(MessageType.ReduceItem, MyGame.Item.WeaponMixDic[button.name][j][0], (int.Parse(MyGame.Item.WeaponMixDic[button.name][j][1]) * count).ToString());
+                                        MessageManager.ChangeandSend(MessageType.ReduceItem, Item.WeaponMixDic[button.name][j][0], (int.Parse(Item.WeaponMixDic[button.name][j][1]) * count).ToString());
                                     }
                                 }
 
