@@ -215,19 +215,19 @@ public class EnterPanel :MonoSingleton<EnterPanel> {
 						  talentImages.transform.GetChild(j).GetChild(0).gameObject.SetActive(false); 
 						}
 						
-						Button button1=talentImages.transform.GetChild(j).gameObject.GetComponent<Button>();
-						if(button1==null){
-						  button1=talentImages.transform.GetChild(j).gameObject.AddComponent<Button>(); 
+						Button talentBtn=talentImages.transform.GetChild(j).gameObject.GetComponent<Button>();
+						if(talentBtn==null){
+						  talentBtn=talentImages.transform.GetChild(j).gameObject.AddComponent<Button>(); 
 						}
-   						button1.onClick.RemoveAllListeners();
+   						talentBtn.onClick.RemoveAllListeners();
 						//绑定总天赋面板按钮条件：武器已选中
-						button1.onClick.AddListener(()=>{
+						talentBtn.onClick.AddListener(()=>{
 							//显示面板
 							talentChoosePanel.SetActive(true);
 							//初始化文本
 							talentDiscribeText.GetComponent<Text>().text="";
 							//关闭面板时判断cho!=-1则消失
-							int cho=-1;
+							int chosenIndex=-1;
 							talentOkButton.GetComponent<Button>().onClick.RemoveAllListeners();
 							talentOkButton.GetComponent<Button>().onClick.AddListener(()=>{
 								talentChoosePanel.SetActive(false);
@@ -240,8 +240,8 @@ public class EnterPanel :MonoSingleton<EnterPanel> {
 								   	talentImages.transform.GetChild(s).GetChild(0).gameObject.SetActive(true);
 								   }
 							    }
-								if(cho!=-1){
-									talentContent.transform.GetChild(cho).GetChild(0).gameObject.SetActive(false);
+								if(chosenIndex!=-1){
+									talentContent.transform.GetChild(chosenIndex).GetChild(0).gameObject.SetActive(false);
 								}
 							});
 							   
@@ -300,31 +300,31 @@ public class EnterPanel :MonoSingleton<EnterPanel> {
 							   btn.onClick.AddListener(()=>{
 								   talentDiscribeText.GetComponent<Text>().text=talentCanChoose[int.Parse(btn.name)].talentDiscribe;
 								   talentContent.transform.GetChild(int.Parse(btn.name)).GetChild(0).gameObject.SetActive(true);
-								   if(cho!=-1){
-								   	  if(cho!=int.Parse(btn.name)){
-									      talentContent.transform.GetChild(cho).GetChild(0).gameObject.SetActive(false);
+								   if(chosenIndex!=-1){
+								   	  if(chosenIndex!=int.Parse(btn.name)){
+									      talentContent.transform.GetChild(chosenIndex).GetChild(0).gameObject.SetActive(false);
 								      } 
 								   }
-								   cho = int.Parse(btn.name);
+								   chosenIndex = int.Parse(btn.name);
 								   //装备键
-								   bool flag1=false;
+								   bool isEquipped=false;
 								   for(int k=0;k<3;k++){
 								   		if(talentCanChoose[int.Parse(btn.name)].talentId==choosed3Talents[k]){
-									   		flag1=true;
+									   		isEquipped=true;
 								   		}
 								   }
-								   if(flag1){
+								   if(isEquipped){
 									   talentSwitchButton.SetActive(true);
 								       talentSwitchButton.GetComponentInChildren<Text>().text="已装备";
 								       talentSwitchButton.GetComponent<Button>().onClick.RemoveAllListeners();
 								   }else{
-								   	   bool flag2=true;
+								   	   bool isFull=true;
 									   for(int l=0;l<choosed3Talents.Length;++l){
 									   	  if(choosed3Talents[l]=="null"){
-									   		  flag2 = false;
+									   		  isFull = false;
 									      }
 									   }
-									   if(!flag2){//没满
+									   if(!isFull){//没满
 								   		    talentSwitchButton.SetActive(true);
 								            talentSwitchButton.GetComponentInChildren<Text>().text="装备";
 									   }else{//满了

@@ -346,13 +346,13 @@ namespace MyGame
                         {
                             // Each of the five slots on the main screen opens the same panel, and
                             // every click rebinds that panel's handlers from scratch.
-                            Button btn1 = talentImages.transform.GetChild(g).gameObject.GetComponent<Button>();
-                            if (btn1 == null)
+                            Button talentBtn = talentImages.transform.GetChild(g).gameObject.GetComponent<Button>();
+                            if (talentBtn == null)
                             {
-                                btn1 = talentImages.transform.GetChild(g).gameObject.AddComponent<Button>();
+                                talentBtn = talentImages.transform.GetChild(g).gameObject.AddComponent<Button>();
                             }
-                            btn1.onClick.RemoveAllListeners();
-                            btn1.onClick.AddListener(delegate {
+                            talentBtn.onClick.RemoveAllListeners();
+                            talentBtn.onClick.AddListener(delegate {
 
                                 //打开天赋选择面板
                                 talentChoosePanel.SetActive(true);
@@ -360,7 +360,7 @@ namespace MyGame
                                 talentDiscribeText.GetComponent<Text>().text = "";
 
                                 //声明此时选择哪个天赋
-                                int cho = -1;
+                                int chosenIndex = -1;
 
                                 //控制确定按钮，需要刷新5天赋
                                 talentOkButton.GetComponent<Button>().onClick.RemoveAllListeners();
@@ -390,9 +390,9 @@ namespace MyGame
                                     }
 
                                     //如果点击过，把之前选择的图片遮盖
-                                    if (cho != -1)
+                                    if (chosenIndex != -1)
                                     {
-                                        talentContent.transform.GetChild(cho).GetChild(0).gameObject.SetActive(false);
+                                        talentContent.transform.GetChild(chosenIndex).GetChild(0).gameObject.SetActive(false);
                                     }
                                 });
                                 
@@ -411,18 +411,18 @@ namespace MyGame
                                     }
 
                                     //绑定每个
-                                    Button btn2 = talentChoosed5.transform.GetChild(tt).GetComponent<Button>();
-                                    if (btn2 == null)
+                                    Button slotBtn = talentChoosed5.transform.GetChild(tt).GetComponent<Button>();
+                                    if (slotBtn == null)
                                     {
-                                        btn2 = talentChoosed5.transform.GetChild(tt).gameObject.AddComponent<Button>();
+                                        slotBtn = talentChoosed5.transform.GetChild(tt).gameObject.AddComponent<Button>();
                                     }
-                                    btn2.onClick.RemoveAllListeners();
-                                    btn2.onClick.AddListener(delegate {
+                                    slotBtn.onClick.RemoveAllListeners();
+                                    slotBtn.onClick.AddListener(delegate {
 
                                         //介绍
-                                        if (choosed5Talents[int.Parse(btn2.name)] != "null")
+                                        if (choosed5Talents[int.Parse(slotBtn.name)] != "null")
                                         {
-                                            talentDiscribeText.GetComponent<Text>().text = MonoSingleton<TalentNameIndex>.Instance.getTalentDescribe[choosed5Talents[int.Parse(btn2.name)]];
+                                            talentDiscribeText.GetComponent<Text>().text = MonoSingleton<TalentNameIndex>.Instance.getTalentDescribe[choosed5Talents[int.Parse(slotBtn.name)]];
                                             //打开按钮
                                             talentSwitchButton.SetActive(true);
                                             talentSwitchButton.GetComponentInChildren<Text>().text = "卸下";
@@ -432,9 +432,9 @@ namespace MyGame
                                                 // inside the panel. The row of five on the main
                                                 // screen is refreshed from choosed5Talents when OK
                                                 // is pressed.
-                                                choosed5Talents[int.Parse(btn2.name)] = "null";
-                                                talentChoosed5.transform.GetChild(int.Parse(btn2.name)).GetChild(0).GetComponent<Image>().sprite = null;
-                                                talentChoosed5.transform.GetChild(int.Parse(btn2.name)).GetChild(0).gameObject.SetActive(false);
+                                                choosed5Talents[int.Parse(slotBtn.name)] = "null";
+                                                talentChoosed5.transform.GetChild(int.Parse(slotBtn.name)).GetChild(0).GetComponent<Image>().sprite = null;
+                                                talentChoosed5.transform.GetChild(int.Parse(slotBtn.name)).GetChild(0).gameObject.SetActive(false);
                                             });
                                         }
                                         
@@ -487,28 +487,28 @@ namespace MyGame
                                         talentContent.transform.GetChild(int.Parse(btn.name)).GetChild(0).gameObject.SetActive(true);
                                         
                                         //关闭之前点击的遮盖
-                                        if (cho != -1 && cho!=int.Parse(btn.name))
+                                        if (chosenIndex != -1 && chosenIndex!=int.Parse(btn.name))
                                         {
-                                            talentContent.transform.GetChild(cho).GetChild(0).gameObject.SetActive(false);
+                                            talentContent.transform.GetChild(chosenIndex).GetChild(0).gameObject.SetActive(false);
                                         }
                                         //记录点击的位置
-                                        cho = int.Parse(btn.name);
+                                        chosenIndex = int.Parse(btn.name);
                                         
                                         //判断是否已经装备
-                                        bool ct = false;
+                                        bool isEquipped = false;
                                         // The loop checks all five slots, so a talent already
                                         // sitting in any slot is reported as equipped.
                                         for (int z = 0; z < 5; z++)
                                         {
                                             if (talentCanChoose[int.Parse(btn.name)].talentId == choosed5Talents[z])
                                             {
-                                                ct = true;
+                                                isEquipped = true;
                                             }
                                         }
                                         
                                         // Already equipped: the button is shown only as a status,
                                         // with no action left on it.
-                                        if (ct == true)
+                                        if (isEquipped == true)
                                         {
                                             talentSwitchButton.SetActive(true);
                                             talentSwitchButton.GetComponentInChildren<Text>().text = "已装备";
@@ -517,15 +517,15 @@ namespace MyGame
                                         }
                                         else
                                         {
-                                            bool ct2 = true;
+                                            bool isFull = true;
                                             // The talent list counts as full only when no slot
                                             // holds "null". For example, slots {a, b, c, "null",
-                                            // "null"} leave ct2 false and show "装备".
+                                            // "null"} leave isFull false and show "装备".
                                             for (int k = 0; k < choosed5Talents.Length; k++)
                                             {
                                                 if (choosed5Talents[k] == "null")
                                                 {
-                                                    ct2 = false;
+                                                    isFull = false;
                                                     break;
                                                 }
                                             }
@@ -533,7 +533,7 @@ namespace MyGame
                                                 // When a slot is free, the handler bound below does
                                                 // the equipping. When the list is full, the same
                                                 // handler finds no "null" slot and changes nothing.
-                                                if (ct2 == false)
+                                                if (isFull == false)
                                             {
                                                 talentSwitchButton.SetActive(true);
                                                 talentSwitchButton.GetComponentInChildren<Text>().text = "装备";
@@ -588,7 +588,7 @@ namespace MyGame
             enterBtn.GetComponent<Button>().onClick.RemoveAllListeners();
             // Talents are checked at the time of the click, so changes made after Open count.
             enterBtn.GetComponent<Button>().onClick.AddListener(delegate {
-                bool ct = true;
+                bool allChoosed = true;
 
                 // Start is allowed only when all five slots hold a talent. A single "null" slot
                 // gives the reminder instead.
@@ -596,12 +596,12 @@ namespace MyGame
                 {
                     if (choosed5Talents[i] == "null")
                     {
-                        ct = false;
+                        allChoosed = false;
                         break;
                     }
                 }
 
-                if (ct)
+                if (allChoosed)
                 {
                     // Even with a full loadout, the button only reports that the mode is in
                     // testing. No scene is loaded.
