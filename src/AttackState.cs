@@ -23,14 +23,14 @@ namespace MyGame
         {
             // A target counts as alive only if it has health left and its child renderer is still
             // enabled, so hidden targets are dropped too.
-            if (fsm.AttackTargetObj.gameObject.GetComponent<PandM>().Blood > 0 && fsm.AttackTargetObj.gameObject.GetComponentInChildren<Renderer>().enabled) //目标存活
+            if (fsm.AttackTargetObj.GetComponent<PandM>().Blood > 0 && fsm.AttackTargetObj.GetComponentInChildren<Renderer>().enabled) //目标存活
             {
                 fsm.transform.LookAt(fsm.AttackTargetObj.transform);
                 // In range means within this character's own AttackDistance; OnAttack is called
                 // every frame while the target stays in range.
                 if (Vector3.Distance(fsm.transform.position, fsm.AttackTargetObj.transform.position) <= fsm.gameObject.GetComponent<PandM>().AttackDistance)
                 {
-                    fsm.GetComponent<PandM>().OnAttack(fsm.AttackTargetObj.gameObject.GetComponent<PandM>());
+                    fsm.GetComponent<PandM>().OnAttack(fsm.AttackTargetObj.GetComponent<PandM>());
                 }
                 else//如果超出攻击范围，寻路靠近攻击目标进行攻击
                 {
@@ -51,7 +51,7 @@ namespace MyGame
                     {
                         // Players consider live, visible monsters up to AttackDistance plus 5
                         // units, a wider ring than the strike range itself.
-                        if (t.GetComponent<FSMBace>().currentState.StateID != FSMStateID.Dead && t.gameObject.GetComponentInChildren<Renderer>().enabled
+                        if (t.GetComponent<FSMBace>().currentState.StateID != FSMStateID.Dead && t.GetComponentInChildren<Renderer>().enabled
                             && Vector3.Distance(t.transform.position, fsm.gameObject.transform.position) <= fsm.gameObject.GetComponent<PandM>().AttackDistance + 5)
                         {
                             attackTargets.Add(t);
@@ -63,8 +63,8 @@ namespace MyGame
                         // Sorting by distance puts the nearest candidate first, and that one
                         // becomes the new target.
                         attackTargets.Sort((x, y) => Vector3.Distance(x.transform.position, fsm.gameObject.transform.position).CompareTo(Vector3.Distance(y.transform.position, fsm.gameObject.transform.position)));
-                        fsm.gameObject.GetComponent<FSMBace>().AttackTargetObj = attackTargets[0];
-                        fsm.gameObject.GetComponent<FSMBace>().ChangeActiveState(FSMStateID.SearchWayAttack);
+                        fsm.AttackTargetObj = attackTargets[0];
+                        fsm.ChangeActiveState(FSMStateID.SearchWayAttack);
                     }
                     else
                     {

@@ -180,7 +180,7 @@ namespace MyGame
             playerobj.transform.rotation = Quaternion.LookRotation(newDir.normalized);
             while (Vector3.Distance(alterobj.transform.position, playerobj.transform.position) >= 3f)
             {
-                transform.position = Vector3.MoveTowards(transform.position, alterobj.transform.position, playerobj.GetComponent<PandM>().mMoveSpeed * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, alterobj.transform.position, playerobj.mMoveSpeed * Time.deltaTime);
                 yield return null;
             }
             playerobj.transform.LookAt(alterobj.transform.position);
@@ -194,10 +194,10 @@ namespace MyGame
         /// </summary>
         IEnumerator RunandAttack(PandM playerobj,GameObject targetobj)
         {
-            while(Vector3.Distance(targetobj.transform.position,playerobj.transform.position)>= playerobj.GetComponent<PandM>().AttackDistance)
+            while(Vector3.Distance(targetobj.transform.position,playerobj.transform.position)>= playerobj.AttackDistance)
             {
                 playerobj.transform.LookAt(targetobj.transform.position);
-                transform.position = Vector3.MoveTowards(transform.position, targetobj.transform.position, playerobj.GetComponent<PandM>().mMoveSpeed * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, targetobj.transform.position, playerobj.mMoveSpeed * Time.deltaTime);
                 yield return null;
             }
             playerobj.transform.LookAt(targetobj.transform.position);
@@ -211,7 +211,7 @@ namespace MyGame
             while(Vector3.Distance(targetposition,playerobj.transform.position)>= 0.5f)
             {
                 playerobj.transform.LookAt(targetposition);
-                transform.position = Vector3.MoveTowards(transform.position, targetposition, playerobj.GetComponent<PandM>().mMoveSpeed * Time.deltaTime);
+                transform.position = Vector3.MoveTowards(transform.position, targetposition, playerobj.mMoveSpeed * Time.deltaTime);
                 yield return null;
             }
             playerobj.transform.LookAt(targetposition);
