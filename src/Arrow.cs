@@ -16,12 +16,6 @@ namespace MyGame
         private Damage damage = new Damage();
         private float MoveSpeed = 10;
 
-        private void Update()
-        {
-
-        }
-
-
         public void attack(PandM attacker, PandM target)
         {
             StartCoroutine(DoAttack(attacker, target));

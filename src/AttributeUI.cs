@@ -71,20 +71,20 @@ namespace MyGame
             manawidth = ManaValue.GetComponent<RectTransform>().rect.width;
             // experience holds the value the bar last showed; a mismatch in Update starts the fill
             // animation.
-            experience = PlayerManagerSolo.Instance.player.GetComponent<PandM>().Experence;
+            experience = PlayerManagerSolo.Instance.player.Experence;
             Level.GetComponent<Text>().text = PlayerManagerSolo.Instance.player.Level.ToString();
-            ExperenceValue.GetComponent<Image>().fillAmount = (float)PlayerManagerSolo.Instance.player.GetComponent<PandM>().Experence / PlayerManagerSolo.Instance.player.GetComponent<PandM>().MaxExperence;
+            ExperenceValue.GetComponent<Image>().fillAmount = (float)PlayerManagerSolo.Instance.player.Experence / PlayerManagerSolo.Instance.player.MaxExperence;
         }
 
         void Update()
         {
-            if (experience != PlayerManagerSolo.Instance.player.GetComponent<PandM>().Experence)
+            if (experience != PlayerManagerSolo.Instance.player.Experence)
             {
                 // Only one fill animation runs at a time; a change during it is picked up after it
                 // finishes and resets coroutine.
                 if (coroutine == null)
                 {
-                    coroutine = StartCoroutine(gainExperence(experience, PlayerManagerSolo.Instance.player.GetComponent<PandM>().Experence));
+                    coroutine = StartCoroutine(gainExperence(experience, PlayerManagerSolo.Instance.player.Experence));
                 }            
 
             }
@@ -144,12 +144,12 @@ namespace MyGame
         {
             if (exp < _experience)
             {
-                while (ExperenceValue.GetComponent<Image>().fillAmount < (float)PlayerManagerSolo.Instance.player.GetComponent<PandM>().Experence / PlayerManagerSolo.Instance.player.GetComponent<PandM>().MaxExperence)
+                while (ExperenceValue.GetComponent<Image>().fillAmount < (float)PlayerManagerSolo.Instance.player.Experence / PlayerManagerSolo.Instance.player.MaxExperence)
                 {                  
                     ExperenceValue.GetComponent<Image>().fillAmount += 0.06f;
                     yield return new WaitForSeconds(0.05f);
                 }
-                ExperenceValue.GetComponent<Image>().fillAmount = (float)PlayerManagerSolo.Instance.player.GetComponent<PandM>().Experence / PlayerManagerSolo.Instance.player.GetComponent<PandM>().MaxExperence;
+                ExperenceValue.GetComponent<Image>().fillAmount = (float)PlayerManagerSolo.Instance.player.Experence / PlayerManagerSolo.Instance.player.MaxExperence;
             }
             else
             {
@@ -160,12 +160,12 @@ namespace MyGame
                 }
                 ExperenceValue.GetComponent<Image>().fillAmount = 0;
                 Level.GetComponent<Text>().text = PlayerManagerSolo.Instance.player.Level.ToString();
-                while (ExperenceValue.GetComponent<Image>().fillAmount < (float)PlayerManagerSolo.Instance.player.GetComponent<PandM>().Experence / PlayerManagerSolo.Instance.player.GetComponent<PandM>().MaxExperence)
+                while (ExperenceValue.GetComponent<Image>().fillAmount < (float)PlayerManagerSolo.Instance.player.Experence / PlayerManagerSolo.Instance.player.MaxExperence)
                 {
                     ExperenceValue.GetComponent<Image>().fillAmount += 0.06f;
                     yield return new WaitForSeconds(0.05f);
                 }
-                ExperenceValue.GetComponent<Image>().fillAmount = (float)PlayerManagerSolo.Instance.player.GetComponent<PandM>().Experence / PlayerManagerSolo.Instance.player.GetComponent<PandM>().MaxExperence;
+                ExperenceValue.GetComponent<Image>().fillAmount = (float)PlayerManagerSolo.Instance.player.Experence / PlayerManagerSolo.Instance.player.MaxExperence;
             }
             // Stores the value sampled at the start; a change during the animation starts a new
             // run on the next frame.

@@ -42,13 +42,13 @@ namespace MyGame
             Vector3 pos = new Vector3(player.transform.position.x, player.transform.position.y + 1.3f * size, player.transform.position.z);    //3D物体的位置
             Vector2 NewPos = MainCamera.WorldToScreenPoint(pos);
 
-            Vector2 ssss;    //将NewPos转换为相对于父级RectTransform的本地坐标
+            Vector2 localPos;    //将NewPos转换为相对于父级RectTransform的本地坐标
             //对应UI的父类组件 RectTransform  ，UI摄像机
             //返回方法 out
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(transform.parent.GetComponent<RectTransform>(), NewPos, UICamera, out ssss);
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(transform.parent.GetComponent<RectTransform>(), NewPos, UICamera, out localPos);
             // Fixed pixel nudge applied after conversion, so it is in the parent's local units
             // rather than screen pixels.
-            transform.GetComponent<RectTransform>().anchoredPosition = ssss + new Vector2(-17, 40);
+            transform.GetComponent<RectTransform>().anchoredPosition = localPos + new Vector2(-17, 40);
 
             // Both values are cast to int before dividing, so fractional health is truncated; with
             // width 100, Blood 45.9 and MaxBlood 90 the fill is 100*45/90 = 50.

@@ -17,7 +17,7 @@ namespace MyGame
         {
             GameObject target = Instantiate(Bloodobj, transform);
             target.GetComponent<Blood>().player = obj;
-            target.gameObject.SetActive(true);
+            target.SetActive(true);
             // Dictionary.Add throws on a fighter that already has a bar, after the new bar has
             // been instantiated.
             pairs.Add(obj, target);

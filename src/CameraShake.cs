@@ -26,9 +26,9 @@ namespace MyGame
         {
             // Calls don't cancel each other, so overlapping shakes interleave, and both end by
             // resetting to the rest position.
-            StartCoroutine(enumerator(_shakeCount));
+            StartCoroutine(Shake(_shakeCount));
         }
-        IEnumerator enumerator(int _shakeCount)
+        IEnumerator Shake(int _shakeCount)
         {
             while (_shakeCount > 0)
             {

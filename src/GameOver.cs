@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using System.Security.Cryptography;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -29,17 +28,12 @@ namespace MyGame
 		public int gold;
 		public Dictionary<string,int> items = new Dictionary<string, int>();
 		public UnityEvent GameOverEvent = new UnityEvent();
-		private void Start()
-		{
-			
-		}
-
 		public void startgameover()
 		{
 			// Fill is experience over the table entry for the level, e.g. 100 / 400 gives 0.25.
 			Experence.GetComponent<Image>().fillAmount = (float)MonoSingleton<ChuZhan>.Instance.Experence/MonoSingleton<CharacterExperence>.Instance.characterExperenceIndex[MonoSingleton<ChuZhan>.Instance.Level];
 			GameOverEvent?.Invoke();
-			StartCoroutine(enumerator());
+			StartCoroutine(PlaySummary());
 			MessageManager.ChangeandSend(MessageType.CompleteScene,"Solo",sceneName);
 			// Energy is lowered locally and the matching ReduceItem message is sent, so both must
 			// keep the same amount.
@@ -51,18 +45,18 @@ namespace MyGame
 			}
 			
 			// Level and experience messages go out only when the stage changed them.
-			if (MonoSingleton<ChuZhan>.Instance.Level != MonoSingleton<PlayerManagerSolo>.Instance.player.GetComponent<Player>().Level)
+			if (MonoSingleton<ChuZhan>.Instance.Level != MonoSingleton<PlayerManagerSolo>.Instance.player.Level)
 			{
-				MessageManager.ChangeandSend(MessageType.ChangeLevel, MonoSingleton<ChuZhan>.Instance.Name, MonoSingleton<PlayerManagerSolo>.Instance.player.GetComponent<Player>().Level.ToString());
+				MessageManager.ChangeandSend(MessageType.ChangeLevel, MonoSingleton<ChuZhan>.Instance.Name, MonoSingleton<PlayerManagerSolo>.Instance.player.Level.ToString());
 			}
 			
-			if ( MonoSingleton<ChuZhan>.Instance.Experence != MonoSingleton<PlayerManagerSolo>.Instance.player.GetComponent<PandM>().Experence)
+			if ( MonoSingleton<ChuZhan>.Instance.Experence != MonoSingleton<PlayerManagerSolo>.Instance.player.Experence)
 			{
 				if (MonoSingleton<ChuZhan>.Instance.Name == "")
 				{
 					MonoSingleton<ChuZhan>.Instance.Name ="Char1";
 				}
-				MessageManager.ChangeandSend(MessageType.ChangeExperence, MonoSingleton<ChuZhan>.Instance.Name, MonoSingleton<PlayerManagerSolo>.Instance.player.GetComponent<Player>().Experence.ToString());
+				MessageManager.ChangeandSend(MessageType.ChangeExperence, MonoSingleton<ChuZhan>.Instance.Name, MonoSingleton<PlayerManagerSolo>.Instance.player.Experence.ToString());
 			}
 		}
 
@@ -70,7 +64,7 @@ namespace MyGame
 		/// Plays the summary panels in sequence; each wait lets the prior animation finish before
 		/// the next part appears.
 		/// </summary>
-		private IEnumerator enumerator()
+		private IEnumerator PlaySummary()
 		{
 			// Reset first so the return button waits for a fresh confirmation via IsReturn.
 			PlayerData.IsReturn = false;
@@ -85,7 +79,7 @@ namespace MyGame
 			LevelFather.transform.parent.gameObject.SetActive(true);
 			LevelFather.GetComponent<Animation>().Play("gameover_levelIcon");
 			yield return new WaitForSeconds(.5f);
-			startGainExperence(MonoSingleton<ChuZhan>.Instance.Experence,MonoSingleton<PlayerManagerSolo>.Instance.player.GetComponent<PandM>().Experence);
+			startGainExperence(MonoSingleton<ChuZhan>.Instance.Experence,MonoSingleton<PlayerManagerSolo>.Instance.player.Experence);
 			yield return new WaitForSeconds(1f);
 			GoldText.SetActive(true);
 			GoldText.GetComponent<Animation>().Play("gameover_goldtext");
@@ -184,12 +178,12 @@ namespace MyGame
 			{
 				// Experence is an int divided by the float MaxExperence, so the ratio is
 				// fractional.
-				while (Experence.GetComponent<Image>().fillAmount <MonoSingleton<PlayerManagerSolo>.Instance.player.GetComponent<PandM>().Experence/MonoSingleton<PlayerManagerSolo>.Instance.player.GetComponent<PandM>().MaxExperence)
+				while (Experence.GetComponent<Image>().fillAmount <MonoSingleton<PlayerManagerSolo>.Instance.player.Experence/MonoSingleton<PlayerManagerSolo>.Instance.player.MaxExperence)
 				{
 					Experence.GetComponent<Image>().fillAmount +=0.06f;
 					yield return new WaitForSeconds(0.05f);
 				}
-				Experence.GetComponent<Image>().fillAmount =MonoSingleton<PlayerManagerSolo>.Instance.player.GetComponent<PandM>().Experence/MonoSingleton<PlayerManagerSolo>.Instance.player.GetComponent<PandM>().MaxExperence ;
+				Experence.GetComponent<Image>().fillAmount =MonoSingleton<PlayerManagerSolo>.Instance.player.Experence/MonoSingleton<PlayerManagerSolo>.Instance.player.MaxExperence ;
 				yield break;
 			}
 			while (Experence.GetComponent<Image>().fillAmount < 1)
@@ -201,7 +195,7 @@ namespace MyGame
 			Experence.GetComponent<Image>().fillAmount =0;
 			LevelFather.transform.GetChild(1).GetComponent<Text>().text = MonoSingleton<PlayerManagerSolo>.Instance.player.Level.ToString();
 			
-			while (Experence.GetComponent<Image>().fillAmount < MonoSingleton<PlayerManagerSolo>.Instance.player.GetComponent<PandM>().Experence/MonoSingleton<PlayerManagerSolo>.Instance.player.GetComponent<PandM>().MaxExperence)
+			while (Experence.GetComponent<Image>().fillAmount < MonoSingleton<PlayerManagerSolo>.Instance.player.Experence/MonoSingleton<PlayerManagerSolo>.Instance.player.MaxExperence)
 			{
 				Experence.GetComponent<Image>().fillAmount +=0.06f;
 				yield return new WaitForSeconds(0.05f);

@@ -62,10 +62,10 @@ namespace MyGame
         {
             // Recycling only deactivates the object, and it stays in the pool list. Even with
             // delay 0, WaitForSeconds waits at least until a later frame.
-            StartCoroutine(enumerator(obj, delay));
+            StartCoroutine(Deactivate(obj, delay));
         }
 
-        IEnumerator enumerator(GameObject obj,float delay)
+        IEnumerator Deactivate(GameObject obj,float delay)
         {
             yield return new WaitForSeconds(delay);
             obj.SetActive(false);

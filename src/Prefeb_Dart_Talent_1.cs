@@ -15,8 +15,6 @@ namespace MyGame
         Damage damage = new Damage();
         float MoveSpeed = 10f;
         public GameObject target;
-        void Update() { 
-        }
         public void attack(PandM attacker, PandM target)
         {
             StartCoroutine(DoAttack(attacker, target));
@@ -44,7 +42,6 @@ namespace MyGame
             if (target != null) target.OnAttacked(this.damage);
             // Goes back to the pool with no delay right after it hits.
             MonoSingleton<ObjectPool>.Instance.ReCollectObject(gameObject, 0f);
-            yield break;
         }
     }
 }

@@ -29,7 +29,7 @@ namespace MyGame
         /// <summary>
         /// Assigning through the indexer replaces an existing entry instead of throwing. Calling
         /// this again rebuilds the table without error. Every entry currently holds 1 for both
-        /// values. The skill classes shown here set their own ManaCost and CoolDown literals in
+        /// values. The skill classes set their own ManaCost and CoolDown literals in
         /// Init and never read this table.
         /// </summary>
         private void InitDic()

@@ -32,16 +32,14 @@ namespace MyGame
         public override List<PandM> doFind(PandM pandM)
         {
             // Candidates are searched in a full circle of radius 5.
-            var targets = FindTargets(pandM, 5, 360);
-
-            return targets;
+            return FindTargets(pandM, 5, 360);
         }
 
         public override void Release(PandM pandM, PandM target)
         {
             // Release uses a 120-degree cone of the same radius, so not every candidate found by
             // doFind is in it.
-            var targets = FindTargets(pandM, 5, 120);
+            FindTargets(pandM, 5, 120);
 
             var effect = ObjectPool.Instance.InstantiateObject("Skill_Bow_Talent_4", SkillEffects, gameObject.transform.position, transform.rotation);
             // The effect goes back to the pool after 2 seconds.

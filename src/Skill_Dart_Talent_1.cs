@@ -28,9 +28,7 @@ namespace MyGame
 
         public override List<PandM> doFind(PandM pandM)
         {
-            var targets = FindTargets(pandM, 10, 360);
-
-            return targets;
+            return FindTargets(pandM, 10, 360);
         }
 
         public override void Release(PandM pandM, PandM target)

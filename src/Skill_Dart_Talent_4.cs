@@ -27,9 +27,7 @@ namespace MyGame
 
         public override List<PandM> doFind(PandM pandM)
         {
-            var targets = FindTargets(pandM, 10, 360);
-
-            return targets;
+            return FindTargets(pandM, 10, 360);
         }
 
         public override void Release(PandM pandM, PandM target)
@@ -52,7 +50,7 @@ namespace MyGame
         /// For 3 seconds, each attribute refresh at zero cooldown adds 1.7 / ((100 + Agility + 50)
         /// * 0.01) to AttackCoolDown. For example, Agility 50 gives 1.7 / 2.0 = 0.85.
         /// </summary>
-        IEnumerator enumerator(PandM pandM)
+        IEnumerator AddAttackCoolDown(PandM pandM)
         {
             pandM.AttributeEvent.AddListener(() =>
             {

@@ -34,9 +34,7 @@ namespace MyGame
         public override List<PandM> doFind(PandM pandM)
         {
             // doFind searches radius 5, but the fallback in Release searches radius 10.
-            var targets = FindTargets(pandM, 5, 360);
-
-            return targets;
+            return FindTargets(pandM, 5, 360);
         }
 
         public override void Release(PandM pandM, PandM target)
@@ -60,16 +58,14 @@ namespace MyGame
 
                 // The coroutine runs on this component, so disabling or destroying it stops the
                 // 3-second window early.
-                StartCoroutine(enumerator(target));
+                StartCoroutine(Silence(target));
 
                 base.Release(pandM, target);
             }
         }
 
-        IEnumerator enumerator(PandM target)
+        IEnumerator Silence(PandM target)
         {
-            var s = 3f;
-
             // Attack is zeroed on every attack event during the window and is not restored by this
             // code.
             UnityAction silence = () =>
@@ -78,7 +74,7 @@ namespace MyGame
             };
             target.OnattackEvent.AddListener(silence);
 
-            yield return new WaitForSeconds(s);
+            yield return new WaitForSeconds(3f);
 
             // Only the listener added above is removed; other listeners and later casts stay.
             target.OnattackEvent.RemoveListener(silence);

@@ -32,9 +32,7 @@ namespace MyGame
 
         public override List<PandM> doFind(PandM pandM)
         {
-            var targets = FindTargets(pandM, 8, 360);
-
-            return targets;
+            return FindTargets(pandM, 8, 360);
         }
 
         public override void Release(PandM pandM, PandM target)
@@ -45,7 +43,7 @@ namespace MyGame
                 target = FindTarget(pandM, 8, 360);
                 if (target != null)
                 {
-                    var otherTargets = FindTargetsOut(pandM, 5, 360, target.gameObject);
+                    FindTargetsOut(pandM, 5, 360, target.gameObject);
                 }
             }
             
@@ -55,7 +53,7 @@ namespace MyGame
             {
                 // The second search covers radius 5 around the caster and leaves out the main
                 // target's object.
-                var otherTargets = FindTargetsOut(pandM, 5, 360, target.gameObject);
+                FindTargetsOut(pandM, 5, 360, target.gameObject);
 
                 var effect = ObjectPool.Instance.InstantiateObject("Skill_Staff_Talent_4", SkillEffects, target.gameObject.transform.position, transform.rotation);
                 ObjectPool.Instance.ReCollectObject(effect, 2f);

@@ -32,15 +32,13 @@ namespace MyGame
         public override List<PandM> doFind(PandM pandM)
         {
             // Candidates are searched in a full circle of radius 8.
-            var targets = FindTargets(pandM, 8, 360);
-
-            return targets;
+            return FindTargets(pandM, 8, 360);
         }
 
         public override void Release(PandM pandM, PandM target)
         {
             // Release uses a 120-degree cone of the same radius.
-            var targets = FindTargets(pandM, 8, 120);
+            FindTargets(pandM, 8, 120);
 
             var effect = ObjectPool.Instance.InstantiateObject("Effect_Sword_Talent_1", SkillEffects, gameObject.transform.position, transform.rotation);
             // The effect goes back to the pool after 2 seconds.

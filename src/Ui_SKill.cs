@@ -175,15 +175,15 @@ namespace MyGame
                             {
                                 Targetobj.transform.GetChild(k).GetChild(0).gameObject.SetActive(true);
                                 Targetobj.transform.GetChild(k).GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite = MonsterSprite.Getsprites(skillTargets[k].Name);
-                                Button btn1 = Targetobj.transform.GetChild(k).GetComponent<Button>();
+                                Button targetBtn = Targetobj.transform.GetChild(k).GetComponent<Button>();
                                 // The slot index is kept in the button's name so the click knows
                                 // which target it refers to.
-                                btn1.name = k.ToString();
-                                btn1.onClick.RemoveAllListeners();
-                                btn1.onClick.AddListener(() =>
+                                targetBtn.name = k.ToString();
+                                targetBtn.onClick.RemoveAllListeners();
+                                targetBtn.onClick.AddListener(() =>
                                 {
-                                    playerobj.transform.LookAt(skillTargets[int.Parse(btn1.name)].transform.position);
-                                    playerobj.GetComponent<PandM>().skills[int.Parse(id.Substring(5)) - 1].Release(playerobj.GetComponent<PandM>(), skillTargets[int.Parse(btn1.name)].GetComponent<PandM>());
+                                    playerobj.transform.LookAt(skillTargets[int.Parse(targetBtn.name)].transform.position);
+                                    playerobj.GetComponent<PandM>().skills[int.Parse(id.Substring(5)) - 1].Release(playerobj.GetComponent<PandM>(), skillTargets[int.Parse(targetBtn.name)]);
                                     Attackobj.SetActive(true);
                                     Switchobj.SetActive(true);
                                     Targetobj.SetActive(false);
