@@ -57,26 +57,23 @@ namespace MyGame
             string str2 = "???:喂,你没事吧?醒醒,醒醒!(推搡感). :（睁眼）.???:太好了!你醒了（扶着我坐起来）身体上怎么样?有摔到哪了吗？";
             yield return StartCoroutine(MonoSingleton<Talk>.Instance.talk(str2));//出现梨与飞船的对话框            
             blackPanel.SetActive(false);
-            MainCamera.gameObject.SetActive(true);
+            MainCamera.SetActive(true);
             joyobj.SetActive(true);
             MonoSingleton<Control>.Instance.Init();
             panel1.SetActive(true);
-            bool step1 = true;
-        
             // The dialogue waits here until the joystick reports an end of drag; without any
             // joystick input the coroutine never advances.
             MonoSingleton<Control>.Instance.mJoystick.JoystickEndHandle +=endHandle;       //检测到操作之后才继续出对话框，如果不做操作则会一直卡在这里
-            // step1 is always true here, so only step2, set by endHandle, gates progress.
-            yield return new WaitUntil(() => step1 && step2);
+            yield return new WaitUntil(() => step2);
             // Unsubscribe so later joystick releases don't keep re-hiding panel1 or touching
             // step2.
             MonoSingleton<Control>.Instance.mJoystick.JoystickEndHandle -= endHandle;
             string str3 = " :嗯,还好,都还能动。不过,你是谁啊?.???:哈?. :你是谁啊？还有这是哪儿啊？我刚刚为什么会躺在这？.???:“我是谁？”,你不会被摔坏了吧？开玩笑也分个场合好吧!. :…….???:等等等等,你真的不知道我是谁？骗人的吧,还偏偏是在这个时候？.???:听好了，你是----";
             joyobj.SetActive(false);
-            MainCamera.gameObject.SetActive(false);
+            MainCamera.SetActive(false);
             blackPanel.SetActive(true);
             yield return StartCoroutine(MonoSingleton<Talk>.Instance.talk(str3));
-            InputNamepanel.gameObject.SetActive(true);
+            InputNamepanel.SetActive(true);
             bool step3 = false;
             // AddComponent adds a fresh Button each time this runs, so the listener is attached
             // once per run of First.
@@ -110,9 +107,9 @@ namespace MyGame
             yield return new WaitUntil(() => step3);//只有输入检测正确之后才继续进行
             Debug.LogError(Playername);
             joyobj.SetActive(true);
-            MainCamera.gameObject.SetActive(true);
+            MainCamera.SetActive(true);
             blackPanel.SetActive(false);
-            InputNamepanel.gameObject.SetActive(false);
+            InputNamepanel.SetActive(false);
         
             // The validated name is spliced into the dialogue; IsSafeString blocks the "." and ":"
             // that Talk splits lines and speakers on.
@@ -200,7 +197,7 @@ namespace MyGame
         private void endHandle(RectTransform rect)//确定读取到开始操作
         {             
              step2 = true;
-             panel1.gameObject.SetActive(false);
+             panel1.SetActive(false);
         }
         /// <summary>
         /// Returns false if any character in the class appears: - | ; , / ( ) [ ] { } % @ * ! '.

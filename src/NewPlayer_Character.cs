@@ -20,10 +20,10 @@ namespace MyGame
         {
             if (PlayerData.NewPlayer_Character == "0")
             {
-                StartCoroutine(enumerator());
+                StartCoroutine(Guide());
             }
         }
-        IEnumerator enumerator() {
+        IEnumerator Guide() {
             NewPlayer_CharacterPanel.SetActive(true);
             string sentence = "梨:欢迎来到我们的休息室！！";
             yield return StartCoroutine(MonoSingleton<Talk>.Instance.talk(sentence));

@@ -15,10 +15,10 @@ namespace MyGame
         void Start()
         {
             if (PlayerData.NewPlayer_Talent == "0") {
-                StartCoroutine(enumerator());
+                StartCoroutine(Guide());
             }
         }
-        IEnumerator enumerator()
+        IEnumerator Guide()
         {
             string sentence = "梨:这里就是我们的天赋仓库."
                 + "梨:天赋共分为&剑&、&弓箭&、&飞镖&、&法杖&和&通用&5种类型."

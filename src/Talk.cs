@@ -32,10 +32,10 @@ namespace MyGame
                 this.transform.GetChild(0).gameObject.SetActive(true);
             }
             if (!word.Contains("&")) {
-                StartCoroutine(enumerator(word));
+                StartCoroutine(TypeLine(word));
             }
             else{
-                StartCoroutine(enumerator2(word));
+                StartCoroutine(TypeHighlightedLine(word));
             }
             Panelobj.GetComponent<Button>().onClick.RemoveAllListeners();
             Panelobj.GetComponent<Button>().onClick.AddListener(
@@ -123,7 +123,7 @@ namespace MyGame
         /// <summary>
         /// Types one character every 0.05 s, so 20 characters take about 1 s.
         /// </summary>
-        IEnumerator enumerator(string sentence)
+        IEnumerator TypeLine(string sentence)
         {
             IsRead = false;
             foreach (var word in sentence)
@@ -133,7 +133,7 @@ namespace MyGame
             }
             IsRead = true;
         }
-        IEnumerator enumerator2(string sentence)
+        IEnumerator TypeHighlightedLine(string sentence)
         {
             IsRead = false;
             bool isred = false;
