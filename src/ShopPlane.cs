@@ -566,7 +566,7 @@ namespace MyGame
             // Item levels start at 1, while the level marker children start at index 0.
             ItemBought.transform.GetChild(0).GetChild(Item.ItemLevelDic[itemName] - 1).gameObject.SetActive(true);
             ItemBought.transform.GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(itemName);
-            ItemBought.transform.GetChild(3).GetComponent<Text>().text = itemCount.ToString();
+            ItemBought.transform.GetChild(3).GetComponent<Text>().text = itemCount;
             panelBought.transform.GetChild(2).GetComponent<Button>().onClick.RemoveAllListeners();
             panelBought.transform.GetChild(2).GetComponent<Button>().onClick.AddListener(delegate ()
             {

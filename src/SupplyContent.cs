@@ -30,7 +30,7 @@ namespace MyGame
         /// The last 1-100 roll and the scratch state of getItem, kept as fields and overwritten on
         /// every call.
         /// </summary>
-        private int A;
+        private int roll;
 
         private int Index;
 
@@ -46,43 +46,43 @@ namespace MyGame
         /// </summary>
         public string doSupply_A()
         {
-            A = UnityEngine.Random.Range(1, 101);
-            if (1 <= A && A <= 2)
+            roll = UnityEngine.Random.Range(1, 101);
+            if (1 <= roll && roll <= 2)
             {
                 //CharList
                 return getItem(CharList);
             }
-            if (2 < A && A <= 5)
+            if (2 < roll && roll <= 5)
             {
                 //WeaponList
                 return getItem(WeaponList);
             }
-            if (5 < A && A <= 10)
+            if (5 < roll && roll <= 10)
             {
                 //CharPieceList
                 return getItem(CharPieceList);
             }
-            if (10 < A && A <= 40)
+            if (10 < roll && roll <= 40)
             {
                 //ExperienceList
                 return getItem(ExperienceList);
             }
-            if (40 < A && A <= 60)
+            if (40 < roll && roll <= 60)
             {
                 //Coin_AList
                 return getItem(Coin_AList);
             }
-            if (60 < A && A <= 70)
+            if (60 < roll && roll <= 70)
             {
                 //CommonTalentList
                 return getItem(CommonTalentList);
             }
-            if (70 < A && A <= 90)
+            if (70 < roll && roll <= 90)
             {
                 //GoldList
                 return getItem(GoldList);
             }
-            if (90 < A && A <= 100)
+            if (90 < roll && roll <= 100)
             {
                 //Item_BList
                 return getItem(Item_BList);
@@ -111,7 +111,7 @@ namespace MyGame
             add = double.Parse(list[Index][1]);
             // The float overload can return exactly 1.0. In that case the loop stops at the last
             // entry, because add/sum reaches 1.
-            while (RndValue > (add) / sum)
+            while (RndValue > add / sum)
             {
                 Index++;
                 add += double.Parse(list[Index][1]);

@@ -84,7 +84,6 @@ namespace MyGame
                     MessageManager.ChangeandSend(MessageType.ReduceItem, "Item_Diamond", "250");
                     StartCoroutine(WaitSupply(1));
                 }
-                return;
             });
 
             Supply_10.GetComponent<Button>().onClick.RemoveAllListeners();
@@ -97,7 +96,6 @@ namespace MyGame
                     MessageManager.ChangeandSend(MessageType.ReduceItem, "Item_Diamond", "2400");
                     StartCoroutine(WaitSupply(10));
                 }
-                return;
             });
         }
 
@@ -288,18 +286,18 @@ namespace MyGame
         /// </summary>
         private void CalItem(string SupplyString)
         {
-            bool flag = false;
+            bool isDuplicate = false;
             Debug.Log(SupplyString);
             string type = SupplyString.Split('-')[0];
             switch (type)
             {
                 case "Char":
-                    flag = false;
+                    isDuplicate = false;
                     for(int i=0;i< CharacterManager.Instance.unlockedcharacter.Count; i++)
                     {
                         if (SupplyString.Split('-')[1] == CharacterManager.Instance.unlockedcharacter[i].Name)
                         {
-                            flag = true;
+                            isDuplicate = true;
                             break;
                         }
                     }
@@ -310,12 +308,12 @@ namespace MyGame
                     {
                         if(SupplyString == SuppliedNames[i])
                         {
-                            flag = true;
+                            isDuplicate = true;
                             break;
                         }
                     }
 
-                    if (flag == false)
+                    if (isDuplicate == false)
                     {
                         SuppliedItems.Add(SupplyString.Split('-')[1]);
                         MessageManager.ChangeandSend(MessageType.UnlockCharacter, SupplyString.Split('-')[1]);
@@ -331,12 +329,12 @@ namespace MyGame
                     }
                     break;
                 case "Weapon":
-                    flag = false;
+                    isDuplicate = false;
                     for (int i = 0; i < WeaponManger.Instance.unlockedWeapon.Count; i++)
                     {
                         if (SupplyString.Split('-')[1] == WeaponManger.Instance.unlockedWeapon[i].weaponId)
                         {
-                            flag = true;
+                            isDuplicate = true;
                             break;
                         }
                     }
@@ -344,12 +342,12 @@ namespace MyGame
                     {
                         if (SupplyString == SuppliedNames[i])
                         {
-                            flag = true;
+                            isDuplicate = true;
                             break;
                         }
                     }
 
-                    if (flag == false)
+                    if (isDuplicate == false)
                     {
                         SuppliedItems.Add(SupplyString.Split('-')[1]);
                         MessageManager.ChangeandSend(MessageType.UnlockWeapon, SupplyString.Split('-')[1]);
@@ -361,12 +359,12 @@ namespace MyGame
                     }
                     break;
                 case "Talent":
-                    flag = false;
+                    isDuplicate = false;
                     for (int i = 0; i < TalentManager.Instance.unlockedTalents.Count; i++)
                     {
                         if (SupplyString.Split('-')[1] == TalentManager.Instance.unlockedTalents[i].talentId)
                         {
-                            flag = true;
+                            isDuplicate = true;
                             break;
                         }
                     }
@@ -374,12 +372,12 @@ namespace MyGame
                     {
                         if (SupplyString == SuppliedNames[i])
                         {
-                            flag = true;
+                            isDuplicate = true;
                             break;
                         }
                     }
 
-                    if (flag == false)
+                    if (isDuplicate == false)
                     {
                         SuppliedItems.Add(SupplyString.Split('-')[1]);
                         MessageManager.ChangeandSend(MessageType.UnlockTalent, SupplyString.Split('-')[1]);
@@ -398,8 +396,8 @@ namespace MyGame
         }
 
         /// <summary>
-        /// Clears the purchase flag, then waits for it to become true again, so the draw happens
-        /// only after the diamond deduction is confirmed. If the flag never turns true, the
+        /// Clears the purchase isDuplicate, then waits for it to become true again, so the draw happens
+        /// only after the diamond deduction is confirmed. If the isDuplicate never turns true, the
         /// coroutine waits forever.
         /// </summary>
         IEnumerator WaitSupply(int time)

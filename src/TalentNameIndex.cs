@@ -128,9 +128,9 @@ namespace MyGame
         /// </summary>
         private void InitTalent()
         {
-            // Bow ids must be set before the description at line 144, which reads getTalentId[1]
-            // while this method runs. Moving this block below that line would make the lookup
-            // throw.
+            // Bow ids must be set before the Bow_Talent_1 description below, which reads
+            // getTalentId[1] while this method runs. Moving this block below it would make the
+            // lookup throw.
             getTalentId[1] = "Bow_Talent_1";
             getTalentId[2] = "Bow_Talent_2";
             getTalentId[3] = "Bow_Talent_3";

@@ -218,16 +218,16 @@ namespace MyGame
                                 ItemPlus.GetComponent<Button>().onClick.RemoveAllListeners();
                                 ItemPlus.GetComponent<Button>().onClick.AddListener(delegate ()
                                 {
-                                    bool flag = true;
+                                    bool isEnough = true;
                                     for (int num = 0; num < Item.ItemMixDic[button.name].Count; num++)
                                     {
                                         if (int.Parse(Item.ItemMixDic[button.name][num][1]) * (count + 1) > Item.ItemDictionary[Item.ItemMixDic[button.name][num][0]])
                                         {
-                                            flag = false;
+                                            isEnough = false;
                                             break;
                                         }
                                     }
-                                    if (flag == true)
+                                    if (isEnough == true)
                                     {
                                         count++;
                                         for (int j = 0; j < Item.ItemMixDic[button.name].Count; j++)
@@ -305,11 +305,11 @@ namespace MyGame
                     }
                     break;
                 case "B":
-                    for (int i = 0; i < MyGame.WeaponNameIndex.Instance.getWeaponId.Count; i++)
+                    for (int i = 0; i < WeaponNameIndex.Instance.getWeaponId.Count; i++)
                     {
                         if (MixContent.transform.childCount >= i + 1)
                         {
-                            MixContent.transform.GetChild(i).name = MyGame.WeaponNameIndex.Instance.getWeaponId[1 + i];
+                            MixContent.transform.GetChild(i).name = WeaponNameIndex.Instance.getWeaponId[1 + i];
                             for (int j = 0; j < MixContent.transform.GetChild(i).GetChild(0).childCount; j++)
                             {
                                 MixContent.transform.GetChild(i).GetChild(0).GetChild(j).gameObject.SetActive(false);
@@ -320,7 +320,7 @@ namespace MyGame
                         else
                         {
                             Transform temp = Instantiate(MixContent.transform.GetChild(i - 1), MixContent.transform);
-                            temp.name = MyGame.WeaponNameIndex.Instance.getWeaponId[1 + i];
+                            temp.name = WeaponNameIndex.Instance.getWeaponId[1 + i];
                             for (int j = 0; j < temp.GetChild(0).childCount; j++)
                             {
                                 temp.GetChild(0).GetChild(j).gameObject.SetActive(false);
@@ -329,7 +329,7 @@ namespace MyGame
                             temp.gameObject.SetActive(true);
                         }
                         Button button = MixContent.transform.GetChild(i).GetComponent<Button>();
-                        button.name = MyGame.WeaponNameIndex.Instance.getWeaponId[1 + i];
+                        button.name = WeaponNameIndex.Instance.getWeaponId[1 + i];
                         button.onClick.RemoveAllListeners();
                         button.onClick.AddListener(delegate ()
                         {
@@ -348,7 +348,7 @@ namespace MyGame
                                 }
                                 MixBfather.transform.GetChild(j).GetChild(0).GetChild(Item.ItemLevelDic[Item.WeaponMixDic[button.name][j][0]] - 1).gameObject.SetActive(true);
                                 MixBfather.transform.GetChild(j).GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(Item.WeaponMixDic[button.name][j][0]);
-                                MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = Item.WeaponMixDic[button.name][j][1].ToString();
+                                MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().text = Item.WeaponMixDic[button.name][j][1];
                                 if (int.Parse(Item.WeaponMixDic[button.name][j][1]) > Item.ItemDictionary[Item.WeaponMixDic[button.name][j][0]])
                                 {
                                     MixBfather.transform.GetChild(j).GetChild(3).GetComponent<Text>().color = Color.red;
@@ -417,7 +417,7 @@ namespace MyGame
                     }
                     ObjectMix.transform.GetChild(0).GetChild(0).GetChild(Item.ItemLevelDic[itemName] - 1).gameObject.SetActive(true);
                     ObjectMix.transform.GetChild(0).GetChild(1).GetComponent<Image>().sprite = ItemSprite.Getsprites(itemName);
-                    ObjectMix.transform.GetChild(0).GetChild(3).GetComponent<Text>().text = itemCount.ToString();
+                    ObjectMix.transform.GetChild(0).GetChild(3).GetComponent<Text>().text = itemCount;
                     break;
                 case "B":
                     ObjectMix.transform.GetChild(1).gameObject.SetActive(true);
