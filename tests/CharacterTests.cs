@@ -238,8 +238,7 @@ namespace MyGame.Tests
             Click(Levels + "Level1/0");
             GameObject.Find(Levels + "Level2").transform.GetChild(3).GetComponent<Button>().onClick.Invoke();
             Frames.Until(() => Record(server, "hero", "Common_Talent_Char2_2") == "1");
-            Frames.Run(5);
-            Assert.Equal("已解锁", Text(Levels + "Level2/Need"));
+            Frames.Until(() => Text(Levels + "Level2/Need") == "已解锁");
             Assert.Equal(TalentNameIndex.Instance.getTalentName["Common_Talent_Char2_1"], Text("Canvas/CharacterPanel/PropertiesPanel/Connects/TalentNameText"));
         }
 
